@@ -8,6 +8,8 @@ namespace OneGeomLib
     {
         LinearEnt = 3, //Type_Line, 直线
         ArcEnt = 4,////Type_Arc, 圆弧,
+        OneLine = LinearEnt,
+        OneArc = ArcEnt,
     }
 
     /// <summary>
@@ -23,6 +25,9 @@ namespace OneGeomLib
         Fail = 1,
         BadParam = 6,
         FileNotFound = 3,   //文件不存在
+        OK = Ok, SUCCESS = Ok, eCodeSuccess = Ok,
+        eCodeFailure = Fail, Error = Fail, MISSED_TARGET = Fail,
+        eCodeParameterIsNULL = BadParam, NULL_POINTER = BadParam, InputError = BadParam, InvalidInput = BadParam,
 
     }
 }

@@ -9,10 +9,12 @@ using OneGeomLib;
 namespace OneRayControl
 {
 
+#if false // the OneGeomWrapCommon.cs copy is built
     public enum AnEntityType
     {
         None = 0, NurbsCurve, Brep, Mesh, BoolBodies 
     }
+#endif
 
     /// <summary>
     /// Base wrapper for one native kernel entity. The constructor registers every instance in
