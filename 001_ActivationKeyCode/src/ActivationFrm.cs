@@ -229,7 +229,7 @@ namespace ActivationKeyCode
                 else
                 {
                     // Messaggio chiave non valida
-                    MessageBox.Show(csUserKey);
+                    if (!SilentServiceResult) MessageBox.Show(csUserKey);
                     m_cmdRecordLicenseData.Visible = true;
                     return;
                 }
@@ -268,7 +268,7 @@ namespace ActivationKeyCode
             {
                 Cmd = "-Q";
             }
-            OnRequestCodeCalc(Cmd);
+            OnRequestActivation(Cmd);
         }
 
         private void m_cBtnCopyBufferCodCalc1_Click(object sender, EventArgs e)
@@ -346,7 +346,7 @@ namespace ActivationKeyCode
                     PelvidorLicServiceSupp loSvr = new PelvidorLicServiceSupp(m_csCodProd);
                     long chksum = -1;
                     string csUserKey = string.Empty;
-                    if (ExistKeysRegistro(PelvidorCommonDef.KEY_QOUT))
+                    if (lRegistro.GetValue(PelvidorCommonDef.KEY_QOUT) != null)
                     {
                         csUserKey = lRegistro.GetValue(PelvidorCommonDef.KEY_QOUT, string.Empty).ToString();
                     }

@@ -20,7 +20,7 @@ namespace ActivationKeyCode
             ref ushort cOut);
     }
 
-    public class PelvidorLicServiceSupp
+    public partial class PelvidorLicServiceSupp
     {
         #region property
 
@@ -539,7 +539,7 @@ namespace ActivationKeyCode
                 throw ex;
             }
         }
-        public bool OnRequestCodeCalc(string csSerial, string csCommand, ref string csMsgOut)
+        public bool OnRequestCodeCalc(string csRequestCode, string csSerial, string csCommand, ref string csMsgOut)
         {
             try
             {
@@ -557,7 +557,7 @@ namespace ActivationKeyCode
                 string csDataSent = string.Empty;
 
                 csCmd = csCommand;
-                csCodStd = LicCalcCode(csSerial);
+                csCodStd = csRequestCode ?? LicCalcCode(csSerial);
                 string csEOFile = string.Empty;
 
                 var nCrc = new ushort();

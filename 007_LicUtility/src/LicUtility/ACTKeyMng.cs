@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using LicStatus;
 using LicUtility.LicService;
 using LicUtility.PelvaRia;
+using eStatus = LicStatus.eStatus;
 
 namespace LicUtility
 {

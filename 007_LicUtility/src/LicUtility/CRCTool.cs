@@ -9,7 +9,7 @@ namespace LicUtility
     /// </summary>
     public class CRCTool
     {
-        private CRCSettings m_settings = null;
+        private CRCSettings m_settings;
         private ulong[] mCrctab = new ulong[256];
         private ulong mCrcmask;
         private ulong mCrchighbit;
@@ -95,6 +95,7 @@ namespace LicUtility
         public void Init(CRCCode CodingType)
         {
             m_settings = new CRCSettings(CodingType);
+            Init();
         }
 
         public CRCSettings Settings

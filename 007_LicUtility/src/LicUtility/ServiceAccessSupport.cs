@@ -1,5 +1,6 @@
 using System;
 using LicUtility.LicService;
+using LicUtility.evriLix;
 using XCrypt;
 
 namespace LicUtility

@@ -213,7 +213,7 @@ namespace LicUtility
                 cWebSvc.Url = Help.GetWebRef();
                 // Only this call sets the service header before invoking; the other methods call
                 // the service without it.
-                ServiceAccessSupport.SetServiceHeader(cWebSvc);
+                ServiceAccessSupport.SetServiceHeaderLicense(cWebSvc);
                 
                 nStatus = (LicStatus.eStatus)cWebSvc.GetLinkDownload(nIdProdotto, cDataScadenza, out csLink, out csMess);
                 if (nStatus != LicStatus.eStatus.SUCCESS) return nStatus;

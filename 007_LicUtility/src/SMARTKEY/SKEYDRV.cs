@@ -12,6 +12,7 @@ namespace SMARTKEY
  ///  INET_UPDATING_MODE: 88  bytes
  ///  INET_RESPONSE    : 88  bytes
 
+#if false // SK_COMMANDS and SK_ERRORS stand once, in SmartKey.cs
   public enum SK_COMMANDS 
   {
    /// <summary>
@@ -74,6 +75,7 @@ namespace SMARTKEY
   BAD_LOCAL_CODE            ,
   BAD_REMOTE_CODE
  };
+#endif
 
  public class SKEYDRV
  {

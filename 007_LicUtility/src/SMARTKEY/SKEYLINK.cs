@@ -16,6 +16,7 @@ namespace SMARTKEY
  ///  INET_UPDATING_MODE: 88  bytes
  ///  INET_RESPONSE    : 88  bytes
  
+#if false // SK_NET_COMMANDS and SK_NET_ERRORS stand once, in SmartKey.cs
  public enum SK_NET_COMMANDS 
  {
   /// <summary>
@@ -50,6 +51,7 @@ namespace SMARTKEY
    NET_UNKNOWN        // Unknown License Server error (BRAZIL NET)
 
  };
+#endif
 
 
 

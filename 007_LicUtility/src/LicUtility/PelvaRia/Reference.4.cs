@@ -115,6 +115,7 @@ namespace LicUtility.PelvaRia {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="MPBaseSearchCriteria", Namespace="http://schemas.datacontract.org/2004/07/MPSharedObj.BO")]
     [System.SerializableAttribute()]
+#if false // the known types name pieces of the proxy left out of the build (see README)
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaBaseActivity))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaActivity))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaCategory))]
@@ -185,6 +186,7 @@ namespace LicUtility.PelvaRia {
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaInstallationExtension))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaJobOrderExtension))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MPSearchCriteriaMaintenanceExtension))]
+#endif
     public partial class MPBaseSearchCriteria : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]

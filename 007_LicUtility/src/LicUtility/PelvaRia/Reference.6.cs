@@ -755,9 +755,11 @@ namespace LicUtility.PelvaRia {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="MPSearchCriteriaBaseSale", Namespace="http://schemas.datacontract.org/2004/07/MPSharedObj.BO")]
+#if false // the known types name pieces of the proxy left out of the build (see README)
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(LicUtility.PelvaRia.MPSearchCriteriaDdt))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(LicUtility.PelvaRia.MPSearchCriteriaQuote))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(LicUtility.PelvaRia.MPSearchCriteriaInvoice))]
+#endif
     [System.SerializableAttribute()]
     public class MPSearchCriteriaBaseSale : LicUtility.PelvaRia.MPBaseSearchToExtend {
         

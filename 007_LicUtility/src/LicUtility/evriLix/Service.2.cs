@@ -1,7 +1,4 @@
 namespace LicUtility.evriLix {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Web.Services.WebServiceBindingAttribute(Name = "ServiceSoap", Namespace = "http://pelvidor_tempuri.org/")]
     public partial class Service : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         private void OnSaveClienteByCategoriaOperationCompleted(object arg) {

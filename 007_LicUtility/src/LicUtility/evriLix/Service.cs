@@ -1,169 +1,85 @@
 namespace LicUtility.evriLix {
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Web.Services.WebServiceBindingAttribute(Name="ServiceSoap", Namespace="http://pelvidor_tempuri.org/")]
     public partial class Service : System.Web.Services.Protocols.SoapHttpClientProtocol {
         /// <remarks/>
-        public event GetCntMessaggioByClienteDestinatarioCompletedEventHandler GetCntMessaggioByClienteDestinatarioCompleted {
-            add { dt += value; }
-            remove { dt -= value; }
-        }
+        public event GetCntMessaggioByClienteDestinatarioCompletedEventHandler GetCntMessaggioByClienteDestinatarioCompleted;
 
         /// <remarks/>
-        public event GetCntMessaggioByUtenteDestinatarioCompletedEventHandler GetCntMessaggioByUtenteDestinatarioCompleted {
-            add { du += value; }
-            remove { du -= value; }
-        }
+        public event GetCntMessaggioByUtenteDestinatarioCompletedEventHandler GetCntMessaggioByUtenteDestinatarioCompleted;
 
         /// <remarks/>
-        public event GetMessaggioByIdCompletedEventHandler GetMessaggioByIdCompleted {
-            add { dv += value; }
-            remove { dv -= value; }
-        }
+        public event GetMessaggioByIdCompletedEventHandler GetMessaggioByIdCompleted;
 
         /// <remarks/>
-        public event DeleteMessaggioCompletedEventHandler DeleteMessaggioCompleted {
-            add { dw += value; }
-            remove { dw -= value; }
-        }
+        public event DeleteMessaggioCompletedEventHandler DeleteMessaggioCompleted;
 
         /// <remarks/>
-        public event GetMessaggioByUtenteDestinatarioCompletedEventHandler GetMessaggioByUtenteDestinatarioCompleted {
-            add { dx += value; }
-            remove { dx -= value; }
-        }
+        public event GetMessaggioByUtenteDestinatarioCompletedEventHandler GetMessaggioByUtenteDestinatarioCompleted;
 
         /// <remarks/>
-        public event SaveMessaggioToClientiCompletedEventHandler SaveMessaggioToClientiCompleted {
-            add { dy += value; }
-            remove { dy -= value; }
-        }
+        public event SaveMessaggioToClientiCompletedEventHandler SaveMessaggioToClientiCompleted;
 
         /// <remarks/>
-        public event SaveMessaggioToUtentiCompletedEventHandler SaveMessaggioToUtentiCompleted {
-            add { dz += value; }
-            remove { dz -= value; }
-        }
+        public event SaveMessaggioToUtentiCompletedEventHandler SaveMessaggioToUtentiCompleted;
 
         /// <remarks/>
-        public event SaveDocumentoClienteCompletedEventHandler SaveDocumentoClienteCompleted {
-            add { ea += value; }
-            remove { ea -= value; }
-        }
+        public event SaveDocumentoClienteCompletedEventHandler SaveDocumentoClienteCompleted;
 
         /// <remarks/>
-        public event GetDocumentiByClienteCompletedEventHandler GetDocumentiByClienteCompleted {
-            add { eb += value; }
-            remove { eb -= value; }
-        }
+        public event GetDocumentiByClienteCompletedEventHandler GetDocumentiByClienteCompleted;
 
         /// <remarks/>
-        public event GetDocumentoByIdCompletedEventHandler GetDocumentoByIdCompleted {
-            add { ec += value; }
-            remove { ec -= value; }
-        }
+        public event GetDocumentoByIdCompletedEventHandler GetDocumentoByIdCompleted;
 
         /// <remarks/>
-        public event UpdateMessaggioCompletedEventHandler UpdateMessaggioCompleted {
-            add { ed += value; }
-            remove { ed -= value; }
-        }
+        public event UpdateMessaggioCompletedEventHandler UpdateMessaggioCompleted;
 
         /// <remarks/>
-        public event GetSpedizioneByIdClienteCompletedEventHandler GetSpedizioneByIdClienteCompleted {
-            add { ee += value; }
-            remove { ee -= value; }
-        }
+        public event GetSpedizioneByIdClienteCompletedEventHandler GetSpedizioneByIdClienteCompleted;
 
         /// <remarks/>
-        public event DeleteDocumentoClienteCompletedEventHandler DeleteDocumentoClienteCompleted {
-            add { ef += value; }
-            remove { ef -= value; }
-        }
+        public event DeleteDocumentoClienteCompletedEventHandler DeleteDocumentoClienteCompleted;
 
         /// <remarks/>
-        public event GetDatiGeneraliCompletedEventHandler GetDatiGeneraliCompleted {
-            add { eg += value; }
-            remove { eg -= value; }
-        }
+        public event GetDatiGeneraliCompletedEventHandler GetDatiGeneraliCompleted;
 
         /// <remarks/>
-        public event GetLinksProdottoByProdottoCompletedEventHandler GetLinksProdottoByProdottoCompleted {
-            add { eh += value; }
-            remove { eh -= value; }
-        }
+        public event GetLinksProdottoByProdottoCompletedEventHandler GetLinksProdottoByProdottoCompleted;
 
         /// <remarks/>
-        public event GetLinkDownloadCompletedEventHandler GetLinkDownloadCompleted {
-            add { ei += value; }
-            remove { ei -= value; }
-        }
+        public event GetLinkDownloadCompletedEventHandler GetLinkDownloadCompleted;
 
         /// <remarks/>
-        public event GetClienteByEmailCompletedEventHandler GetClienteByEmailCompleted {
-            add { ej += value; }
-            remove { ej -= value; }
-        }
+        public event GetClienteByEmailCompletedEventHandler GetClienteByEmailCompleted;
 
         /// <remarks/>
-        public event SaveProdottiToClienteCompletedEventHandler SaveProdottiToClienteCompleted {
-            add { ek += value; }
-            remove { ek -= value; }
-        }
+        public event SaveProdottiToClienteCompletedEventHandler SaveProdottiToClienteCompleted;
 
         /// <remarks/>
-        public event GetMainConfigCompletedEventHandler GetMainConfigCompleted {
-            add { el += value; }
-            remove { el -= value; }
-        }
+        public event GetMainConfigCompletedEventHandler GetMainConfigCompleted;
 
         /// <remarks/>
-        public event GetTitoliCompletedEventHandler GetTitoliCompleted {
-            add { em += value; }
-            remove { em -= value; }
-        }
+        public event GetTitoliCompletedEventHandler GetTitoliCompleted;
 
         /// <remarks/>
-        public event ValidatePermCompletedEventHandler ValidatePermCompleted {
-            add { en += value; }
-            remove { en -= value; }
-        }
+        public event ValidatePermCompletedEventHandler ValidatePermCompleted;
 
         /// <remarks/>
-        public event CreateSerialeCompletedEventHandler CreateSerialeCompleted {
-            add { eo += value; }
-            remove { eo -= value; }
-        }
+        public event CreateSerialeCompletedEventHandler CreateSerialeCompleted;
 
         /// <remarks/>
-        public event GetContattiByClienteCompletedEventHandler GetContattiByClienteCompleted {
-            add { ep += value; }
-            remove { ep -= value; }
-        }
+        public event GetContattiByClienteCompletedEventHandler GetContattiByClienteCompleted;
 
         /// <remarks/>
-        public event GetAttivitaByClienteCompletedEventHandler GetAttivitaByClienteCompleted {
-            add { eq += value; }
-            remove { eq -= value; }
-        }
+        public event GetAttivitaByClienteCompletedEventHandler GetAttivitaByClienteCompleted;
 
         /// <remarks/>
-        public event GetOfferteByClienteCompletedEventHandler GetOfferteByClienteCompleted {
-            add { er += value; }
-            remove { er -= value; }
-        }
+        public event GetOfferteByClienteCompletedEventHandler GetOfferteByClienteCompleted;
 
         /// <remarks/>
-        public event GetProgettiByClienteCompletedEventHandler GetProgettiByClienteCompleted {
-            add { es += value; }
-            remove { es -= value; }
-        }
+        public event GetProgettiByClienteCompletedEventHandler GetProgettiByClienteCompleted;
 
         /// <remarks/>
-        public event GetAssistenzeByClienteCompletedEventHandler GetAssistenzeByClienteCompleted {
-            add { et += value; }
-            remove { et -= value; }
-        }
+        public event GetAssistenzeByClienteCompletedEventHandler GetAssistenzeByClienteCompleted;
     }
 }
