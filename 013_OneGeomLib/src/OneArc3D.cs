@@ -137,7 +137,7 @@ namespace OneGeomLib
             double degree = m_dAng - m_dStartAng;
             // A negative span gets wrapped by adding 2*pi. For example, a start of 3*pi/2 and an
             // end of pi/2 gives -pi, which becomes pi.
-            if (degree < 0) { degree = 2 * Math.PI + degree; } if (degree > 2 * Math.PI) { degree = 2 * Math.PI - degree; }
+            if (degree < 0) { degree = 2 * Math.PI + degree; } if (degree > 2 * Math.PI) { degree = degree - 2 * Math.PI; }
             double step = degree / (nSample);
             List<OnePoint3D> points = new List<OnePoint3D>();
             #endregion
