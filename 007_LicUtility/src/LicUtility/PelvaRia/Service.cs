@@ -114,7 +114,14 @@ namespace LicUtility.PelvaRia
         [EnumMember]
         PRINTER_ERROR,
         [EnumMember]
-        ACCOUNT_NOT_CONFIRMED
+        ACCOUNT_NOT_CONFIRMED,
+
+        // Names the Norrimex licence managers and dialogs use; not part of the service contract.
+        OK = SUCCESS,
+        Success = SUCCESS,
+        Error = ERROR,
+        attivo = SUCCESS,
+        prova = FAILED,
     }
 
     /// <summary>
