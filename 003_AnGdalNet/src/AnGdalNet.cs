@@ -16,7 +16,21 @@ namespace AnGdalNet
     {
 
         /// <summary>
-        /// Sharpens every top-level file of csFolder into csFolder\out\ under the same name.
+        /// The orthomosaic the forms save: E:\orthomosaic\Orthomosaic.jpg on Windows, elsewhere
+        /// orthomosaic/Orthomosaic.jpg beside the program. The folder is created when missing.
+        /// </summary>
+        internal static string OrthomosaicFile
+        {
+            get
+            {
+                string csFolder = Path.DirectorySeparatorChar == '\\' ? @"E:\orthomosaic" : Path.Combine(Application.StartupPath, "orthomosaic");
+                Directory.CreateDirectory(csFolder);
+                return Path.Combine(csFolder, "Orthomosaic.jpg");
+            }
+        }
+
+        /// <summary>
+        /// Sharpens every top-level file of csFolder into csFolder/out/ under the same name.
         /// Returns 1 for a null or empty folder and 0 otherwise, even when some or all files fail.
         /// </summary>
         public static int UnsharpImage(string csFolder, UnsharpProgressDelegate cProgress)
@@ -25,7 +39,7 @@ namespace AnGdalNet
 
             // The out subfolder is created before enumeration, but only top-level files are
             // listed, so its outputs are never read back as input.
-            string csOutFolder = csFolder + "\\out\\";
+            string csOutFolder = Path.Combine(csFolder, "out");
             Directory.CreateDirectory(csOutFolder);
 
             float nAmount = 3f;
@@ -69,7 +83,7 @@ namespace AnGdalNet
                     // but never written.
                     if (GetImageFormatFromExtension(csFilename, ref format))
                     {
-                        StreamWriter outStream = new StreamWriter(csOutFolder + csFilename, false);
+                        StreamWriter outStream = new StreamWriter(Path.Combine(csOutFolder, csFilename), false);
                         imageUnsharp.Save(outStream.BaseStream, format);
                         outStream.Flush();
                         outStream.Close();

@@ -198,7 +198,7 @@ namespace AnGdalNet
             if (Mosaic.Path.Count > 0)
             {
                 //Measuring...
-                CanvasMeasurement Measurement = Canvas.Measure(Mosaic);
+                CanvasMeasurement Measurement = ImagingShop.Stitching.Canvas.Measure(Mosaic);
                 // Scale 1, with fractional sizes rounded up.
                 CanvasSize Size = new CanvasSize(1d, SizeRoundingMode.Up);
                 Canvas Canvas = Canvas.Create(Mosaic, Measurement, Size);
@@ -261,7 +261,7 @@ namespace AnGdalNet
 
 
             Guid guid = Guid.NewGuid();
-            string csOutputFile = Application.StartupPath + @"\" + guid.ToString() + ".jpg";
+            string csOutputFile = Path.Combine(Application.StartupPath, guid.ToString() + ".jpg");
 
 
             // Save the jpeg image.
@@ -278,7 +278,7 @@ namespace AnGdalNet
         /// </summary>
         private void SetImage(Image image)
         {            
-            image.Save(@"E:\orthomosaic\Orthomosaic.jpg");
+            image.Save(AnGdalNet.OrthomosaicFile);
 
             if (image != null)
                 image.Dispose();
@@ -306,6 +306,9 @@ namespace AnGdalNet
 
             foreach (ListViewItem item in m_ListThumb.SelectedItems)
             {                
+                // m_cImages[i] is the file of item i, so both lists drop the same position.
+                if (item.Index >= 0 && item.Index < m_cImages.Count)
+                    m_cImages.RemoveAt(item.Index);
                 m_ListThumb.Items.Remove(item);                
             }
 

@@ -186,7 +186,7 @@ namespace AnGdalNet
         {
             if (image != null)
             {
-                image.Save("E:\\orthomosaic\\Orthomosaic.jpg");
+                image.Save(AnGdalNet.OrthomosaicFile);
                 image.Dispose();
             }
 
