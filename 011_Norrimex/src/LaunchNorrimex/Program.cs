@@ -74,7 +74,7 @@ namespace LaunchNorrimex
 
             // The script sits beside this executable and is written only when missing, so an
             // existing copy is kept as it is.
-            csFileName = Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).FullName + "\\" + csFileName;
+            csFileName = Path.Combine(Directory.GetParent(System.Reflection.Assembly.GetExecutingAssembly().Location).FullName, csFileName);
 
             if (!File.Exists(csFileName))
             {
