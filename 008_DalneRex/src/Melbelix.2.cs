@@ -5,7 +5,7 @@ using System.Text;
 
 namespace DalneRex
 {
-    public static partial class Melbelix
+    public partial class Melbelix
     {
         #region Const
 

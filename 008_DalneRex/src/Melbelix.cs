@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace DalneRex
 {
-    public static partial class Melbelix
+    public partial class Melbelix
     {
         /// <summary>
         /// Every import binds by exact entry name with Unicode strings and the cdecl convention.
