@@ -441,7 +441,7 @@ EX int anEngineCreateStazGPSFromCelerim(H h, H hc, H hg) {
 EX int anEngineProcess(H h, H host) {
     Eng *e = O(h)->eng; if (!e) return 1; sl_clear(&e->err); Obj *s = O(e->survey);
     int nst = 0, done = 0, any = 0; for (int i = 0; i < s->k.n; i++) if (tab[s->k.a[i]]->type == T_CEL) { tab[s->k.a[i]]->n[6] = 0; nst++; }
-    for (int i = 0; i < e->dict.n; i++) any |= tab[e->dict.a[i]]->n[1];
+    any = e->dict.n > 0;   /* an empty dictionary: the first station stands at the origin */
     for (int pass = 0; pass <= nst; pass++) for (int i = 0; i < s->k.n; i++) {
         Obj *st = tab[s->k.a[i]]; if (st->type != T_CEL || st->n[6]) continue;
         Obj *c = dic_find(e, st->s[0]);

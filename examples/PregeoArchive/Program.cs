@@ -1,0 +1,54 @@
+// Example: hosts AnPregeoInterface in a form, as its owner would (nothing in the repository hosts it).
+// Start (from the repo root, after ./build.sh):
+//   xvfb-run -a mono bin/PregeoArchive.exe [arch2.db] [import|export] [book.dat]
+// import (default) browses and previews the archive; export saves book.dat into it (the PREGEO run is
+// bin/Pregeo.exe, the stand-in). A missing archive is created empty from arch2.sql.
+using System;
+using System.IO;
+using System.Windows.Forms;
+using AnPregeoMngr;
+
+namespace PregeoArchive
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            string csDir = AppDomain.CurrentDomain.BaseDirectory;
+            string csArchive = args.Length > 0 ? args[0] : Path.Combine(csDir, "arch2.db");
+            bool bExport = args.Length > 1 && args[1] == "export";
+            if (!File.Exists(csArchive))
+            {
+                TableArch2.CreateArchive(csArchive);
+            }
+            PregeoToken cToken = new PregeoToken();
+            if (bExport && args.Length > 2)
+            {
+                cToken.csNomeDat = Path.GetFileName(args[2]);
+                cToken.csLibretto = File.ReadAllText(args[2]);
+                cToken.nAnno = DateTime.Now.Year;
+                cToken.csProtocollo = Path.GetFileNameWithoutExtension(args[2]);
+                cToken.csNatura = "TF";
+            }
+            AnPregeoInterface.PregeoPath = Path.Combine(csDir, "Pregeo.exe");
+            Form cForm = new Form();
+            cForm.Text = "Archivio PREGEO";
+            cForm.ClientSize = new System.Drawing.Size(640, 480);
+            AnPregeoInterface cArchive = new AnPregeoInterface();
+            cArchive.Dock = DockStyle.Fill;
+            cForm.Controls.Add(cArchive);
+            cArchive.CurDatFile = Path.Combine(Path.GetTempPath(), "anpregeo_cur.dat");
+            cArchive.OwnerDoClose += (s, e) => cForm.Close();
+            cForm.Load += (s, e) =>
+            {
+                cArchive.ConnectToDb(csArchive, bExport ? AnPregeoInterface.AnPregeoMode.Export : AnPregeoInterface.AnPregeoMode.Import, cToken);
+                if (!bExport)
+                {
+                    cArchive.FillGrid(AnPregeoInterface.AnPregeoElab.Tutti);
+                }
+            };
+            Application.Run(cForm);
+        }
+    }
+}
