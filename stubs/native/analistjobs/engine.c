@@ -610,7 +610,7 @@ EX int anFrPolygonRelease(H h) { if (O(h)->type != T_FR) return 0; kill((int)h);
 /* ---------- host, CAD (no drawing: a view state and entity lists), raster, layers ---------- */
 EX H AnHostCreate(void *wnd, const ch *path) {
     int h = newobj(T_HOST, 0); wset(&tab[h]->s[0], path); int c = child(h, T_CAD); tab[h]->n[0] = c;
-    Obj *cd = tab[c]; cd->d[2] = 1; cd->n[0] = child(c, T_RASTER); return h; }
+    Obj *cd = tab[c]; cd->d[2] = 1; cd->n[0] = newobj(T_RASTER, c); return h; }
 EX H anHostGetCad(H h) { return O(h)->type == T_HOST ? (H)O(h)->n[0] : 0; }
 EX H anCadGetRaster(H h) { return O(h)->type == T_CAD ? (H)O(h)->n[0] : 0; }
 static Obj *cad(H h) { Obj *o = O(h); if (o->type == T_RASTER) o = O(o->parent); return o->type == T_CAD ? o : &nul; }
