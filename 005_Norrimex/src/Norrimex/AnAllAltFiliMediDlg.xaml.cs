@@ -3,7 +3,7 @@ using Windows = System.Windows;
 using WindowsInput = System.Windows.Input;
 using WindowsControls = System.Windows.Controls;
 using WindowsMedia = System.Windows.Media;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace Norrimex
 {

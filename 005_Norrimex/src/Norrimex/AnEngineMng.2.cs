@@ -8,7 +8,7 @@ namespace Norrimex
     using System.IO;
     using System.Windows;
 
-    public class AnEngineMng
+    public partial class AnEngineMng
     {
         private AnSurvey m_cSurvey;
         public UIntPtr m_hEngine = UIntPtr.Zero;
@@ -234,11 +234,11 @@ namespace Norrimex
             double num7;
             // The outputs come in longitude, latitude, height order. Note the swapped num6 and
             // num5.
-            AnConvertAngle.ConvertCartesianeToWGS84(num2, num3, num4, out num6, out num5, out num7);
-            cStGps.Latitudine = AnConvertAngle.GetGradi(num5);
-            cStGps.Longitudine = AnConvertAngle.GetGradi(num6);
-            cStGps.LatSess = AnConvertAngle.DegToDms(cStGps.Latitudine);
-            cStGps.LongSess = AnConvertAngle.DegToDms(cStGps.Longitudine);
+            AnConvertCoord.ConvertCartesianeToWGS84(num2, num3, num4, out num6, out num5, out num7);
+            cStGps.Latitudine = AnConvertCoord.GetGradi(num5);
+            cStGps.Longitudine = AnConvertCoord.GetGradi(num6);
+            cStGps.LatSess = AnConvertCoord.DegToDms(cStGps.Latitudine);
+            cStGps.LongSess = AnConvertCoord.DegToDms(cStGps.Longitudine);
             cStGps.Altitudine = num7;
             double num8;
             double num9;

@@ -4,7 +4,6 @@ using System.Linq;
 using DalneRex;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
-using AnAppManager;
 
 namespace Norrimex
 {
@@ -675,11 +674,11 @@ namespace Norrimex
                     double dGlobalLat, dGlobalLon, dGlobalEll;
                     // The converter writes longitude before latitude in its out parameters; the
                     // order here follows that.
-                    AnConvertAngle.ConvertCartesianeToWGS84(dFncPos, dFncPos1, dFncPos2, out dGlobalLon, out dGlobalLat, out dGlobalEll);
-                    cGlStation.Latitudine = AnConvertAngle.GetGradi(dGlobalLat);
-                    cGlStation.Longitudine = AnConvertAngle.GetGradi(dGlobalLon);
-                    cGlStation.LatSess = AnConvertAngle.DegToDms(cGlStation.Latitudine);
-                    cGlStation.LongSess = AnConvertAngle.DegToDms(cGlStation.Longitudine);
+                    AnConvertCoord.ConvertCartesianeToWGS84(dFncPos, dFncPos1, dFncPos2, out dGlobalLon, out dGlobalLat, out dGlobalEll);
+                    cGlStation.Latitudine = AnConvertCoord.GetGradi(dGlobalLat);
+                    cGlStation.Longitudine = AnConvertCoord.GetGradi(dGlobalLon);
+                    cGlStation.LatSess = AnConvertCoord.DegToDms(cGlStation.Latitudine);
+                    cGlStation.LongSess = AnConvertCoord.DegToDms(cGlStation.Longitudine);
                     cGlStation.Altitudine = dGlobalEll;
 
                     double dStatCoordX, dStatCoordY, dStatCoordZ;

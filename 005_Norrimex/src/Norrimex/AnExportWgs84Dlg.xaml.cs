@@ -72,7 +72,7 @@ namespace Norrimex
                     string[] v = strCol.Split('@');
                     m_cColumns.Add(v[1]);
 
-                    Microsoft.Windows.Controls.DataGridTextColumn dgCol = new Microsoft.Windows.Controls.DataGridTextColumn();
+                    System.Windows.Controls.DataGridTextColumn dgCol = new System.Windows.Controls.DataGridTextColumn();
                     dgCol.Header = v[0];
                     this.m_dgFileCol.Columns.Add(dgCol);
                 }
@@ -142,7 +142,7 @@ namespace Norrimex
             ComboBoxItem item = m_cmbColumns.SelectedItem as ComboBoxItem;
             // The item's x:Name is the export key; its Content becomes the visible header.
             m_cColumns.Add(item.Name);   
-            Microsoft.Windows.Controls.DataGridTextColumn dgCol = new Microsoft.Windows.Controls.DataGridTextColumn();
+            System.Windows.Controls.DataGridTextColumn dgCol = new System.Windows.Controls.DataGridTextColumn();
             dgCol.Header = item.Content;
             this.m_dgFileCol.Columns.Add(dgCol);
         }

@@ -2,7 +2,6 @@ using System;
 using DalneRex;
 using TalteVia;
 using System.Windows.Forms;
-using AnPregeoMngr.RtfReport;
 
 namespace Norrimex
 {

@@ -223,7 +223,7 @@ namespace Norrimex
         /// that sit next to each other are grouped, so the order of the collection decides the
         /// stripes.
         /// </summary>
-        private void m_dgLines_LoadingRow(object sender, Microsoft.Windows.Controls.DataGridRowEventArgs e)
+        private void m_dgLines_LoadingRow(object sender, System.Windows.Controls.DataGridRowEventArgs e)
         {
             AnModCensRow cRow = e.Row.DataContext as AnModCensRow;
             if (cRow == null) return;

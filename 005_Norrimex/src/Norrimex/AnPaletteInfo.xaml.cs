@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Diagnostics;
 using Norrimex.Properties;
-using AnalistManagers;
 using System.Reflection;
 
 namespace Norrimex
@@ -199,7 +198,7 @@ namespace Norrimex
         private void m_linkManuale_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // The Manuale link and the Impara ad usare link run the same learning action.
-            AnCommon.DoLearnAnalist();
+            AnCommon.DoLearnMelbelix();
         }
 
         private void m_linkToolsForLand_MouseDown(object sender, MouseButtonEventArgs e)
@@ -215,7 +214,7 @@ namespace Norrimex
 
         private void TextBlock_MouseDown_2(object sender, MouseButtonEventArgs e)
         {
-            AnCommon.DoLearnAnalist();
+            AnCommon.DoLearnMelbelix();
         }
     }
 }

@@ -9,8 +9,6 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
 using AutodesktService = Autodesk.AutoCAD.DatabaseServices;
 using DalneRex;
-using GestioneLibrettoWpf;
-using AnProject;
 using System.Windows.Forms.Integration;
 using winForms = System.Windows.Forms;
 using System.Windows.Controls.Primitives;
@@ -210,7 +208,7 @@ namespace Norrimex
     //---------------------------------------
     private void M_linkImparaAdUsare_MouseDown(object sender, MouseButtonEventArgs e)
     {
-      AnCommon.DoLearnAnalist();
+      AnCommon.DoLearnMelbelix();
     }
   }
 }

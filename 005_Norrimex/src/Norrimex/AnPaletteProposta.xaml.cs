@@ -1573,7 +1573,7 @@ namespace Norrimex
         //+++++++++++++++++++++++++++++++
         private void M_linkImparaAdUsare_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            AnCommon.DoLearnAnalist();
+            AnCommon.DoLearnMelbelix();
         }
 
     }

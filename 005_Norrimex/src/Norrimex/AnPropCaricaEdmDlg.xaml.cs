@@ -6,7 +6,7 @@ using WindowsControls = System.Windows.Controls;
 using WindowsInput = System.Windows.Input;
 using WindowsMediaImaging = System.Windows.Media.Imaging;
 using System.ComponentModel;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace Norrimex
 {

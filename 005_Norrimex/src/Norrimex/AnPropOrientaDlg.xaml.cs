@@ -4,7 +4,7 @@ using WindowsControls = System.Windows.Controls;
 using WindowsMedia = System.Windows.Media;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 
 namespace Norrimex
 {

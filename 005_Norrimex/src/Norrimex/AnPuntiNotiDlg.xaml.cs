@@ -1,6 +1,5 @@
 using Norrimex.LanguageRes;
 using DalneRex;
-using AnalistUserInterfaces;
 using Microsoft.Win32;
 using System;
 using System.Collections.ObjectModel;

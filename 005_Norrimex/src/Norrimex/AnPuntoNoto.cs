@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 
 using DalneRex;
-using Analist4ODBC;
 
 namespace Norrimex
 {

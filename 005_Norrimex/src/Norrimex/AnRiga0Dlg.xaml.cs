@@ -1,5 +1,5 @@
-using Norrimex.Enums.TipoCategoria;
-using Microsoft.Windows.Controls;
+using static Norrimex.Enums.TipoCategoria;
+using System.Windows.Controls;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -378,13 +378,13 @@ namespace Norrimex
         /// <summary>
         /// Both paths write ddMMyyyy, eight digits, even when OK expects six for selection 1.
         /// </summary>
-        private void dateTimePicker1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        private void dateTimePicker1_ValueChanged(object sender, SelectionChangedEventArgs e)
         {
             string dbpath = AnPregeoMng.PathPregeo + @"\ARCH\arch2.db";
             var scelta = Properties.Settings.Default.PregeoSelect;
 
             //C'è anche il controllo su validità del dato
-            DateTime? cDT = m_cDataSel.Value;
+            DateTime? cDT = m_cDataSel.SelectedDate;
             if (!cDT.HasValue)
                 return;
 

@@ -1,4 +1,4 @@
-using Norrimex.Enums.TipoCategoria;
+using static Norrimex.Enums.TipoCategoria;
 using System;
 using System.Linq;
 using System.Windows;

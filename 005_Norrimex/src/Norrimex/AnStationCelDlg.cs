@@ -4,14 +4,14 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 using System.Windows.Input;
 
 using DalneRex;
-using Microsoft.Windows.Controls.Primitives;
+using System.Windows.Controls.Primitives;
 using Norrimex.Properties;
-using DataGridRow = Microsoft.Windows.Controls.DataGridRow;
-using SelectedCellsChangedEventArgs = Microsoft.Windows.Controls.SelectedCellsChangedEventArgs;
+using DataGridRow = System.Windows.Controls.DataGridRow;
+using SelectedCellsChangedEventArgs = System.Windows.Controls.SelectedCellsChangedEventArgs;
 
 namespace Norrimex
 {

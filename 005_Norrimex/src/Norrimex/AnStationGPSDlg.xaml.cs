@@ -8,14 +8,14 @@ using System.Windows.Data;
 using System.ComponentModel;
 using System.Globalization;
 using DalneRex;
-using Microsoft.Windows.Controls;
+using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
 using Norrimex.LanguageRes;
-using DataGrid = Microsoft.Windows.Controls.DataGrid;
-using DataGridTextColumn = Microsoft.Windows.Controls.DataGridTextColumn;
-using DataGridRowEventArgs = Microsoft.Windows.Controls.DataGridRowEventArgs;
-using DataGridColumnHeader = Microsoft.Windows.Controls.Primitives.DataGridColumnHeader;
+using DataGrid = System.Windows.Controls.DataGrid;
+using DataGridTextColumn = System.Windows.Controls.DataGridTextColumn;
+using DataGridRowEventArgs = System.Windows.Controls.DataGridRowEventArgs;
+using DataGridColumnHeader = System.Windows.Controls.Primitives.DataGridColumnHeader;
 
 namespace Norrimex
 {
@@ -282,12 +282,12 @@ namespace Norrimex
             double dHeight;
             // The offsets from the dialog are added to the base vertex to get the point's absolute
             // cartesian position before it is converted to WGS84.
-            AnConvertAngle.ConvertCartesianeToWGS84(dVertX + dlg.DX, dVertY + dlg.DY, dVertZ + dlg.DZ, out dLat, out dLong, out dHeight);
+            AnConvertCoord.ConvertCartesianeToWGS84(dVertX + dlg.DX, dVertY + dlg.DY, dVertZ + dlg.DZ, out dLat, out dLong, out dHeight);
             // The out values are assigned crosswise here: dLong goes into Latitudine and dLat into
             // Longitudine. The same crossing appears in m_btnCoordWgs84_Click. Keep both
             // consistent with what ConvertCartesianeToWGS84 returns.
-            stGps.Latitudine = AnConvertAngle.GetGradi(dLong);
-            stGps.Longitudine = AnConvertAngle.GetGradi(dLat);
+            stGps.Latitudine = AnConvertCoord.GetGradi(dLong);
+            stGps.Longitudine = AnConvertCoord.GetGradi(dLat);
             stGps.Altitudine = dHeight;
 
             m_cStGps.PointsList.Add(stGps);
@@ -540,7 +540,7 @@ namespace Norrimex
             double dVertY = AnUtility.ConvertToDouble(m_txtVertexBY.Text);
             double dVertZ = AnUtility.ConvertToDouble(m_txtVertexBZ.Text);
             
-            AnConvertAngle.ConvertCartesianeToWGS84(dVertX, dVertY, dVertZ, out Longitude, out Latitude, out Altitude);
+            AnConvertCoord.ConvertCartesianeToWGS84(dVertX, dVertY, dVertZ, out Longitude, out Latitude, out Altitude);
 
             string csLongitude = "";
             string csLatitude = "";
@@ -549,8 +549,8 @@ namespace Norrimex
             // dialog opens with empty fields.
             if (dVertX != 0 && dVertY != 0)
             {
-                csLongitude = AnConvertAngle.DegToDms(AnConvertAngle.GetGradi(Latitude));
-                csLatitude = AnConvertAngle.DegToDms(AnConvertAngle.GetGradi(Longitude));
+                csLongitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Latitude));
+                csLatitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Longitude));
                 csAltitude = "";
             }
             AnCoorWgs84Dlg dlg = new AnCoorWgs84Dlg(csLongitude, csLatitude, csAltitude);

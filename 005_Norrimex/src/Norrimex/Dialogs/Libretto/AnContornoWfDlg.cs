@@ -18,7 +18,6 @@ using AcadDb = Autodesk.AutoCAD.DatabaseServices;
 using AcadUtil = Autodesk.AutoCAD.Geometry.CoordinateSystem3d;
 using AcadRx = Autodesk.AutoCAD.Runtime;
 
-using talteVia;
 
 using DalneRex;
 
