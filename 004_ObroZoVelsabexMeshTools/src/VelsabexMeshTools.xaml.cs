@@ -62,10 +62,10 @@ namespace ObroZo.VelsabexMeshTools
             // InitializeComponent must run before OneInitInterface, because that step stores and
             // fills the named panes and menu that XAML creates.
             InitializeComponent();
-            OneInitInterface(path);
-
-            // The list is created only after plugins are loaded and the first pane is shown.
+            // The list is created before OneInitInterface, which fills it with the stock
+            // operations and those of the loaded plugins.
             m_cOperationList = new List<OneRayCommander>();
+            OneInitInterface(path);
         }
 
         ////////////////// Classe acceduta come Singleton
@@ -73,9 +73,10 @@ namespace ObroZo.VelsabexMeshTools
 
 
         /// <summary>
-        /// The steps run in this order: center map and side panes are registered on the context,
-        /// then plugins load from the executable folder, then the OpenPanel pane is shown in the
-        /// center.
+        /// The steps run in this order: center map, then the renderer that replaces it, and side
+        /// panes are registered on the context, then plugins load from the executable folder and
+        /// their operations and the stock ones fill the operation list, then the OpenPanel pane is
+        /// shown in the center.
         /// </summary>
         private void OneInitInterface(string csPathAssembly)
         {
@@ -91,6 +92,8 @@ namespace ObroZo.VelsabexMeshTools
                 // available.
                 MessageBox.Show("Error loading Plugins from " + csPathAssembly);
             }
+            OperationList.AddRange(Context.Operations);
+            LoadCommanderStock();
 
             xStat = Context.ShowPane(OpenPanel, OneRayContext.PluginSide.SIDE_CENTER);
 
@@ -227,6 +230,8 @@ namespace ObroZo.VelsabexMeshTools
 
             m_cPnlCenter.Content = m_cOneRayPane;
             Context.m_cCenterPane = m_cPnlCenter;
+            // The menu hidden in map mode comes back with the renderer (File > Open loads into it).
+            m_cMenu.Visibility = System.Windows.Visibility.Visible;
         }
 
 
@@ -256,6 +261,9 @@ namespace ObroZo.VelsabexMeshTools
         void SetupContext()
         {
             CreateMapGis();
+            // The renderer replaces the map in the center pane and sets Context.OneRay, which the
+            // plugins read when their panes are built and File > Open loads into.
+            CreateOneRay();
             Context.m_cLeftPane = m_cPnlLeft;
             Context.m_cRightPane = m_cPnlRight;
         }

@@ -751,7 +751,7 @@ namespace OneRayControl {
 
             int n = 0;
 
-            if (!p) {
+            if (p) {
                 n = 1;
             }
             return (OneStatus)iNodeSetOptionAsBool((int)oneRayOption,n);
