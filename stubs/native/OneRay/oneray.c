@@ -919,15 +919,15 @@ int anOneRayVcgSave(H h, const char *p, int fmt)
 int anOneRayVcgDecimate(H h, int n) { return FAIL; }
 int anOneRayVcgComputeVertexNormals(H h) { return ent(h) ? OK : BADPARAM; }
 H anOneRayVcgPolyBrep(H h) { return ent(h) ? copyobj(h, K_POLYBREP) : 0; }
-/* number of border edges (edges used by one triangle only) */
+/* number of border edges (edges used by one triangle only; corners compared by position) */
 int anOneRayVcgSelectBorder(H h)
 {
     Obj *o = ent(h); int n = 0;
     for (int t = 0; o && t < o->nf; t++) for (int e = 0; e < 3; e++) {
-        int a = o->f[3 * t + e], b = o->f[3 * t + (e + 1) % 3], uses = 0;
+        double *a = o->v + 3 * o->f[3 * t + e], *b = o->v + 3 * o->f[3 * t + (e + 1) % 3]; int uses = 0;
         for (int s = 0; s < o->nf; s++) for (int k = 0; k < 3; k++) {
-            int c = o->f[3 * s + k], d = o->f[3 * s + (k + 1) % 3];
-            if ((c == a && d == b) || (c == b && d == a)) uses++;
+            double *c = o->v + 3 * o->f[3 * s + k], *d = o->v + 3 * o->f[3 * s + (k + 1) % 3];
+            if ((same(c, a) && same(d, b)) || (same(c, b) && same(d, a))) uses++;
         }
         if (uses == 1) n++;
     }
