@@ -279,7 +279,7 @@ static int loadscene(FILE *fp, H under)
         char *nl = strpbrk(line, "\r\n"); int a, b, c, d, e, f, n = 0;
         if (nl) *nl = 0;
         if (line[0] == 'M' && line[1] == ' ') {
-            mats = realloc(mats, sizeof(H) * (nm + 1)); mats[nm++] = newobj(K_MAT, line + 2); o = get(mats[nm - 1]);
+            mats = realloc(mats, sizeof(H) * (nm + 1)); mats[nm++] = newobj(K_MAT, line + 2); o = get(mats[nm - 1]); o->type = T_MATERIAL;
         } else if (line[0] == 'P' && o) {
             char *tab = strchr(line + 2, '\t');
             if (tab) { *tab = 0; o->props = realloc(o->props, sizeof(Prop) * (o->nprops + 1)); memset(&o->props[o->nprops], 0, sizeof(Prop));
