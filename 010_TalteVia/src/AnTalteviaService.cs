@@ -19,7 +19,7 @@ namespace TalteVia
         /// description, in that order. The URL is built with the invariant culture so the query
         /// text does not depend on the machine's settings.
         /// </summary>
-        private static readonly string FindTalteViaUrl = @"http://www.pointsearch.example/SearchPF2.aspx?csPF={0}&csFoglio={1}&csCom={2}";
+        private static string FindTalteViaUrl { get { return Properties.Settings.Default.FindTalteViaUrl; } }
 
         /// <summary>
         /// Questo metodo effettua la ricerca coordinate di un punto in base alla descrizione

@@ -82,7 +82,7 @@ namespace TalteVia
             {
                 // Reading this property creates the two-level folder under the roaming application
                 // data if it is missing. Every path built on LocalFolderPath relies on that.
-                string csPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Melbelix Group";
+                string csPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Analist Group";
                 if (!Directory.Exists(csPath))
                 {
                     Directory.CreateDirectory(csPath);
@@ -106,7 +106,7 @@ namespace TalteVia
         /// </summary>
         public static string LocalFolderPathAG
         {
-            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Melbelix Group"; }
+            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Analist Group"; }
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace TalteVia
         /// </summary>
         public static string LocalFolderPathMelbelix
         {
-            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Melbelix Group\\Melbelix 2009"; }
+            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Analist Group\\Analist 2009"; }
         }
 
         public static string ApplicationStartupPath
@@ -168,7 +168,7 @@ namespace TalteVia
 
         public static string DawnloadTAFUrl
         {
-            get { return "http://wwwt.agenziaentrate.gov.it/servizi/UfficiProvinciali/Province"; }
+            get { return Properties.Settings.Default.DawnloadTAFUrl; }
         }
 
         public static string ZipTAFName
@@ -197,7 +197,7 @@ namespace TalteVia
 
         public static string SitoAgenziaTerritorio
         {
-            get { return "http://www1.agenziaentrate.gov.it"; }
+            get { return Properties.Settings.Default.SitoAgenziaTerritorio; }
         }
     }
 }

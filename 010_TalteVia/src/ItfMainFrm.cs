@@ -204,7 +204,7 @@ namespace TalteVia
         {
             // The flag is set before LoadTAF, so it is in place while the lists are loaded. The
             // click handlers ignore sender and e, so passing null to them is accepted.
-            this.m_PnlTafFind.IsLoadAnalist = true;
+            this.m_PnlTafFind.IsLoadMelbelix = true;
             //carica la pf
             this.m_PnlTafFind.LoadTAF(cTAFList, cFiducialiList, cCodeComuni,cProvince);
             //passa alla ricerca PF
@@ -216,7 +216,7 @@ namespace TalteVia
         /// </summary>
         public void ViewTAF(bool bIsAnalist)
         {
-            this.m_PnlTafFind.IsLoadAnalist = bIsAnalist;
+            this.m_PnlTafFind.IsLoadMelbelix = bIsAnalist;
             //passa alla ricerca PF
             m_linkFindPF_Click(null, null);
         }
@@ -261,6 +261,14 @@ namespace TalteVia
             // This behaves exactly like clicking the create link, so the monograph panel starts
             // empty.
             m_linkCreaMono_LinkClicked(null, null);
+        }
+
+        /// <summary>
+        /// PF della griglia di ricerca (restituite all'host da ITF_LPF)
+        /// </summary>
+        public List<ItfTAF> TAFSelectedList
+        {
+            get { return m_PnlTafFind.TAFSelectedList; }
         }
 
         /// <summary>
@@ -361,7 +369,7 @@ namespace TalteVia
         private void m_linkFindPFByCoord_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             //Avvio Eseguibile Analist.NET
-            Process.Start(ItfCommon.FilePathAnalistNet, "ViewPF");
+            Process.Start(ItfCommon.FilePathMelbelixNet, "ViewPF");
         }
 
         

@@ -244,12 +244,7 @@ namespace TalteVia
 
             // The sheet URL is relative to the agency site. Starting it as a process lets the
             // shell open it in the default browser.
-            ProcessStartInfo sInfo = new ProcessStartInfo()
-            {
-                FileName = ItfCommon.SitoAgenziaTerritorio + "/" + cTAFMono.Url ,
-                Arguments = ""
-            };
-            Process.Start(sInfo);
+            ItfUtil.OpenUrl(ItfCommon.SitoAgenziaTerritorio + "/" + cTAFMono.Url);
         }
 
         private void m_btnCodeComune_Click(object sender, EventArgs e)
@@ -266,7 +261,7 @@ namespace TalteVia
             this.Cursor = Cursors.Arrow;
             // Setting SelectedValue to a different municipality raises SelectedIndexChanged, which
             // reloads the sheets for that municipality.
-            m_cmbComuni.SelectedValue = cComuniDlg.ComuneSel;
+            m_cmbComuni.SelectedValue = cComuniDlg.ComuneSel.Code;
             m_cmbComuni.Refresh();
         }
 

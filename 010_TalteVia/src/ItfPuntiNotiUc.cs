@@ -214,7 +214,7 @@ namespace TalteVia
 
             ListViewItem cItem = m_lsvPuntiNoti.SelectedItems[0];
             CPointsNote cP = cItem.Tag as CPointsNote;
-            AnpGoogleEarthDlg cDlg = new AnpGoogleEarthDlg(cP.DLatitudine.ToString(),cP.DLongitudine.ToString(),cP.CsPFName);
+            VelsabexGoogleEarthDlg cDlg = new VelsabexGoogleEarthDlg(cP.DLatitudine.ToString(),cP.DLongitudine.ToString(),cP.CsPFName);
 
             // Latitude and longitude both exactly zero are taken to mean no position has been set
             // yet. In that case the dialog opens from the municipality found by CsCode and
@@ -222,7 +222,7 @@ namespace TalteVia
             if (cP.DLatitudine == 0 && cP.DLongitudine == 0)
             {
                 ItfDbManagement cDb = new ItfDbManagement();
-                cDlg = new AnpGoogleEarthDlg(cDb.GetComuneByCode(cP.CsCode,cP.CsCodSez));
+                cDlg = new VelsabexGoogleEarthDlg(cDb.GetComuneByCode(cP.CsCode,cP.CsCodSez));
             }
 
             if (DialogResult.Cancel == cDlg.ShowDialog(this))

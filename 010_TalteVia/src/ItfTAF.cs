@@ -438,6 +438,7 @@ namespace TalteVia
             {
                 line += " ";
             }
+            line += field;
 
             // 37 spazi tra NAttend e MonAlt
             for (int i = 0; i < 37; i++)

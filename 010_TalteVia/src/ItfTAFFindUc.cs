@@ -419,7 +419,7 @@ namespace TalteVia
                         ItfDbManagement cDbManagement = new ItfDbManagement();
                         List<ItfComuni> cResults;
                         // The incoming province name, not its sigla, is passed to GetComuni here.
-                        if (!cDbManagement.GetComuni(csProv, out cResults))
+                        if (!cDbManagement.GetComuni((m_cmbProvince.Items[j] as ItfProvince).Sigla, out cResults))
                         {
                             this.Cursor = Cursors.Default;
                             return;
@@ -642,7 +642,7 @@ namespace TalteVia
                 if (i == 100)//al massimo 100 punti
                     break;
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     cTAFMng.GetLatLongByName(cTAF.Name, out dX, out dY);
@@ -674,14 +674,9 @@ namespace TalteVia
                 MessageBox.Show("Attenzione coordinate WGS84 non presenti nell'archivio per i seguenti PF:" + csPfNotCor, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             string csGeoMedPath = "";
-            csGeoMedPath = "http://www.pfmappe.example/Embedded.aspx?listpf=" + Uri.EscapeDataString(csPfCor);
-            ProcessStartInfo cProcInfo = new ProcessStartInfo();
-            cProcInfo.UseShellExecute = false;
-            // The address is opened through explorer with UseShellExecute off. The quotes keep it
-            // as a single argument.
-            cProcInfo.FileName = "explorer";
-            cProcInfo.Arguments = "\""+csGeoMedPath+"\"";
-            Process.Start(cProcInfo);
+            csGeoMedPath = Properties.Settings.Default.MappaPFUrl + Uri.EscapeDataString(csPfCor);
+            // The address is opened in the browser ("explorer" on Windows, xdg-open elsewhere).
+            ItfUtil.OpenUrl(csGeoMedPath);
         }
 
         /// <summary>
@@ -788,7 +783,7 @@ namespace TalteVia
             for (int i = 0; i < cList.Count; i++)
             {
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     DataRow cRow = cDt.NewRow();
@@ -951,7 +946,7 @@ namespace TalteVia
                 if (i == 100)//al massimo 100 punti
                     break;
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     // Coordinates are looked up by point name and stored on the point object
@@ -1048,13 +1043,9 @@ namespace TalteVia
                 string csFilePath = "";
                 csFilePath = csUrl;
                 //chiamata esplicita a browser
-                ProcessStartInfo cProcInfo = new ProcessStartInfo();
-                cProcInfo.UseShellExecute = false;
-                cProcInfo.FileName = "explorer";
                 // Double quotes inside the address are encoded as %22 so they cannot end the
                 // quoted argument early; a null address becomes "".
-                cProcInfo.Arguments = "\"" + (csFilePath ?? "").Replace("\"", "%22") + "\"";
-                Process.Start(cProcInfo);
+                ItfUtil.OpenUrl((csFilePath ?? "").Replace("\"", "%22"));
             }
         }
 
@@ -1084,7 +1075,7 @@ namespace TalteVia
             for (int i = 0; i < cList.Count; i++)
             {                
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     //PUNTO

@@ -317,7 +317,7 @@ namespace TalteVia
                 // Each distinct municipality code is mapped to its province, so every province's
                 // distance file is loaded once.
                 cDbMng.GetProvinciaFromComune(csCode, out cProv);
-                if (!csProvince.Contains(cProv.Name))
+                if (cProv != null && !csProvince.Contains(cProv.Name))
                 {
                     csProvince.Add(cProv.Name);
                 }

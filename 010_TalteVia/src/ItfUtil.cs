@@ -2,7 +2,7 @@ using System;
 using System.IO.Compression;
 using System.IO;
 using System.Windows.Forms;
-using Shell32;
+using System.Diagnostics;
 using System.Globalization;
 
 namespace TalteVia
@@ -11,14 +11,49 @@ namespace TalteVia
     {
         public static void DecompressZip(string csSrcFile, string csDestFolder)
         {
-            Shell32.ShellClass shell = new ShellClass();
-            Shell32.Folder CompressedItems = shell.NameSpace((Object)csSrcFile);
-            Shell32.Folder Items = shell.NameSpace((Object)csDestFolder);
-            Shell32.FolderItems files = CompressedItems.Items();
-            Items.CopyHere(files, 0x14);
+            // estrae tutto sovrascrivendo senza chiedere (come Shell32 CopyHere con 0x14)
+            using (ZipArchive cZip = ZipFile.OpenRead(csSrcFile))
+            {
+                foreach (ZipArchiveEntry cEntry in cZip.Entries)
+                {
+                    string csDest = Path.Combine(csDestFolder, cEntry.FullName);
+                    if (cEntry.Name == "")
+                    {
+                        Directory.CreateDirectory(csDest);
+                        continue;
+                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(csDest));
+                    cEntry.ExtractToFile(csDest, true);
+                }
+            }
 
         }
         //----------------------------------------------------------------
+        /// <summary>
+        /// ultimo indirizzo aperto nel browser
+        /// </summary>
+        public static string LastUrl { get; private set; }
+
+        /// <summary>
+        /// apre l'indirizzo nel browser: "explorer" su Windows, xdg-open altrove; senza browser
+        /// resta l'indirizzo costruito (LastUrl)
+        /// </summary>
+        public static void OpenUrl(string csUrl)
+        {
+            LastUrl = csUrl;
+            ProcessStartInfo cProcInfo = new ProcessStartInfo();
+            cProcInfo.UseShellExecute = false;
+            cProcInfo.FileName = Environment.OSVersion.Platform == PlatformID.Win32NT ? "explorer" : "xdg-open";
+            cProcInfo.Arguments = "\"" + csUrl + "\"";
+            try
+            {
+                Process.Start(cProcInfo);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public static bool Decomprimi(string Origine, string Destinazione)
         {
 

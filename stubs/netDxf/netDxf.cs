@@ -162,6 +162,10 @@ namespace netDxf.Tables
 
 namespace netDxf.Blocks
 {
+    /// <summary>Named only by a using directive of the callers.</summary>
+    public class Block
+    {
+    }
 }
 
 namespace netDxf.Entities
