@@ -12,6 +12,9 @@ using Xunit;
 
 namespace Tests
 {
+    // namespace Melbelix (002) hides the engine class DalneRex.Melbelix
+    using Melbelix = DalneRex.Melbelix;
+
     [Collection("Engine")]
     public class AnPregeoMngrTests : IDisposable
     {

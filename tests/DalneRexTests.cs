@@ -6,6 +6,9 @@ using Xunit;
 
 namespace Tests
 {
+    // namespace Melbelix (002) hides the engine class DalneRex.Melbelix
+    using Melbelix = DalneRex.Melbelix;
+
     /// <summary>The engine stand-in keeps process-wide state (vertex buffer, stream, cursors): its users run one at a time.</summary>
     [CollectionDefinition("Engine", DisableParallelization = true)]
     public class EngineCollection { }
