@@ -153,6 +153,7 @@ namespace Tests
             m_ctl.FillGrid(AnPregeoInterface.AnPregeoElab.Tutti);
             Select(0);
             Call("m_btnPane02_Click", null, EventArgs.Empty);
+            Application.DoEvents();                                      // the canvas paints through AnCad.Draw
             Assert.Empty(m_boxes);
             Assert.Equal(DalneRexTests.Book, File.ReadAllText(cur));
             Assert.True(Field<GroupBox>("m_cGroup02").Visible);

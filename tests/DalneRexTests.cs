@@ -20,8 +20,8 @@ namespace Tests
             "2|102|100.0000|100.0000|50.000|1.500||\n" +
             "2|200|300.0000|100.0000|40.000|1.500||\n" +
             "1|200|1.600||\n" +
-            "2|100|100.0000|100.0000|40.000|1.600||\n" +
-            "2|201|0.0000|100.0000|30.000|1.600||\n" +
+            "2|100|0.0000|100.0000|40.000|1.600||\n" +
+            "2|201|300.0000|100.0000|30.000|1.600||\n" +
             "6|Rilievo di prova|\n" +
             "9|0.000|0.02|0.002|0.00|1.0|F|nota|\n";
 
@@ -201,7 +201,7 @@ namespace Tests
             Assert.Equal(new[] { "100", "201" }, pts.ConvertAll(p => p.Name).ToArray());
             Melbelix.EngineProcess(h, UIntPtr.Zero);
             var c = new AnPoint3d();
-            Assert.True(Melbelix.CoordDicGet(h, "201", c));        // station 200 at (-40,0), oriented on 100
+            Assert.True(Melbelix.CoordDicGet(h, "201", c));        // station 200 at (-40,0), oriented on 100 (+100 gon)
             Assert.Equal((-40.0, 30.0), (Math.Round(c.X, 6), Math.Round(c.Y, 6)));
             Assert.NotEqual(0, Melbelix.EngineImport(h, file + ".missing", Melbelix.ePregeo));
         }

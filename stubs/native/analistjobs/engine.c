@@ -447,11 +447,12 @@ EX int anEngineProcess(H h, H host) {
         Obj *c = dic_find(e, st->s[0]);
         if (!c) { if (done || any) continue; c = dic_set(e, T_CEL, st->s[0], 0, 0, 0, 1); }
         double xs = c->d[0], ys = c->d[1], zs = c->d[2], orient = 0; int known = 0;
+        /* orientation from a measured point whose coordinates come from elsewhere (n2: the station that computed it) */
         for (int j = 0; j < st->k.n && !known; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]);
-            if (d && d->n[0] != T_PCEL && (d->d[0] != xs || d->d[1] != ys)) { orient = azimuth(d->d[0] - xs, d->d[1] - ys) - p->d[0]; known = 1; } }
-        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]); if (d && d->n[0] != T_PCEL) continue;
+            if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i]) && (d->d[0] != xs || d->d[1] != ys)) { orient = azimuth(d->d[0] - xs, d->d[1] - ys) - p->d[0]; known = 1; } }
+        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]); if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i])) continue;
             double az = (p->d[0] + orient) * GON, dh = p->d[1] != 0 ? p->d[2] * sin(p->d[1] * GON) : p->d[2], dz = p->d[1] != 0 ? p->d[2] * cos(p->d[1] * GON) : 0;
-            dic_set(e, T_PCEL, p->s[0], xs + dh * sin(az), ys + dh * cos(az), zs + st->d[0] + dz - p->d[3], 1); }
+            dic_set(e, T_PCEL, p->s[0], xs + dh * sin(az), ys + dh * cos(az), zs + st->d[0] + dz - p->d[3], 1)->n[2] = s->k.a[i]; }
         st->n[6] = 1; done++; }
     for (int i = 0; i < s->k.n; i++) { Obj *st = tab[s->k.a[i]]; char b[300];
         if (st->type == T_CEL && !st->n[6]) { w2a(st->s[0], b, sizeof b); err(e, "Stazione %s: coordinate non determinabili", b); }
