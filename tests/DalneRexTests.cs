@@ -170,14 +170,14 @@ namespace Tests
             s.GetRiga9(out a, out b, out c, out d, out e, out f, out g);
             Assert.Equal("0|0.02|0.002|1|1.0|F|nota", string.Join("|", a, b, c, d, e, f, g));
 
-            Melbelix.DataStreamSet(h, 3);
+            Melbelix.DataStreamSet(h, 300);
             Melbelix.DataStreamAdd("6|3SPC |002|");
             Melbelix.DataStreamAdd("row1");
             Assert.Equal(2, Melbelix.DataStreamProcess(h));
-            Melbelix.DataStreamSet(h, 4);                      // another kind holds nothing
+            Melbelix.DataStreamSet(h, 4);                    // another kind holds nothing
             Assert.Equal(0, Melbelix.DataStreamLoad(h));
             Melbelix.DataStreamReset();
-            Melbelix.DataStreamSet(h, 3);
+            Melbelix.DataStreamSet(h, 300);
             Assert.Equal(2, Melbelix.DataStreamLoad(h));
             Assert.True(Melbelix.DataStreamGet(1, out string row));
             Assert.Equal("row1", row);

@@ -56,7 +56,7 @@ typedef struct Eng {
     Aff *aff; int naff, caff, affActive; double A[4];
     SList err, rows;
     struct { ch *s1, *s2, *s3; double x, y, z; } *lib; int nlib, clib;
-    SList block[64];
+    SList block[64]; int kinds[64], nkinds;   /* stream blocks, one per kind */
     ch *rn1, *rn2; double rx1, ry1, rx2, ry2; int roto;
 } Eng;
 
@@ -505,12 +505,15 @@ EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
     fclose(f); return 0; }
 
 /* ---------- data stream: one shared list of rows, blocks kept per engine and kind ---------- */
-EX int anEngineDataStreamSet(H h, int kind) { if (!O(h)->eng || kind < 0 || kind >= 64) return 0; streamKind = kind; sl_clear(&stream); return 1; }
+static SList *block(Eng *e) {
+    for (int i = 0; i < e->nkinds; i++) if (e->kinds[i] == streamKind) return &e->block[i];
+    if (e->nkinds == 64) return 0; e->kinds[e->nkinds] = streamKind; return &e->block[e->nkinds++]; }
+EX int anEngineDataStreamSet(H h, int kind) { if (!O(h)->eng) return 0; streamKind = kind; sl_clear(&stream); return 1; }
 EX int anEngineDataStreamAdd(const ch *s) { sl_add(&stream, wdup(s)); return stream.n; }
 EX int anEngineDataStreamReset(void) { sl_clear(&stream); return 1; }
 EX int anEngineDataStreamGet(int i, ch *b) { if (i < 0 || i >= stream.n) { wput(b, 0, 256); return 0; } wput(b, stream.a[i], 256); return 1; }
-EX int anEngineDataStreamProcess(H h) { Eng *e = O(h)->eng; if (!e) return 0; sl_copy(&e->block[streamKind], &stream); return stream.n; }
-EX int anEngineDataStreamLoad(H h) { Eng *e = O(h)->eng; if (!e) return 0; sl_copy(&stream, &e->block[streamKind]); return stream.n; }
+EX int anEngineDataStreamProcess(H h) { Eng *e = O(h)->eng; SList *b = e ? block(e) : 0; if (!b) return 0; sl_copy(b, &stream); return stream.n; }
+EX int anEngineDataStreamLoad(H h) { Eng *e = O(h)->eng; SList *b = e ? block(e) : 0; if (!b) return 0; sl_copy(&stream, b); return stream.n; }
 
 /* ---------- shared vertex buffer, triangles ---------- */
 EX void anEngineTriangleInit(void) { nvbuf = 0; }
