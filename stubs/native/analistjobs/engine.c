@@ -56,7 +56,7 @@ typedef struct Eng {
     Aff *aff; int naff, caff, affActive; double A[4];
     SList err, rows;
     struct { ch *s1, *s2, *s3; double x, y, z; } *lib; int nlib, clib;
-    SList block[64];
+    SList block[64]; int kinds[64], nkinds;   /* stream blocks, one per kind */
     ch *rn1, *rn2; double rx1, ry1, rx2, ry2; int roto;
 } Eng;
 
@@ -447,11 +447,12 @@ EX int anEngineProcess(H h, H host) {
         Obj *c = dic_find(e, st->s[0]);
         if (!c) { if (done || any) continue; c = dic_set(e, T_CEL, st->s[0], 0, 0, 0, 1); }
         double xs = c->d[0], ys = c->d[1], zs = c->d[2], orient = 0; int known = 0;
+        /* orientation from a measured point whose coordinates come from elsewhere (n2: the station that computed it) */
         for (int j = 0; j < st->k.n && !known; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]);
-            if (d && d->n[0] != T_PCEL && (d->d[0] != xs || d->d[1] != ys)) { orient = azimuth(d->d[0] - xs, d->d[1] - ys) - p->d[0]; known = 1; } }
-        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]); if (d && d->n[0] != T_PCEL) continue;
+            if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i]) && (d->d[0] != xs || d->d[1] != ys)) { orient = azimuth(d->d[0] - xs, d->d[1] - ys) - p->d[0]; known = 1; } }
+        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]); if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i])) continue;
             double az = (p->d[0] + orient) * GON, dh = p->d[1] != 0 ? p->d[2] * sin(p->d[1] * GON) : p->d[2], dz = p->d[1] != 0 ? p->d[2] * cos(p->d[1] * GON) : 0;
-            dic_set(e, T_PCEL, p->s[0], xs + dh * sin(az), ys + dh * cos(az), zs + st->d[0] + dz - p->d[3], 1); }
+            dic_set(e, T_PCEL, p->s[0], xs + dh * sin(az), ys + dh * cos(az), zs + st->d[0] + dz - p->d[3], 1)->n[2] = s->k.a[i]; }
         st->n[6] = 1; done++; }
     for (int i = 0; i < s->k.n; i++) { Obj *st = tab[s->k.a[i]]; char b[300];
         if (st->type == T_CEL && !st->n[6]) { w2a(st->s[0], b, sizeof b); err(e, "Stazione %s: coordinate non determinabili", b); }
@@ -504,12 +505,15 @@ EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
     fclose(f); return 0; }
 
 /* ---------- data stream: one shared list of rows, blocks kept per engine and kind ---------- */
-EX int anEngineDataStreamSet(H h, int kind) { if (!O(h)->eng || kind < 0 || kind >= 64) return 0; streamKind = kind; sl_clear(&stream); return 1; }
+static SList *block(Eng *e) {
+    for (int i = 0; i < e->nkinds; i++) if (e->kinds[i] == streamKind) return &e->block[i];
+    if (e->nkinds == 64) return 0; e->kinds[e->nkinds] = streamKind; return &e->block[e->nkinds++]; }
+EX int anEngineDataStreamSet(H h, int kind) { if (!O(h)->eng) return 0; streamKind = kind; sl_clear(&stream); return 1; }
 EX int anEngineDataStreamAdd(const ch *s) { sl_add(&stream, wdup(s)); return stream.n; }
 EX int anEngineDataStreamReset(void) { sl_clear(&stream); return 1; }
 EX int anEngineDataStreamGet(int i, ch *b) { if (i < 0 || i >= stream.n) { wput(b, 0, 256); return 0; } wput(b, stream.a[i], 256); return 1; }
-EX int anEngineDataStreamProcess(H h) { Eng *e = O(h)->eng; if (!e) return 0; sl_copy(&e->block[streamKind], &stream); return stream.n; }
-EX int anEngineDataStreamLoad(H h) { Eng *e = O(h)->eng; if (!e) return 0; sl_copy(&stream, &e->block[streamKind]); return stream.n; }
+EX int anEngineDataStreamProcess(H h) { Eng *e = O(h)->eng; SList *b = e ? block(e) : 0; if (!b) return 0; sl_copy(b, &stream); return stream.n; }
+EX int anEngineDataStreamLoad(H h) { Eng *e = O(h)->eng; SList *b = e ? block(e) : 0; if (!b) return 0; sl_copy(&stream, b); return stream.n; }
 
 /* ---------- shared vertex buffer, triangles ---------- */
 EX void anEngineTriangleInit(void) { nvbuf = 0; }
