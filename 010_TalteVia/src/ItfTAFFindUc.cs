@@ -221,10 +221,7 @@ namespace TalteVia
             DataGridViewLinkColumn cColumn8 = new DataGridViewLinkColumn();
             cColumn8.Width = 70;
             cColumn8.HeaderText = "Monografia";
-            cColumn8.UseColumnTextForLinkValue = true;
-            cColumn8.Text = "Download";
             cColumn8.DefaultCellStyle.ForeColor = Color.FromArgb(75, 75, 75);
-            cColumn8.LinkColor = Color.FromArgb(102, 129, 231);
 
             // Image column 7 and link column 8 must stay at these positions, because
             // m_dgTAF_CellClick tests ColumnIndex 7 and 8.
@@ -238,6 +235,10 @@ namespace TalteVia
             m_dgTAF.Columns.Add(cColumn6);
             m_dgTAF.Columns.Add(cColumn7);
             m_dgTAF.Columns.Add(cColumn8);
+            // set once the column is in the grid (Mono's link column needs its grid for these)
+            cColumn8.UseColumnTextForLinkValue = true;
+            cColumn8.Text = "Download";
+            cColumn8.LinkColor = Color.FromArgb(102, 129, 231);
         }
 
         /// <summary>
@@ -509,6 +510,8 @@ namespace TalteVia
             // example, a province named "La Spezia" maps to "LaSpezia\LaSpezia.taf".
             csProvinciaDesc = csProvinciaDesc.Replace("'", "");
             csProvinciaDesc = csProvinciaDesc.Replace(" ", "");
+            // same case as ItfTAFManagement gives the folder and file (file names are case-sensitive off Windows)
+            csProvinciaDesc = csProvinciaDesc.Substring(0, 1).ToUpper() + csProvinciaDesc.Substring(1).ToLower();
             string csTafPath = ItfCommon.TAFFolder + "\\" + csProvinciaDesc + "\\" + csProvinciaDesc + ".taf";
             if (File.Exists(csTafPath))
             {
@@ -547,6 +550,8 @@ namespace TalteVia
             string csProvinciaDesc = cItemProv.Name;
             csProvinciaDesc = csProvinciaDesc.Replace("'", "");
             csProvinciaDesc = csProvinciaDesc.Replace(" ", "");
+            // same case as ItfTAFManagement gives the folder and file (file names are case-sensitive off Windows)
+            csProvinciaDesc = csProvinciaDesc.Substring(0, 1).ToUpper() + csProvinciaDesc.Substring(1).ToLower();
             string csTafPath = ItfCommon.TAFFolder + "\\" + csProvinciaDesc + "\\" + csProvinciaDesc + ".taf";
             if (File.Exists(csTafPath))
             {

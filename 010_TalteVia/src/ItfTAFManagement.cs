@@ -521,12 +521,13 @@ namespace TalteVia
                         }
 
                         ItfDist cMisura = new ItfDist();
+                        // Pairs that involve this placeholder point name are dropped before they
+                        // reach either output list (tested on the raw names: the NamePF setters
+                        // cannot parse its empty comune code).
+                        if (sNames[0] == "PF00/0000/" || sNames[1] == "PF00/0000/")
+                            continue;
                         cMisura.NamePF1 = sNames[0];
                         cMisura.NamePF2 = sNames[1];
-                        // Pairs that involve this placeholder point name are dropped before they
-                        // reach either output list.
-                        if (cMisura.NamePF1 == "PF00/0000/" || cMisura.NamePF2 == "PF00/0000/")
-                            continue;
 
                         cMisura.DistRilevata = ItfUtil.ConvertToDouble(csDist);
 
