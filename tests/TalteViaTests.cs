@@ -319,5 +319,301 @@ namespace Tests
             Assert.Equal(new[] { "Tutti", "5", "10", "25" }, m.GetFogli(all, true));
             Assert.Empty(m.FindTAF("A662", "", "", null));
         }
+
+        // ---------------------------------------------------------------- issue 7: web jobs on the loopback stand-in
+
+        [Fact]
+        public void UpdateTaf_DownloadsUnzipsAndSearches()
+        {
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = FindUc(f);
+                ComboBox prov = (ComboBox)Get(uc, "m_cmbProvince");
+                prov.SelectedItem = prov.Items.Cast<ItfProvince>().First(p => p.Sigla == "BA");
+                List<string> seen = Answering(() => Call(uc, "m_linkUpdate_LinkClicked", null, null), "OK");
+                Assert.Equal("|Aggiornamento eseguito con successo!", seen.Single());
+                Assert.Equal(File.ReadAllText(Data("Bari.taf")), File.ReadAllText(TafFile));
+                Assert.Single(Directory.GetFiles(Path.GetDirectoryName(TafFile)));
+                Assert.Equal(7, uc.TAFList.Count);
+            }
+        }
+
+        [Fact]
+        public void DisDownload_ThenMeasuredDistancesOfAPf()
+        {
+            PutTaf();
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                Select(uc, "PF01/0100/A662");
+                List<string> seen = Answering(() => Call(uc, "m_linkViewMis_LinkClicked", null, null), "Yes");
+                Assert.Contains("Bari.dis non presente", seen.Single());
+                Assert.True(File.Exists(DisFile));
+                List<ItfDist> d = ((ItfMisFindUc)Get(f, "m_PnlMisFind")).DistSelectedList;
+                Assert.Equal(new[] { "PF02/0100/A662", "PF03/0100/A662" }, d.Select(x => x.NamePF2));
+                Assert.Equal(-0.03, d[1].Scarto, 3);
+            }
+        }
+
+        [Fact]
+        public void Monograph_OfAGridPfGivesItsPdfAddress()
+        {
+            PutTaf();
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                ((TextBox)Get(uc, "m_txtPFName")).Text = "12";
+                Call(uc, "m_dgTAF_CellClick", null, new DataGridViewCellEventArgs(8, 0));
+                Assert.StartsWith(m_fx.Web.BaseUrl + "/servizi/Monografie/download.php?key=", ItfUtil.LastUrl);
+                Assert.EndsWith("&dir=BARI&namefile=A662-0250-12", ItfUtil.LastUrl);
+                using (WebClient w = new WebClient())
+                    Assert.StartsWith("%PDF", w.DownloadString(ItfUtil.LastUrl));
+            }
+        }
+
+        [Fact]
+        public void MonographSearch_ByProvinceComuneAndSheet()
+        {
+            PutTaf();
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfMonografFindUc uc = (ItfMonografFindUc)Get(f, "m_PnlMonoFind");
+                ComboBox prov = (ComboBox)Get(uc, "m_cmbProvince");
+                prov.SelectedItem = prov.Items.Cast<ItfProvince>().First(p => p.Sigla == "BA");
+                Call(uc, "m_cmbProvince_DropDownClosed", null, null);
+                ((ComboBox)Get(uc, "m_cmbComuni")).SelectedValue = "A662";
+                ((ComboBox)Get(uc, "m_cmbFogli")).SelectedItem = "25";
+                ListView lv = (ListView)Get(uc, "m_lvMonografie");
+                Assert.Equal(new[] { "A662-0250-01", "A662-0250-12" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
+                lv.Items[1].Selected = true;
+                Call(uc, "m_lvMonografie_DoubleClick", null, null);
+                Assert.EndsWith("namefile=A662-0250-12", ItfUtil.LastUrl);
+            }
+        }
+
+        [Fact]
+        public void WebMap_AddressOfThePfsWithCoordinates()
+        {
+            PutTaf();
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                Select(uc, "PF01/0100/A662", "PF03/0100/A662");
+                List<string> seen = Answering(() => Call(uc, "m_linkTalteVia_LinkClicked", null, null), "OK");
+                Assert.EndsWith("seguenti PF: PF03/0100/A662", seen.Single());
+                Assert.Equal(m_fx.Web.BaseUrl + "/Embedded.aspx?listpf=PF01%2F0100%2FA662", ItfUtil.LastUrl);
+                using (WebClient w = new WebClient())
+                    Assert.Contains("PF01/0100/A662 41.1225300, 16.8702100", w.DownloadString(ItfUtil.LastUrl));
+            }
+        }
+
+        [Fact]
+        public void SiteDownOrNothingFound()
+        {
+            ItfTAFManagement m = new ItfTAFManagement();
+            double lat, lon;
+            // PF the service does not know: no coordinates
+            Assert.True(m.GetLatLongByName("PF07/0100/A662", out lat, out lon));
+            Assert.Equal(0, lat);
+            // a PF the monograph page does not list
+            ItfTAF t = new ItfTAF { CsCode = "A662", CsCodSez = "", NFoglio = 10, NFiduciale = 9 };
+            string url;
+            Assert.False(m.GetMonografiaUrl(t, out url));
+            // a province the download area does not hold
+            string rome = ItfCommon.TAFFolder + "\\Roma\\Roma.taf";
+            Assert.Contains("Connessione di rete fallita", Answering(() => Assert.False(m.UpdateTAF("ROMA", rome)), "OK").Single());
+            // site down
+            m_fx.Web.Dispose();
+            try
+            {
+                Assert.Contains("Connessione di rete fallita", Answering(() => Assert.False(m.UpdateTAF("BARI", TafFile)), "OK").Single());
+                Assert.False(m.GetLatLongByName("PF01/0100/A662", out lat, out lon));
+                Assert.False(File.Exists(TafFile));
+            }
+            finally { m_fx.StartWeb(); }
+        }
+
+        // ---------------------------------------------------------------- issue 8: favourites, DXF, print, new PF, monographs
+
+        /// <summary>the main form on screen, as the host shows it (clicks and selections need it)</summary>
+        private static ItfMainFrm Shown()
+        {
+            ItfMainFrm f = new ItfMainFrm();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        private ItfPuntiNotiUc Favourites(ItfMainFrm f, params string[] names)
+        {
+            ItfTAFFindUc uc = SearchBari(f);
+            Select(uc, names);
+            Call(uc, "accodaPuntiToolStripMenuItem_Click", null, null);
+            return (ItfPuntiNotiUc)Get(f, "m_PnlPuntiNoti");
+        }
+
+        [Fact]
+        public void Favourites_QueueEditDeleteExportAndReadBack()
+        {
+            PutTaf();
+            string gpf = Path.Combine(m_fx.Home, "preferiti.gpf");
+            using (ItfMainFrm f = Shown())
+            {
+                ItfPuntiNotiUc pn = Favourites(f, "PF01/0100/A662", "PF02/0100/A662", "PF03/0100/A662");
+                ListView lv = (ListView)Get(pn, "m_lsvPuntiNoti");
+                Assert.Equal(new[] { "41.12253", "41.12112", "0" }, lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text));
+                // edit the third one's coordinates
+                lv.Items[2].Selected = true;
+                Answering(() => Call(pn, "m_lscPuntiNoti_DoubleClick", null, null), (Action<Form>)(dlg =>
+                {
+                    All(dlg).First(c => c.Name == "m_txtLat").Text = "41.1301";
+                    All(dlg).First(c => c.Name == "m_txtLong").Text = "16,8755";
+                    All(dlg).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                }));
+                Assert.Equal("16.8755", lv.Items[2].SubItems[4].Text);
+                // delete the first
+                lv.SelectedItems.Clear();
+                lv.Items[0].Selected = true;
+                Call(pn, "eliminaToolStripMenuItem_Click", null, null);
+                Answering(() => pn.ExportPointsXml(), "file:" + gpf, "OK");
+            }
+            using (FileStream fs = File.OpenRead(gpf))
+            {
+                ArrayList back = (ArrayList)new XmlSerializer(typeof(ArrayList), new[] { typeof(CPointsNote) }).Deserialize(fs);
+                List<CPointsNote> pts = back.Cast<CPointsNote>().ToList();
+                Assert.Equal(new[] { "PF02/0100/A662", "PF03/0100/A662" }, pts.Select(p => p.CsPFName));
+                Assert.Equal(41.1301, pts[1].DLatitudine, 6);
+                Assert.Equal(-2507.1, pts[1].DNord, 3);
+            }
+        }
+
+        [Fact]
+        public void GoogleEarthDialog_ManualCoordinatesOfAFavourite()
+        {
+            PutTaf();
+            using (ItfMainFrm f = Shown())
+            {
+                ItfPuntiNotiUc pn = Favourites(f, "PF01/0100/A662");
+                ListView lv = (ListView)Get(pn, "m_lsvPuntiNoti");
+                lv.Items[0].Selected = true;
+                Answering(() => Call(pn, "linkLabel1_LinkClicked", null, null), (Action<Form>)(dlg =>
+                {
+                    ((NumericUpDown)Get(dlg, "m_NumLat")).Value = 41.5m;
+                    ((NumericUpDown)Get(dlg, "m_NumLong")).Value = 16.25m;
+                    ((Button)Get(dlg, "m_cBtnAssignCoords")).PerformClick();
+                }));
+                Assert.Equal(new[] { "41.5", "16.25" }, new[] { lv.Items[0].SubItems[3].Text, lv.Items[0].SubItems[4].Text });
+            }
+        }
+
+        /// <summary>(entity, layer, text) of each entity in a DXF file, read by group codes</summary>
+        private static List<string[]> DxfEntities(string file, out string version)
+        {
+            string[] l = File.ReadAllLines(file).Select(x => x.Trim()).ToArray();
+            version = l[Array.IndexOf(l, "$ACADVER") + 2];
+            int i = Array.IndexOf(l, "ENTITIES");
+            var list = new List<string[]>();
+            for (i += 1; l[i + 1] != "ENDSEC"; i += 2)
+                if (l[i] == "0") list.Add(new[] { l[i + 1], "", "" });
+                else if (l[i] == "8") list.Last()[1] = l[i + 1];
+                else if (l[i] == "1") list.Last()[2] = l[i + 1];
+            Assert.Equal("EOF", l.Last());
+            return list;
+        }
+
+        [Fact]
+        public void Dxf_OfFoundPfsAndOfFavourites()
+        {
+            PutTaf();
+            string dxf = Path.Combine(m_fx.Home, "found.dxf"), dxf2 = Path.Combine(m_fx.Home, "fav.dxf"), ver;
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                Select(uc, "PF12/0250/A662", "PF01/0050/A893");
+                Answering(() => Call(uc, "m_LinkDxf_LinkClicked", null, null), "file:" + dxf);
+                List<string[]> e = DxfEntities(dxf, out ver);
+                Assert.Equal("AC1015", ver);
+                Assert.Equal(new[] { "POINT|PUNTI|", "TEXT|NOME|PF12/0250/A662", "TEXT|DESCRIZIONE|SPIGOLO CABINA ELETTRICA",
+                                     "POINT|PUNTI|", "TEXT|NOME|PF01/0050/A893", "TEXT|DESCRIZIONE|SPIGOLO CHIESA SAN FRANCESCO" },
+                             e.Select(x => string.Join("|", x)));
+                ItfPuntiNotiUc pn = Favourites(f, "PF01/0100/A662");
+                Answering(() => Call(pn, "m_LinkDxf_LinkClicked", null, null), "file:" + dxf2);
+                Assert.Equal(3, DxfEntities(dxf2, out ver).Count);
+                Assert.Equal("AC1009", ver);
+            }
+        }
+
+        [Fact]
+        public void Print_WritesTheTablesForTheTemplateWhereTheProgramIsMissing()
+        {
+            PutTaf();
+            string tables = Path.Combine(m_fx.Home, "Analist Group", "ANTextControl", "Tables.xml");
+            using (ItfMainFrm f = new ItfMainFrm())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                Select(uc, "PF02/0100/A662");
+                Assert.Contains("ANWord non installato", Answering(() => Call(uc, "m_LinkPrint_LinkClicked", null, null), "No").Single());
+            }
+            string xml = File.ReadAllText(tables);
+            Assert.Contains("<NomePF>PF02/0100/A662</NomePF>", xml);
+            Assert.Contains("<Nord>-2310.88</Nord>", xml);
+            Assert.Contains("@Table1$.NomePF", File.ReadAllText(Path.Combine(ItfCommon.ExecutingAssemblyFolderPath, "ElencoPFTemplate.rtf")));
+        }
+
+        [Fact]
+        public void NewPf_IsWrittenToTheProvinceFileAndFound()
+        {
+            PutTaf();
+            using (ItfMainFrm f = Shown())
+            {
+                ItfPFNew uc = (ItfPFNew)Get(f, "m_pnlNewPF");
+                Call(f, "m_linkNewPF_LinkClicked", null, null);
+                Func<string, Control> c = n => All(uc).First(x => x.Name == n);
+                ((ComboBox)c("m_cmbComuni")).SelectedValue = "A662";
+                c("m_txtFoglio").Text = "10"; c("m_txtNumero").Text = "4"; c("m_txtMonPlan").Text = "Spigolo muro";
+                c("m_txtNord").Text = "-2600.125"; c("m_txtEst").Text = "2100,5"; c("m_txtAttend").Text = "3"; c("m_txtQuota").Text = "7.25";
+                ((Button)c("m_btnSave")).PerformClick();
+                Assert.Equal("PF04/0100/A662 aggiunto a Bari.taf", c("m_lblResult").Text);
+                ((Button)c("m_btnSave")).PerformClick();
+                Assert.StartsWith("Attenzione: PF04/0100/A662 già presente", c("m_lblResult").Text);
+                ItfTAFFindUc find = SearchBari(f);
+                ((TextBox)Get(find, "m_txtPFName")).Text = "4";
+                ItfTAF t = find.TAFSelectedList.Single();
+                Assert.Equal(new object[] { "PF04/0100/A662", "SPIGOLO MURO", -2600.125, 2100.5, 3, 7.25 },
+                             new object[] { t.Name, t.CsMonPlan, t.DNord, t.DEst, t.NAttend, t.DQuota });
+                Assert.Equal(8, File.ReadAllLines(TafFile).Length);
+            }
+        }
+
+        [Fact]
+        public void Monograph_ModifiedFromTheGridIsSavedInTheTafFile()
+        {
+            PutTaf();
+            using (ItfMainFrm f = Shown())
+            {
+                ItfTAFFindUc uc = SearchBari(f);
+                Select(uc, "PF02/0050/A893");
+                Call(uc, "m_linkMonografia_LinkClicked", null, null);
+                ItfMonografiaCreateUc mc = (ItfMonografiaCreateUc)Get(f, "m_PnlMonoCreate");
+                Func<string, Control> c = n => All(mc).First(x => x.Name == n);
+                Assert.Equal("CROCE SU MASSO AFFIORANTE", c("m_txtMonPlan").Text);
+                c("m_txtMonPlan").Text = "Croce incisa su masso affiorante";
+                c("m_txtQuota").Text = "121.3";
+                ((Button)c("m_btnSave")).PerformClick();
+                Assert.Equal("Monografia di PF02/0050/A893 salvata", c("m_lblResult").Text);
+                // a new monograph names its PF; one that is already in the file is refused
+                mc.SetParams(null);
+                c("m_txtName").Text = "PF01/0100/A662"; c("m_txtMonPlan").Text = "X"; c("m_txtNord").Text = "1"; c("m_txtEst").Text = "2";
+                ((Button)c("m_btnSave")).PerformClick();
+                Assert.StartsWith("Attenzione: PF01/0100/A662 già presente", c("m_lblResult").Text);
+            }
+            List<ItfTAF> list;
+            bool exist;
+            new ItfTAFManagement().LoadTAF("BARI", false, out list, out exist);
+            ItfTAF t = list.Single(x => x.Name == "PF02/0050/A893");
+            Assert.Equal("CROCE INCISA SU MASSO AFFIORANTE", t.CsMonPlan);
+            Assert.Equal(121.3, t.DQuota, 3);
+            Assert.Equal(7, list.Count);
+        }
     }
 }

@@ -246,31 +246,6 @@ namespace TalteVia
 
         private void m_LinkPrint_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string pathWordControl = ItfCommon.ANTextWordPath;
-
-            // If the configured path is missing, the program path is looked up in the App Paths
-            // registry key. Its default value ("") holds the executable path.
-            if (!File.Exists(ItfCommon.ANTextWordPath))
-            {
-                RegistryKey localKey = null;
-                localKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\App Paths\\ANTextControl.exe", true);
-
-                // Without the registry entry the user is offered a download, and the method ends
-                // either way without printing.
-                if (localKey == null)
-                {
-                    //download in automatico
-                    if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.software-vendor.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                    {
-                        return;
-                    }
-
-                    Process.Start("http://www.software-vendor.example/Download/ANWord_setup.exe");
-                    return;
-                }
-
-                pathWordControl = (string)localKey.GetValue("");
-            }
 
             DataSet cSet = new DataSet();
             // The table name and column names go into Tables.xml exactly as written here, so
@@ -317,6 +292,31 @@ namespace TalteVia
                 }
                 // Tables.xml is overwritten on every preview.
                 cSet.WriteXml(ItfCommon.LocalFolderPathAG + "\\ANTextControl\\Tables.xml");
+                string pathWordControl = ItfCommon.ANTextWordPath;
+
+                // If the configured path is missing, the program path is looked up in the App Paths
+                // registry key. Its default value ("") holds the executable path.
+                if (!File.Exists(ItfCommon.ANTextWordPath))
+                {
+                    RegistryKey localKey = null;
+                    localKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\App Paths\\ANTextControl.exe");
+
+                    // Without the registry entry the user is offered a download, and the method ends
+                    // either way without printing.
+                    if (localKey == null)
+                    {
+                        //download in automatico
+                        if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.software-vendor.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                        {
+                            return;
+                        }
+
+                        Process.Start("http://www.software-vendor.example/Download/ANWord_setup.exe");
+                        return;
+                    }
+
+                    pathWordControl = (string)localKey.GetValue("");
+                }
 
                 ProcessStartInfo infoPro = new ProcessStartInfo();
                 infoPro.CreateNoWindow = false;

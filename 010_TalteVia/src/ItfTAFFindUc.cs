@@ -744,25 +744,6 @@ namespace TalteVia
                 return;
             }
 
-            string csWordTemplatePath = ItfCommon.ANTextWordPath;
-            // If the configured editor path is missing, the editor's path is read from its App
-            // Paths registry entry, whose default value is the executable path.
-            if (!File.Exists(ItfCommon.ANTextWordPath))
-            {
-                Microsoft.Win32.RegistryKey cRegKey = null;
-                cRegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\ANTextControl.exe");
-                if (cRegKey == null)
-                {
-                    if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.softwarehouse.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                        return;
-                    Process.Start("http://www.softwarehouse.example/Download/ANWord_setup.exe");
-                    return;
-                }
-                else
-                {
-                    csWordTemplatePath = (string)cRegKey.GetValue("");
-                }
-            }
 
             DataSet cDataSet = new DataSet();
             // The table name and column order form the layout the RTF template reads from
@@ -814,6 +795,25 @@ namespace TalteVia
                 // The data is written to a fixed file that is overwritten on each print, and the
                 // editor then opens the template.
                 cDataSet.WriteXml(ItfCommon.LocalFolderPathAG + "\\ANTextControl\\Tables.xml");
+                string csWordTemplatePath = ItfCommon.ANTextWordPath;
+                // If the configured editor path is missing, the editor's path is read from its App
+                // Paths registry entry, whose default value is the executable path.
+                if (!File.Exists(ItfCommon.ANTextWordPath))
+                {
+                    Microsoft.Win32.RegistryKey cRegKey = null;
+                    cRegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\ANTextControl.exe");
+                    if (cRegKey == null)
+                    {
+                        if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.softwarehouse.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                            return;
+                        Process.Start("http://www.softwarehouse.example/Download/ANWord_setup.exe");
+                        return;
+                    }
+                    else
+                    {
+                        csWordTemplatePath = (string)cRegKey.GetValue("");
+                    }
+                }
 
                 ProcessStartInfo cProcInfo = new ProcessStartInfo();
                 cProcInfo.CreateNoWindow = false;
