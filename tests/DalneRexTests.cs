@@ -6,6 +6,9 @@ using Xunit;
 
 namespace Tests
 {
+    // namespace Melbelix (002) hides the engine class DalneRex.Melbelix
+    using Melbelix = DalneRex.Melbelix;
+
     /// <summary>The engine stand-in keeps process-wide state (vertex buffer, stream, cursors): its users run one at a time.</summary>
     [CollectionDefinition("Engine", DisableParallelization = true)]
     public class EngineCollection { }
@@ -20,8 +23,8 @@ namespace Tests
             "2|102|100.0000|100.0000|50.000|1.500||\n" +
             "2|200|300.0000|100.0000|40.000|1.500||\n" +
             "1|200|1.600||\n" +
-            "2|100|100.0000|100.0000|40.000|1.600||\n" +
-            "2|201|0.0000|100.0000|30.000|1.600||\n" +
+            "2|100|0.0000|100.0000|40.000|1.600||\n" +
+            "2|201|300.0000|100.0000|30.000|1.600||\n" +
             "6|Rilievo di prova|\n" +
             "9|0.000|0.02|0.002|0.00|1.0|F|nota|\n";
 
@@ -170,14 +173,14 @@ namespace Tests
             s.GetRiga9(out a, out b, out c, out d, out e, out f, out g);
             Assert.Equal("0|0.02|0.002|1|1.0|F|nota", string.Join("|", a, b, c, d, e, f, g));
 
-            Melbelix.DataStreamSet(h, 3);
+            Melbelix.DataStreamSet(h, 300);
             Melbelix.DataStreamAdd("6|3SPC |002|");
             Melbelix.DataStreamAdd("row1");
             Assert.Equal(2, Melbelix.DataStreamProcess(h));
-            Melbelix.DataStreamSet(h, 4);                      // another kind holds nothing
+            Melbelix.DataStreamSet(h, 4);                    // another kind holds nothing
             Assert.Equal(0, Melbelix.DataStreamLoad(h));
             Melbelix.DataStreamReset();
-            Melbelix.DataStreamSet(h, 3);
+            Melbelix.DataStreamSet(h, 300);
             Assert.Equal(2, Melbelix.DataStreamLoad(h));
             Assert.True(Melbelix.DataStreamGet(1, out string row));
             Assert.Equal("row1", row);
@@ -201,7 +204,7 @@ namespace Tests
             Assert.Equal(new[] { "100", "201" }, pts.ConvertAll(p => p.Name).ToArray());
             Melbelix.EngineProcess(h, UIntPtr.Zero);
             var c = new AnPoint3d();
-            Assert.True(Melbelix.CoordDicGet(h, "201", c));        // station 200 at (-40,0), oriented on 100
+            Assert.True(Melbelix.CoordDicGet(h, "201", c));        // station 200 at (-40,0), oriented on 100 (+100 gon)
             Assert.Equal((-40.0, 30.0), (Math.Round(c.X, 6), Math.Round(c.Y, 6)));
             Assert.NotEqual(0, Melbelix.EngineImport(h, file + ".missing", Melbelix.ePregeo));
         }
