@@ -214,7 +214,7 @@ namespace TalteVia
 
             ListViewItem cItem = m_lsvPuntiNoti.SelectedItems[0];
             CPointsNote cP = cItem.Tag as CPointsNote;
-            AnpGoogleEarthDlg cDlg = new AnpGoogleEarthDlg(cP.DLatitudine.ToString(),cP.DLongitudine.ToString(),cP.CsPFName);
+            VelsabexGoogleEarthDlg cDlg = new VelsabexGoogleEarthDlg(cP.DLatitudine.ToString(),cP.DLongitudine.ToString(),cP.CsPFName);
 
             // Latitude and longitude both exactly zero are taken to mean no position has been set
             // yet. In that case the dialog opens from the municipality found by CsCode and
@@ -222,7 +222,7 @@ namespace TalteVia
             if (cP.DLatitudine == 0 && cP.DLongitudine == 0)
             {
                 ItfDbManagement cDb = new ItfDbManagement();
-                cDlg = new AnpGoogleEarthDlg(cDb.GetComuneByCode(cP.CsCode,cP.CsCodSez));
+                cDlg = new VelsabexGoogleEarthDlg(cDb.GetComuneByCode(cP.CsCode,cP.CsCodSez));
             }
 
             if (DialogResult.Cancel == cDlg.ShowDialog(this))
@@ -246,31 +246,6 @@ namespace TalteVia
 
         private void m_LinkPrint_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string pathWordControl = ItfCommon.ANTextWordPath;
-
-            // If the configured path is missing, the program path is looked up in the App Paths
-            // registry key. Its default value ("") holds the executable path.
-            if (!File.Exists(ItfCommon.ANTextWordPath))
-            {
-                RegistryKey localKey = null;
-                localKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\App Paths\\ANTextControl.exe", true);
-
-                // Without the registry entry the user is offered a download, and the method ends
-                // either way without printing.
-                if (localKey == null)
-                {
-                    //download in automatico
-                    if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.software-vendor.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                    {
-                        return;
-                    }
-
-                    Process.Start("http://www.software-vendor.example/Download/ANWord_setup.exe");
-                    return;
-                }
-
-                pathWordControl = (string)localKey.GetValue("");
-            }
 
             DataSet cSet = new DataSet();
             // The table name and column names go into Tables.xml exactly as written here, so
@@ -317,6 +292,31 @@ namespace TalteVia
                 }
                 // Tables.xml is overwritten on every preview.
                 cSet.WriteXml(ItfCommon.LocalFolderPathAG + "\\ANTextControl\\Tables.xml");
+                string pathWordControl = ItfCommon.ANTextWordPath;
+
+                // If the configured path is missing, the program path is looked up in the App Paths
+                // registry key. Its default value ("") holds the executable path.
+                if (!File.Exists(ItfCommon.ANTextWordPath))
+                {
+                    RegistryKey localKey = null;
+                    localKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\App Paths\\ANTextControl.exe");
+
+                    // Without the registry entry the user is offered a download, and the method ends
+                    // either way without printing.
+                    if (localKey == null)
+                    {
+                        //download in automatico
+                        if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.software-vendor.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                        {
+                            return;
+                        }
+
+                        Process.Start("http://www.software-vendor.example/Download/ANWord_setup.exe");
+                        return;
+                    }
+
+                    pathWordControl = (string)localKey.GetValue("");
+                }
 
                 ProcessStartInfo infoPro = new ProcessStartInfo();
                 infoPro.CreateNoWindow = false;

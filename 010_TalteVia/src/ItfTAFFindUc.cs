@@ -221,10 +221,7 @@ namespace TalteVia
             DataGridViewLinkColumn cColumn8 = new DataGridViewLinkColumn();
             cColumn8.Width = 70;
             cColumn8.HeaderText = "Monografia";
-            cColumn8.UseColumnTextForLinkValue = true;
-            cColumn8.Text = "Download";
             cColumn8.DefaultCellStyle.ForeColor = Color.FromArgb(75, 75, 75);
-            cColumn8.LinkColor = Color.FromArgb(102, 129, 231);
 
             // Image column 7 and link column 8 must stay at these positions, because
             // m_dgTAF_CellClick tests ColumnIndex 7 and 8.
@@ -238,6 +235,10 @@ namespace TalteVia
             m_dgTAF.Columns.Add(cColumn6);
             m_dgTAF.Columns.Add(cColumn7);
             m_dgTAF.Columns.Add(cColumn8);
+            // set once the column is in the grid (Mono's link column needs its grid for these)
+            cColumn8.UseColumnTextForLinkValue = true;
+            cColumn8.Text = "Download";
+            cColumn8.LinkColor = Color.FromArgb(102, 129, 231);
         }
 
         /// <summary>
@@ -419,7 +420,7 @@ namespace TalteVia
                         ItfDbManagement cDbManagement = new ItfDbManagement();
                         List<ItfComuni> cResults;
                         // The incoming province name, not its sigla, is passed to GetComuni here.
-                        if (!cDbManagement.GetComuni(csProv, out cResults))
+                        if (!cDbManagement.GetComuni((m_cmbProvince.Items[j] as ItfProvince).Sigla, out cResults))
                         {
                             this.Cursor = Cursors.Default;
                             return;
@@ -509,6 +510,8 @@ namespace TalteVia
             // example, a province named "La Spezia" maps to "LaSpezia\LaSpezia.taf".
             csProvinciaDesc = csProvinciaDesc.Replace("'", "");
             csProvinciaDesc = csProvinciaDesc.Replace(" ", "");
+            // same case as ItfTAFManagement gives the folder and file (file names are case-sensitive off Windows)
+            csProvinciaDesc = csProvinciaDesc.Substring(0, 1).ToUpper() + csProvinciaDesc.Substring(1).ToLower();
             string csTafPath = ItfCommon.TAFFolder + "\\" + csProvinciaDesc + "\\" + csProvinciaDesc + ".taf";
             if (File.Exists(csTafPath))
             {
@@ -547,6 +550,8 @@ namespace TalteVia
             string csProvinciaDesc = cItemProv.Name;
             csProvinciaDesc = csProvinciaDesc.Replace("'", "");
             csProvinciaDesc = csProvinciaDesc.Replace(" ", "");
+            // same case as ItfTAFManagement gives the folder and file (file names are case-sensitive off Windows)
+            csProvinciaDesc = csProvinciaDesc.Substring(0, 1).ToUpper() + csProvinciaDesc.Substring(1).ToLower();
             string csTafPath = ItfCommon.TAFFolder + "\\" + csProvinciaDesc + "\\" + csProvinciaDesc + ".taf";
             if (File.Exists(csTafPath))
             {
@@ -642,7 +647,7 @@ namespace TalteVia
                 if (i == 100)//al massimo 100 punti
                     break;
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     cTAFMng.GetLatLongByName(cTAF.Name, out dX, out dY);
@@ -674,14 +679,9 @@ namespace TalteVia
                 MessageBox.Show("Attenzione coordinate WGS84 non presenti nell'archivio per i seguenti PF:" + csPfNotCor, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             string csGeoMedPath = "";
-            csGeoMedPath = "http://www.pfmappe.example/Embedded.aspx?listpf=" + Uri.EscapeDataString(csPfCor);
-            ProcessStartInfo cProcInfo = new ProcessStartInfo();
-            cProcInfo.UseShellExecute = false;
-            // The address is opened through explorer with UseShellExecute off. The quotes keep it
-            // as a single argument.
-            cProcInfo.FileName = "explorer";
-            cProcInfo.Arguments = "\""+csGeoMedPath+"\"";
-            Process.Start(cProcInfo);
+            csGeoMedPath = Properties.Settings.Default.MappaPFUrl + Uri.EscapeDataString(csPfCor);
+            // The address is opened in the browser ("explorer" on Windows, xdg-open elsewhere).
+            ItfUtil.OpenUrl(csGeoMedPath);
         }
 
         /// <summary>
@@ -744,25 +744,6 @@ namespace TalteVia
                 return;
             }
 
-            string csWordTemplatePath = ItfCommon.ANTextWordPath;
-            // If the configured editor path is missing, the editor's path is read from its App
-            // Paths registry entry, whose default value is the executable path.
-            if (!File.Exists(ItfCommon.ANTextWordPath))
-            {
-                Microsoft.Win32.RegistryKey cRegKey = null;
-                cRegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\ANTextControl.exe");
-                if (cRegKey == null)
-                {
-                    if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.softwarehouse.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                        return;
-                    Process.Start("http://www.softwarehouse.example/Download/ANWord_setup.exe");
-                    return;
-                }
-                else
-                {
-                    csWordTemplatePath = (string)cRegKey.GetValue("");
-                }
-            }
 
             DataSet cDataSet = new DataSet();
             // The table name and column order form the layout the RTF template reads from
@@ -788,7 +769,7 @@ namespace TalteVia
             for (int i = 0; i < cList.Count; i++)
             {
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     DataRow cRow = cDt.NewRow();
@@ -814,6 +795,25 @@ namespace TalteVia
                 // The data is written to a fixed file that is overwritten on each print, and the
                 // editor then opens the template.
                 cDataSet.WriteXml(ItfCommon.LocalFolderPathAG + "\\ANTextControl\\Tables.xml");
+                string csWordTemplatePath = ItfCommon.ANTextWordPath;
+                // If the configured editor path is missing, the editor's path is read from its App
+                // Paths registry entry, whose default value is the executable path.
+                if (!File.Exists(ItfCommon.ANTextWordPath))
+                {
+                    Microsoft.Win32.RegistryKey cRegKey = null;
+                    cRegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\ANTextControl.exe");
+                    if (cRegKey == null)
+                    {
+                        if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.softwarehouse.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                            return;
+                        Process.Start("http://www.softwarehouse.example/Download/ANWord_setup.exe");
+                        return;
+                    }
+                    else
+                    {
+                        csWordTemplatePath = (string)cRegKey.GetValue("");
+                    }
+                }
 
                 ProcessStartInfo cProcInfo = new ProcessStartInfo();
                 cProcInfo.CreateNoWindow = false;
@@ -951,7 +951,7 @@ namespace TalteVia
                 if (i == 100)//al massimo 100 punti
                     break;
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     // Coordinates are looked up by point name and stored on the point object
@@ -1048,13 +1048,9 @@ namespace TalteVia
                 string csFilePath = "";
                 csFilePath = csUrl;
                 //chiamata esplicita a browser
-                ProcessStartInfo cProcInfo = new ProcessStartInfo();
-                cProcInfo.UseShellExecute = false;
-                cProcInfo.FileName = "explorer";
                 // Double quotes inside the address are encoded as %22 so they cannot end the
                 // quoted argument early; a null address becomes "".
-                cProcInfo.Arguments = "\"" + (csFilePath ?? "").Replace("\"", "%22") + "\"";
-                Process.Start(cProcInfo);
+                ItfUtil.OpenUrl((csFilePath ?? "").Replace("\"", "%22"));
             }
         }
 
@@ -1084,7 +1080,7 @@ namespace TalteVia
             for (int i = 0; i < cList.Count; i++)
             {                
                 DataGridViewRow row = cList[i];
-                if (m_cTAFSelectedList.Count > i)
+                if (m_cTAFSelectedList.Count > row.Index)
                 {
                     ItfTAF cTAF = m_cTAFSelectedList[row.Index];
                     //PUNTO
