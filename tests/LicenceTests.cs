@@ -47,6 +47,12 @@ namespace Tests
             Assert.False(License2020Mngr.IsMelbelix());
             // The edition last tried is what ActiveVersion names, so the form targets it.
             Assert.Equal(License2020Mngr.eActiveVersion.MelbelixCloudSub, License2020Mngr.ActiveVersion);
+            // The licence dialogs' reset (LicenseMngr.ResetLicense) drops the stored code but keeps
+            // the first-install key that records the dates and a block.
+            Assert.True(Norrimex.Class.LicenseMngr.ResetLicense());
+            Assert.Null(Registry.CurrentUser.OpenSubKey(License2020Mngr.FILE_REG_PROGRAM_MELBELIX));
+            Assert.NotNull(Registry.CurrentUser.OpenSubKey(License2020Mngr.FILE_REG_FIRST_INSTALL_MELBELIX));
+            Assert.False(License2020Mngr.CheckActivation());
         }
 
         [Fact]
