@@ -14,7 +14,7 @@ namespace Melbelix
         /// <summary>
         /// The three placeholders take the three slash-separated parts of the point name.
         /// </summary>
-        static readonly string FindTalteViaUrl = "http://pf-search.example/SearchPF2.aspx?csPF={0}&csFoglio={1}&csCom={2}";
+        static string FindTalteViaUrl { get { return AnWebSettings.Get("FindTalteViaUrl", "http://pf-search.example/SearchPF2.aspx?csPF={0}&csFoglio={1}&csCom={2}"); } }
 
         #region Web Service Helper Code
         /// <summary>

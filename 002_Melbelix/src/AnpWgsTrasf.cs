@@ -199,7 +199,7 @@ namespace Melbelix
             UT_RotatePoint(ref dX, ref dY, ref m_dAngleRot);
             m_cEuBaseTrasf.TrasformPointInv(ref dX, ref dY, ref dZ);
             // Geo2Car returns radians, and GetGradi converts them to degrees for the caller.
-            AnConvertAngle.Geo2Car(m_dStazX + dX, m_dStazY + dY, m_dStazZ + dZ, ref dLong, ref dLat);
+            AnConvertAngle.Geo2Car(m_dStazX + dX, m_dStazY + dY, m_dStazZ + dZ, ref dLat, ref dLong);
             dLat = AnConvertAngle.GetGradi(dLat);
             dLong = AnConvertAngle.GetGradi(dLong);
             return 0;

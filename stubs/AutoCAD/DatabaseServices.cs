@@ -99,7 +99,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public TypedValue[] AsArray() => m_values.ToArray();
         public IEnumerator GetEnumerator() => m_values.GetEnumerator();
         public void Dispose() { }
-        public override string ToString() => string.Concat(m_values.Select(v => v.ToString()));
+        public override string ToString() => "(" + string.Concat(m_values.Select(v => v.ToString())) + ")";
     }
 
     /// <summary>Base of every object kept in a database.</summary>
@@ -526,7 +526,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             set
             {
                 AssertWriteEnabled();
-                if (string.IsNullOrEmpty(value) || value.IndexOfAny("<>/\\\":;?*|,=`".ToCharArray()) >= 0) throw new AcException(ErrorStatus.InvalidInput);
+                if (string.IsNullOrEmpty(value) || value.IndexOfAny("<>/\\\":;?*|,=`".ToCharArray(), 1) >= 0 || value.IndexOfAny("<>/\\\":;?|,=`".ToCharArray()) == 0) throw new AcException(ErrorStatus.InvalidInput);
                 if (m_db != null && !string.Equals(value, m_name, StringComparison.OrdinalIgnoreCase) && ((SymbolTable)m_owner.Object).Has(value)) throw new AcException(ErrorStatus.DuplicateRecordName);
                 m_name = value;
             }

@@ -26,7 +26,7 @@ namespace Melbelix.Class
         {
             try
             {
-                String csResult = new WebClient().DownloadString(String.Format("http://www.taltevia.com/searchpos.php?lat={0}&long={1}&radius={2}", dLat, dLong, dRadius));
+                String csResult = new WebClient().DownloadString(String.Format(AnWebSettings.Get("PFSearchPosUrl", "http://www.taltevia.com/searchpos.php?lat={0}&long={1}&radius={2}"), dLat, dLong, dRadius));
                 AnPFCollection cResult = (AnPFCollection)JsonConvert.DeserializeObject<AnPFCollection>(csResult);
                 return cResult;
             }
