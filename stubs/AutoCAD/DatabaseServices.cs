@@ -704,6 +704,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId NamedObjectsDictionaryId { get; }
         public ObjectId CurrentSpaceId { get; private set; }
         public ObjectId Textstyle { get; set; }
+
+        /// <summary>Extents of the model space entities (what a zoom to extents shows).</summary>
+        public Point3d Extmin => Extents().MinPoint;
+        public Point3d Extmax => Extents().MaxPoint;
+        Extents3d Extents()
+        {
+            var ms = Find(CurrentSpaceId.OldId) as BlockTableRecord;
+            var pts = ms == null ? new List<Point3d>() : ms.Select(i => Find(i.OldId)).OfType<Entity>().SelectMany(e => e.Points()).ToList();
+            if (pts.Count == 0) return new Extents3d(Point3d.Origin, Point3d.Origin);
+            return new Extents3d(new Point3d(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Min(p => p.Z)), new Point3d(pts.Max(p => p.X), pts.Max(p => p.Y), pts.Max(p => p.Z)));
+        }
         public string Filename { get; private set; } = "";
         public ObjectId Clayer
         {

@@ -86,8 +86,12 @@ namespace Autodesk.AutoCAD.GraphicsSystem
 
 namespace Autodesk.AutoCAD.Internal
 {
-    /// <summary>Internal utilities: nothing is called.</summary>
-    public static class Utils { }
+    /// <summary>Internal utilities.</summary>
+    public static class Utils
+    {
+        /// <summary>Gives focus to the drawing window: there is none here.</summary>
+        public static void SetFocusToDwgView() { }
+    }
 }
 
 namespace Autodesk.AutoCAD.Interop.Common
