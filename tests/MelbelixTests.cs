@@ -18,30 +18,36 @@ using Autodesk.AutoCAD.Geometry;
 using Melbelix;
 using Melbelix.Class;
 using MelbelixWeb;
+using TalteViaWeb;
 using Xunit;
 using AcColor = Autodesk.AutoCAD.Colors.Color;
 using AcColorMethod = Autodesk.AutoCAD.Colors.ColorMethod;
 
 namespace Tests
 {
-    /// <summary>Starts the loopback web stand-in and points Melbelix's service addresses at it.</summary>
+    /// <summary>
+    /// Starts the loopback stand-ins (TalteViaWeb for the PF search by name, MelbelixWeb for the PFs around a
+    /// point and the elevations) and points Melbelix's service addresses at them.
+    /// </summary>
     public sealed class MelbelixWebFixture : IDisposable
     {
+        public WebStandIn PfByName { get; }
         public MelbelixWebServer Server { get; }
+        static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
         public MelbelixWebFixture()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0); l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
-            Server = new MelbelixWebServer(port).Start();
-            PointAt(Server.BaseUrl);
+            PfByName = new WebStandIn(FreePort(), WebStandIn.DefaultDataDir);
+            Server = new MelbelixWebServer(FreePort()).Start();
+            PointAt(PfByName.BaseUrl + "/", Server.BaseUrl);
         }
-        public static void PointAt(string baseUrl)
+        public static void PointAt(string pfByName, string others)
         {
-            AnWebSettings.Values["FindTalteViaUrl"] = baseUrl + "SearchPF2.aspx?csPF={0}&csFoglio={1}&csCom={2}";
-            AnWebSettings.Values["PFSearchPosUrl"] = baseUrl + "searchpos.php?lat={0}&long={1}&radius={2}";
-            AnWebSettings.Values["ElevationServiceUrl"] = baseUrl + "elevation/v1/profile?shapeFormat=raw&latLngCollection={0}";
+            AnWebSettings.Values["FindTalteViaUrl"] = pfByName + "SearchPF2.aspx?csPF={0}&csFoglio={1}&csCom={2}";
+            AnWebSettings.Values["PFSearchPosUrl"] = others + "searchpos.php?lat={0}&long={1}&radius={2}";
+            AnWebSettings.Values["ElevationServiceUrl"] = others + "elevation/v1/profile?shapeFormat=raw&latLngCollection={0}";
         }
-        public void Dispose() { Server.Dispose(); }
+        public static void Down() { PointAt("http://127.0.0.1:1/", "http://127.0.0.1:1/"); }
+        public void Dispose() { Server.Dispose(); PfByName.Dispose(); }
     }
 
     /// <summary>
@@ -85,7 +91,7 @@ namespace Tests
         public MelbelixTests(MelbelixWebFixture web)
         {
             m_web = web;
-            MelbelixWebFixture.PointAt(web.Server.BaseUrl);
+            MelbelixWebFixture.PointAt(web.PfByName.BaseUrl + "/", web.Server.BaseUrl);
         }
 
         // ---- independent geodesy (textbook WGS84 formulas) ----
@@ -177,34 +183,33 @@ namespace Tests
         [Fact]
         public void Kml_CelBook_IsPlacedOnTheFiducialPointsFoundOnTheService()
         {
-            // PF01 and PF02 of the stand-in's data; the survey frame is rotated 30 degrees from east/north.
-            var en = EastNorth(45.07, 7.68, 45.0725, 7.684);
+            // PF01 and PF02 of sheet 100 in the stand-in's data; the survey frame is rotated 30 degrees from east/north.
+            var en = EastNorth(41.12253, 16.87021, 41.12112, 16.86743);
             double a = 30 * Math.PI / 180;
             double x2 = 10 + en[0] * Math.Cos(a) - en[1] * Math.Sin(a), y2 = 20 + en[0] * Math.Sin(a) + en[1] * Math.Cos(a);
             WriteBook("<Stazione><Name>S1</Name><X>0</X><Y>0</Y><Z>0</Z><Punti>" +
-                      Pt("Punto", "PF01/0010/A220", 10, 20, 0) + Pt("Punto", "PF02/0010/A220", x2, y2, 0) + Pt("Punto", "P3", 5, 5, 0) +
+                      Pt("Punto", "PF01/0100/A662", 10, 20, 0) + Pt("Punto", "PF02/0100/A662", x2, y2, 0) + Pt("Punto", "P3", 5, 5, 0) +
                       "</Punti></Stazione>");
 
             string file = SaveKml(out var msgs);
             Assert.Empty(msgs);
             var pm = Placemarks(File.ReadAllText(file));
-            Assert.InRange(pm["PF01/0010/A220"][0], 45.07 - 1e-6, 45.07 + 1e-6);
-            Assert.InRange(pm["PF01/0010/A220"][1], 7.68 - 1e-6, 7.68 + 1e-6);
-            Assert.InRange(pm["PF02/0010/A220"][0], 45.0725 - 1e-6, 45.0725 + 1e-6);
-            Assert.InRange(pm["PF02/0010/A220"][1], 7.684 - 1e-6, 7.684 + 1e-6);
-            Assert.Contains(m_web.Server.Requests, r => r.Contains("SearchPF2.aspx?csPF=PF02&csFoglio=0010&csCom=A220"));
+            Assert.InRange(pm["PF01/0100/A662"][0], 41.12253 - 1e-6, 41.12253 + 1e-6);
+            Assert.InRange(pm["PF01/0100/A662"][1], 16.87021 - 1e-6, 16.87021 + 1e-6);
+            Assert.InRange(pm["PF02/0100/A662"][0], 41.12112 - 1e-6, 41.12112 + 1e-6);
+            Assert.InRange(pm["PF02/0100/A662"][1], 16.86743 - 1e-6, 16.86743 + 1e-6);
             File.Delete(file);
         }
 
         [Fact]
         public void Kml_CelBook_WithTheServiceDownOrTooFewPfs_WritesNoFile()
         {
-            WriteBook("<Stazione><Name>S1</Name><X>0</X><Y>0</Y><Z>0</Z><Punti>" + Pt("Punto", "PF01/0010/A220", 10, 20, 0) + Pt("Punto", "P3", 5, 5, 0) + "</Punti></Stazione>");
+            WriteBook("<Stazione><Name>S1</Name><X>0</X><Y>0</Y><Z>0</Z><Punti>" + Pt("Punto", "PF01/0100/A662", 10, 20, 0) + Pt("Punto", "P3", 5, 5, 0) + "</Punti></Stazione>");
             string file = SaveKml(out var msgs);     // one PF only
             Assert.False(File.Exists(file));
             Assert.Equal(new[] { "Attenzione punti Fiduciali non trovati!" }, msgs);
 
-            MelbelixWebFixture.PointAt("http://127.0.0.1:1/");
+            MelbelixWebFixture.Down();
             file = SaveKml(out msgs);
             Assert.False(File.Exists(file));
             Assert.Equal("Attenzione connessione con il WebServer non riuscita. Nessuna connessione ad internet.", msgs.First());
@@ -215,25 +220,26 @@ namespace Tests
         {
             var mng = new AnFiducialiMng();
             Assert.True(mng.VerifyConnection());
-            Assert.True(mng.GetLatLongByName("PF02/0010/A220", out double lat, out double lon));
-            Assert.Equal(45.0725, lat, 9);
-            Assert.Equal(7.684, lon, 9);
-            Assert.True(mng.GetLatLongListByName("PF03/0010/A220", out List<PF> list));
-            Assert.Equal("PF03/0010/A220", list.Single().m_csPFName);
-            Assert.Equal(7.69, list.Single().m_dLong, 9);
+            Assert.True(mng.GetLatLongByName("PF02/0100/A662", out double lat, out double lon));
+            Assert.Equal(41.12112, lat, 9);
+            Assert.Equal(16.86743, lon, 9);
+            Assert.True(mng.GetLatLongListByName("PF01/0250/A662", out List<PF> list));
+            Assert.Equal("PF01/0250/A662", list.Single().m_csPFName);
+            Assert.Equal(16.88128, list.Single().m_dLong, 9);
             // unknown point: the reply is OK with no coordinates, so true with zeros
-            Assert.True(mng.GetLatLongByName("PF09/0010/A220", out lat, out lon));
+            Assert.True(mng.GetLatLongByName("PF09/0100/A662", out lat, out lon));
             Assert.Equal(0.0, lat);
             Assert.False(mng.GetLatLongByName("PF09", out lat, out lon));   // not three parts
 
-            var near = AnPFCollection.GetFromTaltevia(45.07, 7.68, 1);
-            Assert.Equal(new[] { "PF01/0010/A220", "PF02/0010/A220", "PF03/0010/A220" }, near.Markers.Select(m => m.Nome).OrderBy(n => n));
-            Assert.Equal(41.9, AnPFCollection.GetFromTaltevia(41.9, 12.5, 1).Markers.Single().Lat, 9);
+            var near = AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 1);
+            Assert.Equal(new[] { "PF01/0100/A662", "PF02/0100/A662" }, near.Markers.Select(m => m.Nome).OrderBy(n => n));
+            Assert.Equal(3, AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 3).Markers.Count);
+            Assert.Equal(16.69045, AnPFCollection.GetFromTaltevia(41.10987, 16.69045, 1).Markers.Single().Long, 9);
 
-            MelbelixWebFixture.PointAt("http://127.0.0.1:1/");
+            MelbelixWebFixture.Down();
             Assert.False(mng.VerifyConnection());
-            Assert.False(mng.GetLatLongByName("PF02/0010/A220", out lat, out lon));
-            Assert.Throws<WebException>(() => AnPFCollection.GetFromTaltevia(45.07, 7.68, 1));
+            Assert.False(mng.GetLatLongByName("PF02/0100/A662", out lat, out lon));
+            Assert.Throws<WebException>(() => AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 1));
         }
 
         [Fact]
@@ -241,16 +247,16 @@ namespace Tests
         {
             var pts = new List<AnPoint>
             {
-                new AnPoint { Latitude = 45.070, Longitude = 7.685 },   // a sample of the stand-in's terrain
-                new AnPoint { Latitude = 45.060, Longitude = 7.700 },
+                new AnPoint { Latitude = 41.120, Longitude = 16.875 },   // a sample of the stand-in's terrain
+                new AnPoint { Latitude = 41.110, Longitude = 16.890 },
                 new AnPoint { Latitude = 10.0, Longitude = 10.0 },      // outside its terrain
             };
             int status = new AnElevationHelper().GetElevationByService(pts, out var prof, out string reply);
             Assert.Equal(0, status);
-            Assert.Equal(new[] { 255.0, 250.0, -32768.0 }, prof.Select(p => p.ElevationProfile.height));
+            Assert.Equal(new[] { 14.0, 18.0, -32768.0 }, prof.Select(p => p.ElevationProfile.height));
             Assert.Same(pts[2], prof[2].Point);
 
-            MelbelixWebFixture.PointAt("http://127.0.0.1:1/");
+            MelbelixWebFixture.Down();
             Assert.Equal(-1, new AnElevationHelper().GetElevationByService(pts, out prof, out reply));
             Assert.Null(prof);
         }

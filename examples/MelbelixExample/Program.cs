@@ -4,7 +4,7 @@
 //   elev <lat> <lon> ...       heights from the elevation service
 //   layers                     layer and XData jobs on the AutoCAD stand-in's drawing
 //   pdf <file.pdf> [base]      images of a PDF
-// The web services are the loopback stand-in: start "mono bin/MelbelixWeb.exe 8765" first (App.config).
+// The web services are the loopback stand-ins: start "mono bin/TalteViaWeb.exe 8765" and "mono bin/MelbelixWeb.exe 8766" first (App.config).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -59,7 +59,7 @@ static class MelbelixExample
                     tr.AddNewlyCreatedDBObject(c, true);
                     tr.Commit();
                 }
-                Program.AnDocument.Database.SetXData(c.ObjectId, AnCommon.AppXDataName, "PF", "PF01/0010/A220");
+                Program.AnDocument.Database.SetXData(c.ObjectId, AnCommon.AppXDataName, "PF", "PF01/0100/A662");
                 Program.AnDocument.Database.GetXData(c.ObjectId, AnCommon.AppXDataName, "PF", out string val);
                 mng.GetEntIdArrayFromLayer("RILIEVO", "CIRCLE", out ObjectId[] ids);
                 Console.WriteLine($"layer RILIEVO exists: {mng.Exist("RILIEVO")}, circles on it: {ids.Length}, XData PF = {val}");

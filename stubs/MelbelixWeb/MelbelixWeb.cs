@@ -1,16 +1,15 @@
-// Stand-in for the web services Melbelix calls, listening on 127.0.0.1 (no canned replies: every answer is
-// computed from the request and the data files beside the program):
-//   /SearchPF2.aspx?csPF=&csFoglio=&csCom=      PF by name  -> XML <PF><Nome/><Lat/><Long/></PF>…
+// Stand-in for the web services Melbelix calls besides the PF search by name (that one is TalteViaWeb's
+// SearchPF2.aspx), listening on 127.0.0.1. No canned replies: every answer is computed from the request and
+// from data files: the PF list TalteViaWeb keeps (TalteViaWeb-data/pf_wgs84.txt) and MelbelixWeb.dem.txt.
 //   /searchpos.php?lat=&long=&radius=          PFs within radius km -> JSON {"Markers":[{Nome,Lat,Long}]}
 //   /elevation/v1/profile?latLngCollection=…  heights of lat,lng pairs -> JSON ResponseElevation
-// Start: mono bin/MelbelixWeb.exe [port]  (default 8765)
+// Start: mono bin/MelbelixWeb.exe [port]  (default 8766)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security;
 using System.Text;
 using System.Threading;
 
@@ -34,7 +33,7 @@ namespace MelbelixWeb
         public MelbelixWebServer(int port)
         {
             string dir = Path.GetDirectoryName(typeof(MelbelixWebServer).Assembly.Location);
-            m_pfs = Rows(Path.Combine(dir, "MelbelixWeb.pf.txt")).Select(r => new Pf { Name = r[0], Lat = D(r[1]), Lon = D(r[2]) }).ToList();
+            m_pfs = Rows(Path.Combine(dir, "TalteViaWeb-data", "pf_wgs84.txt")).Select(r => new Pf { Name = r[0], Lat = D(r[1]), Lon = D(r[2]) }).ToList();
             m_dem = Rows(Path.Combine(dir, "MelbelixWeb.dem.txt")).Select(r => new Sample { Lat = D(r[0]), Lon = D(r[1]), H = D(r[2]) }).ToList();
             BaseUrl = "http://127.0.0.1:" + port + "/";
             m_listener.Prefixes.Add(BaseUrl);
@@ -69,16 +68,7 @@ namespace MelbelixWeb
             var q = ctx.Request.QueryString;
             string path = ctx.Request.Url.AbsolutePath;
             lock (Requests) Requests.Add(ctx.Request.Url.PathAndQuery);
-            if (path.EndsWith("/SearchPF2.aspx", StringComparison.OrdinalIgnoreCase))
-            {
-                string name = q["csPF"] + "/" + q["csFoglio"] + "/" + q["csCom"];
-                var sb = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<PFs>\n");
-                foreach (var p in m_pfs.Where(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)))
-                    sb.Append("<PF><Nome>").Append(SecurityElement.Escape(p.Name)).Append("</Nome><Lat>").Append(p.Lat.ToString("R", Inv))
-                      .Append("</Lat><Long>").Append(p.Lon.ToString("R", Inv)).Append("</Long></PF>\n");
-                Reply(ctx, 200, "text/xml", sb.Append("</PFs>\n").ToString());
-            }
-            else if (path.EndsWith("/searchpos.php", StringComparison.OrdinalIgnoreCase))
+            if (path.EndsWith("/searchpos.php", StringComparison.OrdinalIgnoreCase))
             {
                 double lat = D(q["lat"]), lon = D(q["long"]), radius = D(q["radius"] ?? "1");
                 var found = m_pfs.Where(p => Km(lat, lon, p.Lat, p.Lon) <= radius)
@@ -141,7 +131,7 @@ namespace MelbelixWeb
 
         static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
+            int port = args.Length > 0 ? int.Parse(args[0]) : 8766;
             using (var s = new MelbelixWebServer(port).Start())
             {
                 Console.WriteLine("MelbelixWeb listening on " + s.BaseUrl + " (Ctrl+C to stop)");
