@@ -82,6 +82,7 @@ namespace Tests
         public void Dispose() { m_timer.Stop(); m_timer.Dispose(); }
     }
 
+    [Collection("WinForms")]   // its tests answer modal windows: not beside other tests that do
     public class MelbelixTests : IClassFixture<MelbelixWebFixture>
     {
         const double A = 6378137.0, E2 = 0.00669437999014;
