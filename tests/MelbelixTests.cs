@@ -9,6 +9,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -20,6 +22,7 @@ using Melbelix.Class;
 using MelbelixWeb;
 using TalteViaWeb;
 using Xunit;
+using EARTHLib;
 using AcColor = Autodesk.AutoCAD.Colors.Color;
 using AcColorMethod = Autodesk.AutoCAD.Colors.ColorMethod;
 
@@ -80,6 +83,45 @@ namespace Tests
             m_timer.Start();
         }
         public void Dispose() { m_timer.Stop(); m_timer.Dispose(); }
+    }
+
+    [Collection("WinForms")]   // its tests answer modal windows: not beside other tests that do
+    /// <summary>
+    /// Plays the globe page of the Google Earth window (Mono's WebBrowser has no engine here): the page's
+    /// script calls reach Mono's document interface as "eval ('Name(args)');" and are answered from the
+    /// EARTHLib stand-in's view (page coordinates 0..1 from the top left).
+    /// </summary>
+    sealed class GlobePage : RealProxy
+    {
+        readonly ApplicationGEClass m_ge;
+        public GlobePage(ApplicationGEClass ge) : base(Type.GetType("Mono.WebBrowser.DOM.IDocument, Mono.WebBrowser")) { m_ge = ge; }
+
+        public static void Show(WebBrowser wb, ApplicationGEClass ge)
+        {
+            var ctor = typeof(HtmlDocument).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single(c => c.GetParameters().Length == 3);
+            var doc = (HtmlDocument)ctor.Invoke(new object[] { wb, null, new GlobePage(ge).GetTransparentProxy() });
+            typeof(WebBrowser).GetField("document", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wb, doc);
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            if (call.MethodName != "InvokeScript") return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            var m = System.Text.RegularExpressions.Regex.Match((string)call.Args[0], @"^eval \('(\w+)\((.*)\)'\);$");
+            var a = m.Groups[2].Value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+            string ret = "";
+            switch (m.Groups[1].Value)
+            {
+                case "GetStreamingPercent": ret = m_ge.StreamingProgressPercentage.ToString(); break;
+                case "GetPointOnTerrainFromScreenCoordsNoQuota":
+                    var p = m_ge.GetPointOnTerrainFromScreenCoords(2 * a[0] - 1, 1 - 2 * a[1]);
+                    ret = p.Latitude.ToString("R", CultureInfo.InvariantCulture) + "|" + p.Longitude.ToString("R", CultureInfo.InvariantCulture) + "|0";
+                    break;
+                case "SetTerrainExaggeration": m_ge.ElevationExaggeration = a[0]; break;
+                case "ZoomOut": ret = "true"; break;
+            }
+            return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+        }
     }
 
     [Collection("WinForms")]   // its tests answer modal windows: not beside other tests that do
@@ -260,6 +302,43 @@ namespace Tests
             MelbelixWebFixture.Down();
             Assert.Equal(-1, new AnElevationHelper().GetElevationByService(pts, out prof, out reply));
             Assert.Null(prof);
+        }
+
+        [Fact]
+        public void GoogleEarthImport_SamplesTheViewGrid_WithServiceElevations_IntoTheImportXml()
+        {
+            string xml = AnCommon.FileXmlImportTmpPath;
+            File.Delete(xml);
+            var ge = new ApplicationGEClass { South = 41.115, North = 41.125, West = 16.865, East = 16.885 };
+            using (var dlg = new AnGoogleEarthImpDlg())
+            using (var ui = new UiAnswers(""))
+            {
+                GlobePage.Show(dlg.Browser, ge);
+                Program.GoogleEarthImpDlg = dlg;
+                new AnpGoogleEarthMng().InportGoogleSurface(4, false, true, dlg.Browser.Document, 800, 600, 0, 0, IntPtr.Zero, dlg.Browser, 0, 0, 2, true);
+                Assert.Equal(new[] { "Import successfull!" }, ui.Messages);
+            }
+            Assert.Equal(1.0, ge.ElevationExaggeration);   // flattened while reading the grid, then restored
+
+            var root = XDocument.Load(xml).Root;
+            Assert.Equal(new[] { "TRIANGLE", "POINTS", "IMAGE" }, root.Elements().Select(e => e.Name.LocalName));
+            Assert.Equal("OK", (string)root.Element("TRIANGLE").Attribute("import"));
+            var pts = root.Element("POINTS").Elements("POINT").ToList();
+            Assert.Equal(25, pts.Count);
+            double V(XElement e, string a) => double.Parse((string)e.Attribute(a), CultureInfo.CurrentCulture);
+            var bl = pts.Single(p => (string)p.Attribute("Rectangle") == "BL");
+            var br = pts.Single(p => (string)p.Attribute("Rectangle") == "BR");
+            Assert.Equal(41.115, V(bl, "Latitude"), 9); Assert.Equal(16.865, V(bl, "Longitude"), 9);
+            Assert.Equal(16.885, V(br, "Longitude"), 9);
+            Assert.Equal(0.0, V(bl, "X"), 6);
+            Assert.Equal(EastNorth(41.115, 16.865, 41.115, 16.885)[0], V(br, "X"), 0);   // the view's width on the ground
+            // heights: twice (dElevation) what the elevation service answers for each grid point
+            var sent = m_web.Server.Requests.Last(r => r.Contains("/elevation/"));
+            Assert.Equal(50, Uri.UnescapeDataString(sent.Substring(sent.IndexOf("latLngCollection=") + 17)).Split(',').Length);
+            var check = pts.Select(p => new AnPoint { Latitude = V(p, "Latitude"), Longitude = V(p, "Longitude") }).ToList();
+            new AnElevationHelper().GetElevationByService(check, out var prof, out string reply);
+            Assert.Equal(prof.Select(p => 2 * p.ElevationProfile.height), pts.Select(p => V(p, "Z")));
+            Assert.All(pts, p => Assert.InRange(V(p, "Z"), 18, 36));
         }
 
         [Fact]

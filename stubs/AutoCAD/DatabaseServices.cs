@@ -676,7 +676,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             long id;
             lock (ObjectId.s_owner) { id = ++ObjectId.s_next; ObjectId.s_owner[id] = this; }
-            o.m_db = this; o.m_id = id; o.m_owner = owner; o.m_write = true;
+            // a new object stays open for write until its transaction ends
+            o.m_db = this; o.m_id = id; o.m_owner = owner; o.m_write = TransactionManager.TopTransaction != null;
             m_objects[id] = o;
             TransactionManager.Added(o);
             return o.ObjectId;
@@ -770,6 +771,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             bool had = bt.m_write; bt.m_write = true;
             var id = bt.Add(btr);
             bt.m_write = had;
+            btr.m_write = true;
             var src = source.Find(source.CurrentSpaceId.OldId) as BlockTableRecord;
             if (src != null)
                 foreach (var eid in src)
@@ -780,6 +782,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     btr.AppendEntity(c);
                     if (!Layers.Has(c.Layer)) { var lr = new LayerTableRecord(); lr.Name = c.Layer; AddObject(lr, LayerTableId); Layers.m_ids.Add(lr.ObjectId); }
                 }
+            btr.m_write = TransactionManager.TopTransaction != null;
             return id;
         }
 
@@ -805,8 +808,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var o = m_db.Find(id.OldId);
             if (o == null) throw new AcException(ErrorStatus.KeyNotFound);
             if (o.IsErased && !openErased) throw new AcException(ErrorStatus.WasErased);
-            if (mode == OpenMode.ForWrite) { o.m_write = false; o.UpgradeOpen(); }
-            else if (!o.m_newObject || TopTransaction == null || !TopTransaction.m_added.Contains(o)) o.m_write = false;
+            if (mode == OpenMode.ForWrite) o.UpgradeOpen();
             TopTransaction?.m_opened.Add(o);
             return o;
         }
