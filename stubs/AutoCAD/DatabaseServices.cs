@@ -99,7 +99,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public TypedValue[] AsArray() => m_values.ToArray();
         public IEnumerator GetEnumerator() => m_values.GetEnumerator();
         public void Dispose() { }
-        public override string ToString() => string.Concat(m_values.Select(v => v.ToString()));
+        public override string ToString() => "(" + string.Concat(m_values.Select(v => v.ToString())) + ")";
     }
 
     /// <summary>Base of every object kept in a database.</summary>
@@ -526,7 +526,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             set
             {
                 AssertWriteEnabled();
-                if (string.IsNullOrEmpty(value) || value.IndexOfAny("<>/\\\":;?*|,=`".ToCharArray()) >= 0) throw new AcException(ErrorStatus.InvalidInput);
+                if (string.IsNullOrEmpty(value) || value.IndexOfAny("<>/\\\":;?*|,=`".ToCharArray(), 1) >= 0 || value.IndexOfAny("<>/\\\":;?|,=`".ToCharArray()) == 0) throw new AcException(ErrorStatus.InvalidInput);
                 if (m_db != null && !string.Equals(value, m_name, StringComparison.OrdinalIgnoreCase) && ((SymbolTable)m_owner.Object).Has(value)) throw new AcException(ErrorStatus.DuplicateRecordName);
                 m_name = value;
             }
@@ -676,7 +676,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             long id;
             lock (ObjectId.s_owner) { id = ++ObjectId.s_next; ObjectId.s_owner[id] = this; }
-            o.m_db = this; o.m_id = id; o.m_owner = owner; o.m_write = true;
+            // a new object stays open for write until its transaction ends
+            o.m_db = this; o.m_id = id; o.m_owner = owner; o.m_write = TransactionManager.TopTransaction != null;
             m_objects[id] = o;
             TransactionManager.Added(o);
             return o.ObjectId;
@@ -704,6 +705,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId NamedObjectsDictionaryId { get; }
         public ObjectId CurrentSpaceId { get; private set; }
         public ObjectId Textstyle { get; set; }
+
+        /// <summary>Extents of the model space entities (what a zoom to extents shows).</summary>
+        public Point3d Extmin => Extents().MinPoint;
+        public Point3d Extmax => Extents().MaxPoint;
+        Extents3d Extents()
+        {
+            var ms = Find(CurrentSpaceId.OldId) as BlockTableRecord;
+            var pts = ms == null ? new List<Point3d>() : ms.Select(i => Find(i.OldId)).OfType<Entity>().SelectMany(e => e.Points()).ToList();
+            if (pts.Count == 0) return new Extents3d(Point3d.Origin, Point3d.Origin);
+            return new Extents3d(new Point3d(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Min(p => p.Z)), new Point3d(pts.Max(p => p.X), pts.Max(p => p.Y), pts.Max(p => p.Z)));
+        }
         public string Filename { get; private set; } = "";
         public ObjectId Clayer
         {
@@ -759,6 +771,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             bool had = bt.m_write; bt.m_write = true;
             var id = bt.Add(btr);
             bt.m_write = had;
+            btr.m_write = true;
             var src = source.Find(source.CurrentSpaceId.OldId) as BlockTableRecord;
             if (src != null)
                 foreach (var eid in src)
@@ -769,6 +782,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     btr.AppendEntity(c);
                     if (!Layers.Has(c.Layer)) { var lr = new LayerTableRecord(); lr.Name = c.Layer; AddObject(lr, LayerTableId); Layers.m_ids.Add(lr.ObjectId); }
                 }
+            btr.m_write = TransactionManager.TopTransaction != null;
             return id;
         }
 
@@ -794,8 +808,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var o = m_db.Find(id.OldId);
             if (o == null) throw new AcException(ErrorStatus.KeyNotFound);
             if (o.IsErased && !openErased) throw new AcException(ErrorStatus.WasErased);
-            if (mode == OpenMode.ForWrite) { o.m_write = false; o.UpgradeOpen(); }
-            else if (!o.m_newObject || TopTransaction == null || !TopTransaction.m_added.Contains(o)) o.m_write = false;
+            if (mode == OpenMode.ForWrite) o.UpgradeOpen();
             TopTransaction?.m_opened.Add(o);
             return o;
         }
