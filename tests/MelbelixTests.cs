@@ -64,19 +64,29 @@ namespace Tests
         public UiAnswers(string fileName)
         {
             const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic;
+            // Mono's file dialog opens on the desktop folder, which a fresh machine may lack
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            int nClicks = 0;
             m_timer.Tick += (s, e) =>
             {
-                foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                List<Form> forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+                Form box = forms.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    Messages.Add(Convert.ToString(box.GetType().GetField("msgbox_text", F)?.GetValue(box)));
+                    box.Close();
+                    return;
+                }
+                foreach (Form f in forms)
                 {
                     if (f.GetType().GetField("owner", F)?.GetValue(f) is FileDialog fd)
                     {
+                        // posted, so that a message box the dialog opens is answered by a later tick;
+                        // a dialog still open after three tries is cancelled, so that no test hangs
+                        if (++nClicks > 3) { f.Close(); return; }
                         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", F).GetValue(fd)).Text = fileName;
-                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", F).Invoke(fd, new object[] { null, EventArgs.Empty });
-                    }
-                    else if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        Messages.Add(Convert.ToString(f.GetType().GetField("msgbox_text", F)?.GetValue(f)));
-                        f.Close();
+                        f.BeginInvoke((Action)(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", F).Invoke(fd, new object[] { null, EventArgs.Empty })));
+                        return;
                     }
                 }
             };
