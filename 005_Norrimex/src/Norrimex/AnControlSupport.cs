@@ -17,7 +17,8 @@ namespace Norrimex
                 if (cChild.Name == csName)
                     return cChild;
             }
-            return null;
+            // A window not shown yet has no visual tree: its named elements are found by name.
+            return (cParent as FrameworkElement)?.FindName(csName) as T;
         }
 
         /// <summary>Every descendant of type T, depth first.</summary>

@@ -277,7 +277,7 @@ namespace Norrimex
 
         private void m_dgPointsDisl_KeyUp(object sender, KeyEventArgs e)
         {
-            var pSelRow = DataGridHelper.GetSelectedRow(m_dgPointsIncl);
+            var pSelRow = DataGridHelper.GetSelectedRow(m_dgPointsDisl);
             if (e.Key == Key.C && Keyboard.IsKeyDown(Key.LeftCtrl))
                 CopyRows();
             else if (e.Key == Key.V && Keyboard.IsKeyDown(Key.LeftCtrl))

@@ -41,12 +41,23 @@ namespace Norrimex
 
         private void m_btnOk_Click(object sender, RoutedEventArgs e)
         {
-            
+            if (m_cPointsList.Count == 0)
+            {
+                Program.MessageBox(LanguageRes.Language.msgNoPointSel);
+                return;
+            }
+            Program.Database.AddUndoMark();
+            foreach (AnGlobalPoint cPoint in m_cPointsList)
+                Program.EngineMng.DeletePoint(cPoint.Nome);
+            Program.EngineMng.DrawLibretto(true, true, true);
+            DialogResult = true;
+            Close();
         }
 
         private void m_btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            
+            DialogResult = false;
+            Close();
         }
     }
 }
