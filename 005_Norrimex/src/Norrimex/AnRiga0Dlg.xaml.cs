@@ -219,10 +219,10 @@ namespace Norrimex
             // Controllo formato data in base a versione Pregeo
             string dbpath = AnPregeoMng.PathPregeo + @"\ARCH\arch2.db";
             var scelta = Properties.Settings.Default.PregeoSelect;
-            // Expected date length: 6 for selection 1, 8 otherwise. Selections 2 and 3 also give 8
-            // whether or not the archive file exists.
+            // Expected date length: 6 for selection 1 without the archive file, 8 otherwise, as the
+            // date picker writes it.
             int dataLen = 8;
-            if (scelta == 1)//Pregeo 10
+            if (scelta == 1 && !File.Exists(dbpath))//Pregeo 10
             {
                 dataLen = 6;
             }
@@ -376,7 +376,8 @@ namespace Norrimex
             LoadComuni();
         }
         /// <summary>
-        /// Both paths write ddMMyyyy, eight digits, even when OK expects six for selection 1.
+        /// With the archive file the date is ddMMyyyy; without it, ddMMyy for selection 1 and
+        /// ddMMyyyy otherwise, the lengths OK expects.
         /// </summary>
         private void dateTimePicker1_ValueChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -399,7 +400,7 @@ namespace Norrimex
             }
 
             //Se arrivo qui è solo l'antica 7.55
-            string str = cDT.Value.ToString("ddMMyyyy");
+            string str = cDT.Value.ToString(scelta == 1 ? "ddMMyy" : "ddMMyyyy");
             
             m_txtData.Text = str;
 

@@ -546,6 +546,7 @@ namespace Norrimex
         //-------------------------------------------------------
         public static void LoadContorniStyleList()
         {
+            m_cContorniStylesList = new List<string>();
             m_cContorniStylesList.Add("C");
             m_cContorniStylesList.Add("T");
             m_cContorniStylesList.Add("P");
@@ -697,8 +698,9 @@ namespace Norrimex
             if (string.IsNullOrEmpty(csCultures))
                 csCultures = Thread.CurrentThread.CurrentUICulture.ToString();
 
-            csCultures = "en-US";
-            CultureInfo enUS = new CultureInfo(csCultures, false);
+            // Numbers are always read and written the en-US way; the stored culture stays the
+            // user's, which the palettes test to show the cadastral panels.
+            CultureInfo enUS = new CultureInfo("en-US", false);
 
             // These overrides apply to the thread culture, so every default ToString and Parse on
             // this thread uses them. With these settings 1234.5 formats as "1234.500000" under

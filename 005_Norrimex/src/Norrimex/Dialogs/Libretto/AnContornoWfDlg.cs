@@ -76,14 +76,15 @@ namespace Norrimex.Dialogs.Libretto
         string m_csColorDefault = "N";
 
         /// <summary>
-        /// This constructor leaves the point list null, so the append, sampling and OK handlers
-        /// need the list-taking constructor.
+        /// A new boundary, starting from an empty point list.
         /// </summary>
         public AnContornoWfDlg()
         {
             InitializeComponent();
             InitiDlg();
             m_bIsNew = true;
+            m_cPointsList = new List<AnGlobalPoint>();
+            m_dgPoints.DataSource = m_cPointsList;
         }
 
         public AnContornoWfDlg(AnPolygon cPoly, ref List<AnGlobalPoint> cPointsList,
@@ -280,10 +281,6 @@ namespace Norrimex.Dialogs.Libretto
 
         private void m_btnOk_Click(object sender, EventArgs e)
         {
-            // The listener is stopped before validation; a validation failure returns without
-            // calling StartListner, and only a successful pass reaches the restart below.
-            Program.StopListner();
-
             m_csCommento = m_txtName.Text;
             m_csPart = m_txtPart.Text;
             m_csPartMadre = m_txtPartMadre.Text;
@@ -314,13 +311,14 @@ namespace Norrimex.Dialogs.Libretto
                     return;
                 }
             }
-            // The dialog closes before the boundary is drawn, so the drawing happens after the
-            // form is gone from view.
-            this.Close();
+            // The listener is held only while the boundary is drawn; the dialog then closes with OK.
+            Program.StopListner();
 
             Program.EngineMng.DrawContorno(m_bIsNew, m_cPoly,m_csCommento, Particella, PartMadre, m_cPointsList);
 
             Program.StartListner();
+            DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         private void m_cmbRowColor_SelectedIndexChanged(object sender, EventArgs e)
