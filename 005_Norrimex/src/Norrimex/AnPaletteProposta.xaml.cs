@@ -238,12 +238,18 @@ namespace Norrimex
         //-------------------------------------------
         private void m_linkOrienta_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            // The orientation points of the panel, edited in a window of their own.
+            Program.ShowDialog(new AnPropOrientaDlg(m_cOrientaPointsList));
+            m_dgOrientaPoints.Items.Refresh();
         }
         #endregion
         #region ADATTA
         //-----------------------------------------
         private void m_linkAdattaAuto_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            // The window saves the excluded points when it closes; the panel's grid rereads them.
+            Program.ShowDialog(new AnPropAdattaDlg());
+            UpdateAdattaPointsGrid();
         }
 
         //-----------------------------------------
