@@ -438,7 +438,7 @@ namespace Norrimex
             string csPath = AnCommon.TotalStationExePath;
             if (string.IsNullOrEmpty(csPath))
                 return;
-            AnUtility.ProcessStart(csPath, "\"" + AnCommon.LocalFolderPath + "\"", true);
+            AnUtility.ProcessStart(csPath, "", true);
         }
         //---------------------------------------------
         /// <summary>
@@ -697,6 +697,15 @@ namespace Norrimex
             {
                 Program.MessageBox("Attenzione, file .tfw non trovato o non valido.");
                 return;
+            }
+            // A compressed ortho-photo is rewritten uncompressed (GDAL), the original kept as a
+            // numbered copy beside it.
+            if (Program.MessageBox("Convertire l'immagine in formato non compresso?", true))
+            {
+                AnOrthoPhotoUncDlg cDlg = new AnOrthoPhotoUncDlg();
+                cDlg.ImageFile = cFile.FileName;
+                if (!Program.ShowDialog(cDlg))
+                    return;
             }
             long nImageId;
             AnPoint3d cTopLeft = new AnPoint3d(dTfw[4] - dTfw[0] / 2, dTfw[5] - dTfw[3] / 2, 0);
