@@ -344,7 +344,7 @@ namespace GeoCalc
                 bOk = GetInfo(out csExtensionFile, out csSeparator, out csColumns);
                 if (!bOk)
                 {
-                    m_rbInput.Checked = true;
+                    m_rbInputGeo.Checked = true;
                     return;
                 }
                 Properties.Settings.Default.g_csFormatoInputGeoSep = csSeparator;
@@ -382,7 +382,7 @@ namespace GeoCalc
                 bOk = GetInfo(out csExtensionFile, out csSeparator, out csColumns);
                 if (!bOk)
                 {
-                    m_rbInput.Checked = true;
+                    m_rbOutput.Checked = true;
                     return;
                 }
                 Properties.Settings.Default.g_csFormatoOutputSep = csSeparator;
@@ -419,7 +419,7 @@ namespace GeoCalc
                 bOk = GetInfo(out csExtensionFile, out csSeparator, out csColumns);
                 if (!bOk)
                 {
-                    m_rbInput.Checked = true;
+                    m_rbOutputGeo.Checked = true;
                     return;
                 }
                 Properties.Settings.Default.g_csFormatoOutputGeoSep = csSeparator;
