@@ -406,5 +406,16 @@ namespace Tests
             Assert.Equal("Origine B", p.Nome);
             Assert.Equal(42.2, p.Latitudine);
         }
+
+        [Fact]
+        public void HostLookupsReadTheEmbeddedLists()
+        {
+            AnData cProv;
+            Assert.Equal("L'AQUILA", ProvinceComuniProcedures.GetProvinciaByCode("AQ"));
+            Assert.Equal("", ProvinceComuniProcedures.GetProvinciaByCode("XX"));
+            Assert.True(ProvinceComuniProcedures.GetProvinciaFromComune("H501", out cProv));
+            Assert.Equal("ROMA", cProv.Name);
+            Assert.Equal("ROMA", ProvinceComuniProcedures.GetComuneByCode("H5", "01"));
+        }
     }
 }

@@ -80,6 +80,8 @@ namespace GeoCalc
             // reads an unselected index.
             m_cmbFuso.SelectedIndex = 0;
             m_cmbFusoEst.SelectedIndex = 0;
+            // The export into the host's coordinate.dat is offered only when a host folder was given.
+            m_linkExpAnalist.Visible = Program.IsAnalist;
         }
         #endregion
 

@@ -43,6 +43,23 @@ namespace GeoCalc
         }
 
         /// <summary>
+        /// Name of the province with the given sigla (field 0), "" when there is none.
+        /// </summary>
+        public static string GetProvinciaByCode(string csSigla)
+        {
+            List<AnData> cProvince;
+            if (GetProvince(out cProvince))
+            {
+                foreach (AnData cProv in cProvince)
+                {
+                    if (cProv.Value.ToString() == csSigla)
+                        return cProv.Name;
+                }
+            }
+            return "";
+        }
+
+        /// <summary>
         /// An empty or null sigla returns every municipality. Lines without exactly three fields
         /// are skipped. Name is field 1, Value is field 2 (the code) and Value2 is field 0 (the
         /// province sigla).
