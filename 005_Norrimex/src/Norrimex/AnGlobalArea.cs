@@ -49,6 +49,12 @@ namespace Norrimex
             set { m_cPolyPoints = value; }
         }
 
+        /// <summary>A contour is closed when it ends on the point it starts from.</summary>
+        public bool IsClosed
+        {
+            get { return m_cPolyPoints.Count > 1 && m_cPolyPoints[0].Nome == m_cPolyPoints[m_cPolyPoints.Count - 1].Nome; }
+        }
+
         public List<AnGlobalArea> AreeAnnesse
         {
             get { return m_cAreeAnnesse; }

@@ -135,10 +135,10 @@ namespace Norrimex
         }
         static public void StartTalteVia(IntPtr cOwner)
         {
-            Program.ITF_TALTEVIA((IWin32Window)Control.FromHandle(cOwner));
+            TalteVia.Program.ITF_TALTEVIA((IWin32Window)Control.FromHandle(cOwner));
         }
         static public void StartMonograf(IntPtr cOwner) {
-            Program.ITF_MONOGRAF((IWin32Window)Control.FromHandle(cOwner));
+            TalteVia.Program.ITF_MONOGRAF((IWin32Window)Control.FromHandle(cOwner));
         }
         /// <summary>
         /// Writes the point names to the temporary XML file, runs the tool, then replaces each
@@ -161,7 +161,7 @@ namespace Norrimex
             cWStream.WriteLine("</ANLSXML>");
             cWStream.Close();
 
-            List<ItfTAF> cFromTalteVia = Program.ITF_LPF((IWin32Window)Control.FromHandle(cOwner), bShow);
+            List<ItfTAF> cFromTalteVia = TalteVia.Program.ITF_LPF((IWin32Window)Control.FromHandle(cOwner), bShow);
             for (int n = 0; n < cPointsList.Count; n++) {
                 AnGlobalPF cOld = cPointsList[n];
                 foreach (ItfTAF cItfTAF in cFromTalteVia) {
@@ -198,7 +198,7 @@ namespace Norrimex
             cWStream.WriteLine("</ANLSXML>");
             cWStream.Close();
 
-            Program.ITF_LMIS((IWin32Window)Control.FromHandle(cOwner));            
+            TalteVia.Program.ITF_LMIS((IWin32Window)Control.FromHandle(cOwner));            
         }
         
     }

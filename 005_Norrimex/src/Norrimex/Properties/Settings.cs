@@ -381,5 +381,13 @@ namespace Norrimex.Properties
             get { return ((string)(this["g_csCurrentCulture"])); }
             set { this["g_csCurrentCulture"] = value; }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("POLIGONI")]
+        public string LayerPoligoni
+        {
+            get { return ((string)(this["LayerPoligoni"])); }
+            set { this["LayerPoligoni"] = value; }
+        }
     }
 }
