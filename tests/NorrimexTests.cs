@@ -53,5 +53,21 @@ namespace Tests
             Assert.Equal(0, cAffine.AN);
             Assert.Equal(1, cAffine.SC);
         }
+
+        /// <summary>
+        /// The messages, the qualities list (Program.LoadQualita) and the census row help
+        /// (AnPregeoMng.LoadModCensHelp) are read from the assembly under fixed names.
+        /// </summary>
+        [Fact]
+        public void ResourcesAreEmbeddedUnderTheNamesTheCodeReads()
+        {
+            Assert.Equal("Seleziona", Norrimex.LanguageRes.Language.Select);
+            var asm = typeof(AnGeoAffine).Assembly;
+            using (var r = new System.IO.StreamReader(asm.GetManifestResourceStream("Norrimex.Dll.qualita.txt")))
+                Assert.Contains("ENTE URBANO 282", r.ReadToEnd());
+            var doc = new System.Xml.XmlDocument();
+            doc.Load(asm.GetManifestResourceStream("Norrimex.Dll.ModCensRowHelp.xml"));
+            Assert.Equal(14, doc.GetElementsByTagName("CAMPO").Count);
+        }
     }
 }

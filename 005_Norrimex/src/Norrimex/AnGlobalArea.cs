@@ -74,7 +74,7 @@ namespace Norrimex
         public AnGlobalArea(string csName, string csPartMadre, double dSuperficie)
         {
             m_csName = csName;
-            Particella = csName;
+            Particella = "";
             PartMadre = csPartMadre;
             SuperficieReale = dSuperficie;
             SuperficieNominale = dSuperficie;
