@@ -1,8 +1,8 @@
+extern alias MelbelixLib;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
-using System.Globalization;
 using System.Linq;
 using DalneRex;
 
@@ -16,19 +16,16 @@ namespace Norrimex
     {
         /// <summary>
         /// Reads a number with either a comma or a dot as decimal mark; text that is no number
-        /// gives 0 (same rule as Melbelix.AnUtil).
+        /// gives 0 (Melbelix's rule).
         /// </summary>
         public static double ConvertToDouble(string csExpression)
         {
-            double retNum = 0;
-            Double.TryParse(csExpression.Replace(',', '.'), NumberStyles.Any, new CultureInfo("en-US"), out retNum);
-            return retNum;
+            return MelbelixLib::Melbelix.AnUtil.ConvertToDouble(csExpression);
         }
 
         public static bool IsNumeric(string csExpression)
         {
-            double retNum;
-            return Double.TryParse(csExpression.Replace(',', '.'), NumberStyles.Any, new CultureInfo("en-US"), out retNum);
+            return MelbelixLib::Melbelix.AnUtil.IsNumeric(csExpression);
         }
 
         /// <summary>True when the text is made of digits only (PREGEO point names).</summary>
