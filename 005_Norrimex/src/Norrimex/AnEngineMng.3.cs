@@ -456,8 +456,8 @@ namespace Norrimex
 		}
 		/// <summary>
 		/// Produces the next three-letter definitive name after the last one issued in this run.
-		/// For example, AAA, then AAB up to AAZ, then ABA. When the middle letter is already Z, the
-		/// first letter advances and the rest reset: AZC gives BAA.
+		/// For example, AAA, then AAB up to AAZ, then ABA. When the last two letters are Z, the
+		/// first letter advances and the rest reset: AZZ gives BAA.
 		/// </summary>
 		public string ProcessAreaNameEx()
 		{
@@ -470,7 +470,7 @@ namespace Norrimex
 			char cChar1 = cLastDefinitivo.Char1;
 			char cChar2 = cLastDefinitivo.Char2;
 			char cChar3 = cLastDefinitivo.Char3;
-			if (cChar2 == 'Z')
+			if (cChar2 == 'Z' && cChar3 == 'Z')
             {
 				cChar1++;
 				cChar2 = 'A';

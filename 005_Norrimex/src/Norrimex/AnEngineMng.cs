@@ -410,9 +410,9 @@ namespace Norrimex
             }
             else
             {
-                // This branch starts at the shared index itself, so the shared point appears twice
-                // in a row in the merged list. Only the reversed branch above leaves it out.
-                for (int i = nIndexLastPoly2FirstPoint; i < cCont2.PolyPoints.Count; i++)
+                // This branch starts after the shared index, since the first outline already
+                // added the shared point.
+                for (int i = nIndexLastPoly2FirstPoint + 1; i < cCont2.PolyPoints.Count; i++)
                 {
                     cPointsList.Add(cCont2.PolyPoints[i]);
                 }
