@@ -113,12 +113,12 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// Copies the monograph (PDF) into the Monografie folder beside the known points file and
-        /// gives back the copy's path.
+        /// Copies the monograph (PDF) into the Monografie folder of the application data (beside
+        /// the known points file) and gives back the copy's path.
         /// </summary>
         public static void SaveFileMonografia(string csFilePath, ref string csDocumentPath)
         {
-            string csFolder = Path.Combine(Path.GetDirectoryName(AnCommon.PuntiNotiFilePath), "Monografie");
+            string csFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Analist Group", "Monografie");
             Directory.CreateDirectory(csFolder);
             csDocumentPath = Path.Combine(csFolder, Path.GetFileName(csFilePath));
             File.Copy(csFilePath, csDocumentPath, true);
