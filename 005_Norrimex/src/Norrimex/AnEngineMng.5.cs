@@ -161,10 +161,19 @@ namespace Norrimex
                 return false;
             string csQuota, csPrecLin, csPrecAng, csEstMedia, csVer, csTipoAgg, csNote;
             m_cSurvey.GetRiga9(out csQuota, out csPrecLin, out csPrecAng, out csEstMedia, out csVer, out csTipoAgg, out csNote);
-            // The update type is kept as "type;detail" in the one field of row 9.
-            string[] cTipo = (csTipoAgg ?? "").Split(';');
-            cRiga9.SetRiga9(csQuota, csPrecLin, csPrecAng, csEstMedia, csVer, cTipo[0], cTipo.Length > 1 ? cTipo[1] : "", csNote);
+            // The update detail goes to the engine as row 9's extension, which it gives no way
+            // to read back.
+            cRiga9.SetRiga9(csQuota, csPrecLin, csPrecAng, csEstMedia, csVer, csTipoAgg, "", csNote);
             return true;
+        }
+
+        public bool SetRiga9(AnRiga9 cRiga9)
+        {
+            if (m_hEngine == UIntPtr.Zero)
+                this.Create();
+            if (!m_cSurvey.SetRiga9(cRiga9.Quota, cRiga9.PrecLin, cRiga9.PrecAng, cRiga9.EstMedia, cRiga9.Version, cRiga9.TipoAgg, cRiga9.Note))
+                return false;
+            return m_cSurvey.SetRiga9ex(cRiga9.TipoAttoAgg ?? "");
         }
 
         /// <summary>Mean east of the book's points (row 9); 0 without a book.</summary>
@@ -204,8 +213,10 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// As above, plus the census schemas of the type (the names of CENSUARIO_PREGEO it needs)
-        /// and the lot map read from the drawing.
+        /// As above, plus the census schemas the type needs, in order (FRAZIONAMENTO for FR and
+        /// FM, MAPPALE for every other type, always AUSILIARIO), and for each schema its row
+        /// operations: O (the original parcel, first extract parcel only), S (suppressed), C
+        /// (constituted).
         /// </summary>
         public bool GetTipoAttoAgg(out AnData cTipoAtto, out bool bSelected, out Hashtable cHTLottoMap, out List<AnData> cListSchemas)
         {
@@ -214,11 +225,24 @@ namespace Norrimex
             if (!GetTipoAttoAgg(out cTipoAtto, out bSelected) || !bSelected)
                 return false;
             string csTipo = cTipoAtto.Value.ToString();
+            List<string> cNames = new List<string>();
             if (csTipo == "FR" || csTipo == "FM")
-                cListSchemas.Add(new AnData(CENSUARIO_PREGEO.FRAZIONAMENTO, CENSUARIO_PREGEO.FRAZIONAMENTO));
+                cNames.Add(CENSUARIO_PREGEO.FRAZIONAMENTO);
             if (csTipo != "FR")
-                cListSchemas.Add(new AnData(CENSUARIO_PREGEO.MAPPALE, CENSUARIO_PREGEO.MAPPALE));
-            cListSchemas.Add(new AnData(CENSUARIO_PREGEO.AUSILIARIO, CENSUARIO_PREGEO.AUSILIARIO));
+                cNames.Add(CENSUARIO_PREGEO.MAPPALE);
+            cNames.Add(CENSUARIO_PREGEO.AUSILIARIO);
+            foreach (string csSchema in new[] { CENSUARIO_PREGEO.FRAZIONAMENTO, CENSUARIO_PREGEO.MAPPALE, CENSUARIO_PREGEO.AUSILIARIO })
+            {
+                List<AnModCensOp> cOps = new List<AnModCensOp>();
+                if (cNames.Contains(csSchema))
+                {
+                    cListSchemas.Add(new AnData(csSchema, csSchema));
+                    cOps.Add(new AnModCensOp("O", "ORIG"));
+                    cOps.Add(new AnModCensOp("S", ""));
+                    cOps.Add(new AnModCensOp("C", ""));
+                }
+                cHTLottoMap[csSchema] = cOps;
+            }
             return true;
         }
         #endregion
