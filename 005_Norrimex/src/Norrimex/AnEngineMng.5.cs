@@ -101,25 +101,35 @@ namespace Norrimex
             }
         }
 
-        /// <summary>The book as rows of the given format (undo snapshots).</summary>
+        /// <summary>
+        /// The book as rows of the given format (undo snapshots, the PREGEO file): the engine
+        /// streams it into the shared data stream, read back row by row.
+        /// </summary>
         public void StreamRead(out List<string> cLines, int nFormat)
         {
             cLines = new List<string>();
-            string csFile = Path.GetTempFileName();
-            try
+            if (m_hEngine == UIntPtr.Zero)
+                return;
+            Melbelix.DataStreamReset();
+            Melbelix.EngineStream(m_hEngine, nFormat);
+            int nCount = Melbelix.DataStreamCount();
+            for (int i = 0; i < nCount; i++)
             {
-                if (Melbelix.EngineExport(m_hEngine, csFile, nFormat) == 0 && File.Exists(csFile))
-                    cLines.AddRange(File.ReadAllLines(csFile));
+                string csLine;
+                if (Melbelix.DataStreamGet(i, out csLine))
+                    cLines.Add(csLine);
             }
-            finally
-            {
-                File.Delete(csFile);
-            }
+            Melbelix.DataStreamReset();
         }
 
-        /// <summary>Replaces the book with the rows (an undo snapshot), processing it when asked.</summary>
+        /// <summary>
+        /// Replaces the book with the rows (an undo snapshot), through the engine's import of a
+        /// file of that format; processes it when asked.
+        /// </summary>
         public void StreamWrite(List<string> cLines, bool bProcess, int nFormat)
         {
+            if (m_hEngine == UIntPtr.Zero)
+                this.Create();
             string csFile = Path.GetTempFileName();
             try
             {
