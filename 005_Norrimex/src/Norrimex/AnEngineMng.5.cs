@@ -425,13 +425,13 @@ namespace Norrimex
             }
         }
 
-        /// <summary>The cadastral extract: its parcels with their names.</summary>
+        /// <summary>The cadastral extract: its parcels of the cut (those not hidden) with their names.</summary>
         public void DrawEstratto(bool bZoomExtents)
         {
             AnDrawMng.LayerClear(AnDrawMng.LayerEstrattoParticelle);
             AnDrawMng.LayerClear(AnDrawMng.LayerEstrattoTesti);
             List<AnGlobalArea> cAree;
-            GetEstrattoAree(out cAree);
+            GetEstrattoStralcioAree(out cAree);
             foreach (AnGlobalArea cArea in cAree)
             {
                 double dArea;
@@ -561,6 +561,7 @@ namespace Norrimex
             cArea.AnPolygon = cPoly;
             cArea.Particella = cPoly.Particella;
             cArea.IsProposta = bIsProposta;
+            cArea.Visible = cPoly.Visible;
             cArea.PolyPoints = GetPolygonPoints(cPoly);
             AnPoint2d cBary = cPoly.GetBary();
             cArea.Baricentro = new AnPoint3d(cBary.X, cBary.Y, 0.0);
@@ -593,8 +594,7 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// The extract parcels of the cut (stralcio): those named in the drawing's list of the
-        /// cut, all of them when none is chosen.
+        /// The extract parcels of the cut (stralcio): those the cut left visible.
         /// </summary>
         public void GetEstrattoStralcioAree(out List<AnPolygon> cAreeList)
         {
@@ -634,15 +634,28 @@ namespace Norrimex
             }
         }
 
-        /// <summary>The proposal's parcels, each with the names of the parcels it came from.</summary>
+        /// <summary>
+        /// The proposal's parcels, each with the pieces it is made of (the drawing's list for its
+        /// mother parcel) and, as annexed areas, the annexed buildings whose barycentre falls in
+        /// it.
+        /// </summary>
         public void GetPropostaParticelle(bool bOnlyVisible, out List<AnGlobalArea> cAreeList)
         {
-            GetPropostaAree(out cAreeList, bOnlyVisible);
+            List<AnGlobalArea> cAll;
+            GetPropostaAree(out cAll, bOnlyVisible);
+            cAreeList = cAll.FindAll(c => c.AnPolygon.Type != (int)AN_POLYTYPES.FABBANN);
             foreach (AnGlobalArea cArea in cAreeList)
             {
                 List<AnData> cParticelle;
                 if (Program.Database.GetParticelleProposta(cArea.PartMadre, out cParticelle))
                     cArea.ParticellePropNames = cParticelle;
+            }
+            foreach (AnGlobalArea cAnnessa in cAll.FindAll(c => c.AnPolygon.Type == (int)AN_POLYTYPES.FABBANN))
+            {
+                AnGlobalArea cParent;
+                cAnnessa.Type = "Fabbricato";
+                if (FindArea(cAnnessa.Baricentro, cAreeList, out cParent))
+                    cParent.AreeAnnesse.Add(cAnnessa);
             }
         }
 
