@@ -69,5 +69,116 @@ namespace Tests
             doc.Load(asm.GetManifestResourceStream("Norrimex.Dll.ModCensRowHelp.xml"));
             Assert.Equal(14, doc.GetElementsByTagName("CAMPO").Count);
         }
+
+        /// <summary>
+        /// GPS vectors: a WGS84 position goes to geocentric X/Y/Z and back (longitude first in the
+        /// out parameters, as AnEngineMng reads them).
+        /// </summary>
+        [Fact]
+        public void ConvertCoordWgs84AndCartesianRoundTrip()
+        {
+            double lon = AnConvertCoord.GetRadianti(9.19), lat = AnConvertCoord.GetRadianti(45.464);
+            AnConvertCoord.ConvertWGS84ToCartesiane(lon, lat, 120.0, out double x, out double y, out double z);
+            Assert.InRange(Math.Sqrt(x * x + y * y + z * z), 6356752.0, 6378137.0 + 120.0);
+            AnConvertCoord.ConvertCartesianeToWGS84(x, y, z, out double lon2, out double lat2, out double h2);
+            Assert.Equal(9.19, AnConvertCoord.GetGradi(lon2), 8);
+            Assert.Equal(45.464, AnConvertCoord.GetGradi(lat2), 8);
+            Assert.Equal(120.0, h2, 3);
+        }
+
+        /// <summary>Sexagesimal text, with the sign or with spaces, is read as decimal degrees and written back.</summary>
+        [Fact]
+        public void ConvertCoordReadsAndWritesSexagesimalAngles()
+        {
+            Assert.Equal(45.504166666, AnConvertCoord.DmsToDeg("45°30'15\""), 8);
+            Assert.Equal(45.504166666, AnConvertCoord.DmsToDeg("N 45 30 15"), 8);
+            Assert.Equal(0.0, AnConvertCoord.DmsToDeg("45.5"));
+            Assert.Equal("45°30'15.00\"", AnConvertCoord.DegToDms(45.5041666667));
+            Assert.True(AnConvertCoord.IsDeg("45°30'15\""));
+            Assert.False(AnConvertCoord.IsDeg("45°3a'15\""));
+        }
+
+        /// <summary>
+        /// A point of the local (Cassini) plane 1000 m north of the origin lies on the origin's
+        /// meridian, about 0.009° further north.
+        /// </summary>
+        [Fact]
+        public void ConvertCoordCassiniNorthIsAlongTheMeridian()
+        {
+            AnConvertCoord.ConvertCassiniToWGS84(0, 1000, 0, 45.0, 9.0, out double lat, out double lon);
+            Assert.Equal(9.0, lon, 6);
+            Assert.InRange(lat - 45.0, 0.0089, 0.0091);
+        }
+
+        static string TempFile(string csExt)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "norrimex_" + System.IO.Path.GetRandomFileName() + csExt);
+        }
+
+        /// <summary>
+        /// The codes file (codici.dat, "name|value|drawing"): read, looked up by name or value in
+        /// any case, and written back with the "Seleziona" placeholder as an empty drawing.
+        /// </summary>
+        [Fact]
+        public void CodesFileIsReadLookedUpAndSavedBack()
+        {
+            string csFile = TempFile(".dat");
+            try
+            {
+                System.IO.File.WriteAllLines(csFile, new[] { "SP|Spigolo|C:\\blocchi\\sp.dwg", "senza valore", "AL|Albero|", "PZ|Pozzetto" });
+                Assert.True(AnCodiciMng.LoadCodici(csFile, out System.Collections.ObjectModel.ObservableCollection<AnCode> cCodes));
+                Assert.Equal(new[] { "SP", "AL", "PZ" }, new[] { cCodes[0].Name, cCodes[1].Name, cCodes[2].Name });
+                Assert.Equal("C:\\blocchi\\sp.dwg", cCodes[0].PathDwg);
+                Assert.Equal("Seleziona", cCodes[1].PathDwg);
+                Assert.Equal("Seleziona", cCodes[2].PathDwg);
+
+                Assert.True(AnCodiciMng.GetCode(cCodes, "albero", out AnCode cFound));
+                Assert.Equal("AL", cFound.Name);
+                Assert.True(AnCodiciMng.GetCode(cCodes, "sp", out cFound));
+                Assert.Equal("Spigolo", cFound.Value);
+                Assert.False(AnCodiciMng.GetCode(cCodes, "", out cFound));
+                Assert.False(AnCodiciMng.GetCode(cCodes, "XX", out cFound));
+
+                AnCodiciMng.SaveCodici(csFile, cCodes);
+                Assert.Equal(new[] { "SP|Spigolo|C:\\blocchi\\sp.dwg", "AL|Albero|", "PZ|Pozzetto|" }, System.IO.File.ReadAllLines(csFile));
+
+                System.IO.File.WriteAllLines(csFile, new[] { "solo testo" });
+                Assert.False(AnCodiciMng.LoadCodici(csFile, out cCodes));
+                Assert.False(AnCodiciMng.LoadCodici(csFile + ".none", out cCodes));
+            }
+            finally
+            {
+                System.IO.File.Delete(csFile);
+            }
+        }
+
+        /// <summary>
+        /// A coordinate file "id;east;north;height;code" becomes book points; a comma is a decimal
+        /// mark and lines with fewer than five fields are skipped.
+        /// </summary>
+        [Fact]
+        public void CoordinateFileBecomesPoints()
+        {
+            string csFile = TempFile(".txt");
+            try
+            {
+                System.IO.File.WriteAllLines(csFile, new[] { "101;1500,25;5000.5;12.3;spigolo", "102;1;2;3", "103;10;20;30;" });
+                AnCoordMng.LoadFileCoordinate(csFile, ';', out System.Collections.ObjectModel.ObservableCollection<AnGlobalPoint> cPoints);
+                Assert.Equal(2, cPoints.Count);
+                Assert.Equal("101", cPoints[0].Nome);
+                Assert.Equal(1500.25, cPoints[0].Position.X);
+                Assert.Equal(5000.5, cPoints[0].Position.Y);
+                Assert.Equal(12.3, cPoints[0].Position.Z);
+                Assert.Equal("spigolo", cPoints[0].Commento);
+                Assert.Equal(30, cPoints[1].Position.Z);
+
+                AnCoordMng.LoadFileCoordinate(csFile + ".none", ';', out cPoints);
+                Assert.Empty(cPoints);
+            }
+            finally
+            {
+                System.IO.File.Delete(csFile);
+            }
+        }
     }
 }
