@@ -14,7 +14,7 @@ dotnet build Suite.sln -nologo -v q -clp:ErrorsOnly
 runner=$(find "$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3" -path '*net48*' -name xunit.console.exe | head -1)
 export MONO_IOMAP=all
 set +e
-timeout 2400 xvfb-run -a mono "$runner" bin/Tests.dll -noshadow -noappdomain "$@" | tee bin/tests.log
+timeout 2400 xvfb-run -a mono "$runner" bin/Tests.dll -noshadow -noappdomain -parallel none "$@" | tee bin/tests.log
 rc=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' bin/tests.log | tail -1)
