@@ -180,5 +180,24 @@ namespace Tests
                 System.IO.File.Delete(csFile);
             }
         }
+
+        /// <summary>
+        /// A fiducial code "name/sheet+annex/comune[/...]" gives the sheet without leading zeros,
+        /// the annex and the province folder of its TAF file, found through GeoCalc's comune and
+        /// province lists (AnTAFMng.FindPF builds the path from it).
+        /// </summary>
+        [Fact]
+        public void FiducialCodeGivesSheetAnnexAndProvince()
+        {
+            Assert.True(AnTAFMng.SplitPF("PF05/0123/H501/1", out string csNome, out string csFoglio, out string csAllegato,
+                out string csProv, out string csComune));
+            Assert.Equal(new[] { "PF05", "12", "3", "ROMA", "H501" }, new[] { csNome, csFoglio, csAllegato, csProv, csComune });
+            Assert.True(AnTAFMng.SplitPF("PF01/0050/F205", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
+            Assert.Equal(new[] { "5", "", "MILANO" }, new[] { csFoglio, csAllegato, csProv });
+            Assert.True(AnTAFMng.SplitPF("PF01/0050/Z999", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
+            Assert.Equal("", csProv);
+            Assert.False(AnTAFMng.SplitPF("PF01/0050", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
+            Assert.Equal("MILANO", ProvinceComuniProcedures.GetProvinciaByCode("MI"));
+        }
     }
 }
