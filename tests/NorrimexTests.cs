@@ -199,5 +199,32 @@ namespace Tests
             Assert.False(AnTAFMng.SplitPF("PF01/0050", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
             Assert.Equal("MILANO", ProvinceComuniProcedures.GetProvinciaByCode("MI"));
         }
+
+        /// <summary>
+        /// Census model rows as SaveModelloCensuario writes them into the engine's stream and
+        /// LoadModelloCensuario reads them back: the fields come back in place, "no nature" (two
+        /// spaces) stays, and the origin parcel of an O row names the extract parcel of the rows
+        /// after it; the header and short rows are not rows.
+        /// </summary>
+        [Fact]
+        public void CensusRowsReadBackWhatWasWritten()
+        {
+            var o = new AnModCensRow("123") { Operazione = "O", OrigPrinc = "123", Natura = "  ", Qualita = "1", Classe = "2" };
+            o.SetEttari(12345.6);
+            var c = new AnModCensRow("123") { Operazione = "C", Provv = "a", Definitiva = "AAB", LottiProvv = "A", LottiDef = "AAB" };
+            c.SetEttari(80);
+
+            string csCod02 = "";
+            var o2 = new AnModCensRow();
+            Assert.True(o2.SetRowValues(ref csCod02, o.ToString()));
+            var c2 = new AnModCensRow();
+            Assert.True(c2.SetRowValues(ref csCod02, c.ToString()));
+
+            Assert.Equal(new[] { "O", "123", "1", "23", "46", "  ", "1", "2", "123" },
+                new[] { o2.Operazione, o2.OrigPrinc, o2.Ha, o2.Aa, o2.Ca, o2.Natura, o2.Qualita, o2.Classe, o2.PartEstrattoMadre });
+            Assert.Equal(new[] { "C", "", "a", "AAB", "0", "00", "80", "A", "AAB", "123" },
+                new[] { c2.Operazione, c2.OrigPrinc, c2.Provv, c2.Definitiva, c2.Ha, c2.Aa, c2.Ca, c2.LottiProvv, c2.LottiDef, c2.PartEstrattoMadre });
+            Assert.False(new AnModCensRow().SetRowValues(ref csCod02, "6|3SPC |007|"));
+        }
     }
 }
