@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("WinForms")]   // answers modal windows: not beside other tests that do
     public class GeoCalcTests : IDisposable
     {
         readonly string m_csDir = Path.Combine(Path.GetTempPath(), "gctest_" + Guid.NewGuid().ToString("N"));
@@ -60,7 +61,8 @@ namespace Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Modal || !f.Visible || done.Contains(f)) continue;
+                    // only this test's windows: other tests may show theirs on other threads
+                    if (f.InvokeRequired || !f.Modal || !f.Visible || done.Contains(f)) continue;
                     done.Add(f);
                     if (onDialog != null && onDialog(f)) continue;
                     texts.Add(MsgText(f));
