@@ -6,9 +6,50 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Norrimex's managers where they run without Program: the known points file (punti_noti.dat).</summary>
+    /// <summary>
+    /// Norrimex's managers where they run without Program: the known points file
+    /// (punti_noti.dat), the drawing's XData through the AutoCAD stand-in, the proposal names.
+    /// </summary>
     public class NorrimexManagersTests
     {
+        /// <summary>
+        /// As AnDatabase keeps the book and the settings in the drawing: a block found or made by
+        /// name carries "key|value" XData; writing a key again replaces its value.
+        /// </summary>
+        [Fact]
+        public void DrawingBlockKeepsXDataByKey()
+        {
+            AnPromptMng cPrompt = new AnPromptMng();
+            Assert.True(cPrompt.CreateOrGetBlock("ANP_TEST_XDATA", out long nId));
+            Assert.True(cPrompt.CreateOrGetBlock("ANP_TEST_XDATA", out long nId2));
+            Assert.Equal(nId, nId2);
+
+            Assert.True(cPrompt.SetXData(nId, "ANPREGEO", "AN_PREGEO_DOC", "0|2015|@"));
+            Assert.True(cPrompt.SetXData(nId, "ANPREGEO", "AN_PROPERTY_ROTOFID", "1"));
+            Assert.True(cPrompt.SetXData(nId, "ANPREGEO", "AN_PREGEO_DOC", ""));
+            Assert.True(cPrompt.GetXData(nId, "ANPREGEO", "AN_PREGEO_DOC", out string csDoc));
+            Assert.Equal("", csDoc);
+            Assert.True(cPrompt.GetXData(nId, "ANPREGEO", "AN_PROPERTY_ROTOFID", out string csRoto));
+            Assert.Equal("1", csRoto);
+            Assert.False(cPrompt.GetXData(nId, "ANPREGEO", "AN_PROPERTY_CAPOSALDO", out _));
+            Assert.False(cPrompt.GetXData(nId, "OTHERAPP", "AN_PROPERTY_ROTOFID", out _));
+        }
+
+        /// <summary>Definitive proposal names run AAA, AAB … AAZ, ABA … AZZ, then BAA.</summary>
+        [Fact]
+        public void DefinitiveNamesCarryToTheFirstLetterAfterZZ()
+        {
+            AnEngineMng cEngine = new AnEngineMng();
+            List<string> cNames = new List<string>();
+            for (int i = 0; i < 677; i++)
+                cNames.Add(cEngine.ProcessAreaNameEx());
+            Assert.Equal("AAZ", cNames[25]);
+            Assert.Equal("ABA", cNames[26]);
+            Assert.Equal("AZA", cNames[650]);
+            Assert.Equal("AZZ", cNames[675]);
+            Assert.Equal("BAA", cNames[676]);
+        }
+
         static string TempFile()
         {
             return Path.Combine(Path.GetTempPath(), "punti_noti_" + Path.GetRandomFileName() + ".dat");

@@ -1,46 +1,39 @@
+extern alias MelbelixLib;
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
 using DalneRex;
 using EARTHLib;
+using AnKml = MelbelixLib::Melbelix.AnKml;
 
 namespace Norrimex
 {
     /// <summary>
-    /// WGS84 side of the field book: the GPS stations and points as KML/KMZ for Google Earth,
-    /// points picked in Google Earth (the view's centre) brought into the drawing.
+    /// WGS84 side of the field book: the GPS stations and points as KML/KMZ for Google Earth
+    /// (written by Melbelix's KML writers), points picked in Google Earth (the view's centre)
+    /// brought into the drawing.
     /// </summary>
     public static class AnWgs84CoordMng
     {
-        static string Num(double dVal)
-        {
-            return dVal.ToString("0.########", CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>A KML document with a placemark for each GPS station and point of the book.</summary>
-        public static string GetKmlLibretto()
+        /// <summary>
+        /// A KML document (Melbelix's writers) with a folder for each GPS station of the book:
+        /// its placemark and its points.
+        /// </summary>
+        static string GetKmlLibretto()
         {
             List<AnGlobalStationGPS> cStations;
             Program.EngineMng.GetStationsGpsList(out cStations, UIntPtr.Zero);
-            StringBuilder cKml = new StringBuilder();
-            cKml.AppendLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
-            cKml.AppendLine("<kml xmlns=\"http://www.opengis.net/kml/2.2\"><Document>");
+            StringBuilder cKml = new StringBuilder(AnKml.WriteHeadKml());
             foreach (AnGlobalStationGPS cStation in cStations)
             {
-                List<AnGlobalStationGPS> cPoints = new List<AnGlobalStationGPS>(cStation.PointsList);
-                cPoints.Insert(0, cStation);
-                foreach (AnGlobalStationGPS cPoint in cPoints)
-                {
-                    cKml.AppendFormat("<Placemark><name>{0}</name><description>{1}</description><Point><coordinates>{2},{3},{4}</coordinates></Point></Placemark>",
-                        System.Security.SecurityElement.Escape(cPoint.Name), System.Security.SecurityElement.Escape(cPoint.Commento ?? ""),
-                        Num(cPoint.Longitudine), Num(cPoint.Latitudine), Num(cPoint.Altitudine));
-                    cKml.AppendLine();
-                }
+                cKml.Append(AnKml.WriteKmlStationGPS(cStation.Name, cStation.Commento, cStation.Latitudine, cStation.Longitudine));
+                foreach (AnGlobalStationGPS cPoint in cStation.PointsList)
+                    cKml.Append(AnKml.WritekmlPoint(cPoint.Name, cPoint.Commento, cPoint.Latitudine, cPoint.Longitudine, 1));
+                cKml.Append(AnKml.WriteKmlCloseStation());
             }
-            cKml.AppendLine("</Document></kml>");
+            cKml.Append(AnKml.WriteTailKml());
             return cKml.ToString();
         }
 
@@ -62,7 +55,7 @@ namespace Norrimex
             WriteKmz(cFile.FileName, GetKmlLibretto());
         }
 
-        public static void WriteKmz(string csFile, string csKml)
+        static void WriteKmz(string csFile, string csKml)
         {
             using (FileStream cStream = File.Create(csFile))
             using (ZipArchive cZip = new ZipArchive(cStream, ZipArchiveMode.Create))
@@ -116,45 +109,12 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// Inserts a georeferenced cadastral image (an image with its .tfw/.pgw/.jgw world file)
-        /// on the raster layer.
+        /// The cadastral map image (saved from the WMS with its world file) goes in as any
+        /// georeferenced image.
         /// </summary>
         public static void ImportImageCatasto()
         {
-            System.Windows.Forms.OpenFileDialog cFile = new System.Windows.Forms.OpenFileDialog();
-            cFile.Filter = "Immagini|*.tif;*.png;*.jpg";
-            if (cFile.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-                return;
-            double dScaleX, dScaleY, dX, dY;
-            if (!ReadWorldFile(cFile.FileName, out dScaleX, out dScaleY, out dX, out dY))
-            {
-                Program.MessageBox("File di georeferenziazione (world file) non trovato.");
-                return;
-            }
-            long nId;
-            Program.PromptMng.InsertRasterImage(cFile.FileName, new AnPoint3d(dX, dY, 0.0), Properties.Settings.Default.LayerCATAutoallestitoRaster, dScaleX, Math.Abs(dScaleY), out nId, true);
-            Program.PromptMng.ZoomExtents();
-        }
-
-        /// <summary>
-        /// The world file beside the image (same name, extension of its first and last letters
-        /// plus 'w'): pixel sizes and the top-left corner.
-        /// </summary>
-        public static bool ReadWorldFile(string csImage, out double dScaleX, out double dScaleY, out double dX, out double dY)
-        {
-            dScaleX = dScaleY = dX = dY = 0.0;
-            string csExt = Path.GetExtension(csImage);
-            string csWorld = Path.ChangeExtension(csImage, csExt.Length >= 3 ? "" + csExt[1] + csExt[csExt.Length - 1] + "w" : "wld");
-            if (!File.Exists(csWorld))
-                return false;
-            string[] cLines = File.ReadAllLines(csWorld);
-            if (cLines.Length < 6)
-                return false;
-            dScaleX = AnUtility.ConvertToDouble(cLines[0]);
-            dScaleY = AnUtility.ConvertToDouble(cLines[3]);
-            dX = AnUtility.ConvertToDouble(cLines[4]);
-            dY = AnUtility.ConvertToDouble(cLines[5]);
-            return true;
+            AnMenuController.ImportTifTfwFile();
         }
     }
 }
