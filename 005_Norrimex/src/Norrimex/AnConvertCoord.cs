@@ -247,7 +247,7 @@ namespace Norrimex
 
         /// <summary>
         /// UTM zone nFuso on WGS84. The source is geographic with the point passed as (longitude,
-        /// latitude). The output unit is FEET, so X and Y are not in metres.
+        /// latitude). X and Y are in metres.
         /// </summary>
         public static GlobalMapperDLL.GM_Error_t32 ConvertWGS84ToUTM(double dLong,double dLat,int nFuso,
             out double dXOut,out double dYOut)
@@ -261,7 +261,7 @@ namespace Norrimex
             GM_Projection_t destProjection = new GM_Projection_t();
             destProjection.ProjSys = PROJSYS.PRJ_SYS_UTM;
             destProjection.Datum = DATUM.PE_DATUM_WGS84;
-            destProjection.Unit = UNIT.FEET;
+            destProjection.Unit = UNIT.METERS;
             destProjection.Attr1.mAttr = PROJATTR.UTM_ZONE;
             destProjection.Attr1.mValue = System.Convert.ToDouble(nFuso);
             destProjection.NumAttrs = 1;
@@ -270,8 +270,8 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// The reverse of ConvertWGS84ToUTM. The input must be in the same FEET unit that the
-        /// forward call produces.
+        /// The reverse of ConvertWGS84ToUTM. The input is in metres, as the forward call
+        /// produces it.
         /// </summary>
         public static GlobalMapperDLL.GM_Error_t32 ConvertUTMToWGS84(double aXIn, double aYIn, int nFuso, out double aXOut, out double aYOut)
         {                                                
@@ -284,7 +284,7 @@ namespace Norrimex
             GM_Projection_t sourceProjection = new GM_Projection_t();
             sourceProjection.ProjSys = PROJSYS.PRJ_SYS_UTM;
             sourceProjection.Datum = DATUM.PE_DATUM_WGS84;
-            sourceProjection.Unit = UNIT.FEET;
+            sourceProjection.Unit = UNIT.METERS;
             sourceProjection.Attr1.mAttr = PROJATTR.UTM_ZONE;
             sourceProjection.Attr1.mValue = System.Convert.ToDouble(nFuso);
             sourceProjection.NumAttrs = 1;
@@ -311,7 +311,7 @@ namespace Norrimex
             GM_Projection_t destProjection = new GM_Projection_t();
             destProjection.ProjSys = PROJSYS.PE_PROJ_ITALY_1940_BOAGA;
             destProjection.Datum = DATUM.PE_DATUM_ED_50_E_48_48_16;
-            destProjection.Unit = UNIT.FEET;
+            destProjection.Unit = UNIT.METERS;
             destProjection.Attr1.mAttr = PROJATTR.UTM_ZONE;
             destProjection.Attr1.mValue = System.Convert.ToDouble(nFuso);
             destProjection.NumAttrs = 1;
@@ -338,7 +338,7 @@ namespace Norrimex
             GM_Projection_t sourceProjection = new GM_Projection_t();
             sourceProjection.ProjSys = PROJSYS.PE_PROJ_ITALY_1940_BOAGA;
             sourceProjection.Datum = DATUM.PE_DATUM_ED_50_E_48_48_16;
-            sourceProjection.Unit = UNIT.FEET;
+            sourceProjection.Unit = UNIT.METERS;
             sourceProjection.Attr1.mAttr = PROJATTR.UTM_ZONE;
             sourceProjection.Attr1.mValue = System.Convert.ToDouble(nFuso);
             sourceProjection.NumAttrs = 1;

@@ -829,7 +829,7 @@ namespace Norrimex
         {
             cPolyPoints = new List<AnPoint3d>();
             long nId;
-            int nRet = SelectEntity("LWPOLYLINE", LanguageRes.Language.msgSelPoint, out nId);
+            int nRet = SelectEntity("LWPOLYLINE", "Selezionare una polilinea:", out nId);
             if (nRet != 0)
             {
                 return nRet;

@@ -101,11 +101,30 @@ namespace Norrimex
             Program.EngineMng.DrawLibretto(true, true, false);
         }
 
-        /// <summary>Recomputes the book (GPS stations in WGS84) and redraws it.</summary>
+        /// <summary>
+        /// Places the book's GPS stations and points in Gauss-Boaga (the zone of the WGS84
+        /// settings): their WGS84 positions projected and set as the engine's coordinates, then
+        /// the book redrawn without reprocessing.
+        /// </summary>
         public static void TransformCoordWgs84Libretto()
         {
+            List<AnGlobalStationGPS> cStations;
+            Program.EngineMng.GetStationsGpsList(out cStations, UIntPtr.Zero);
+            if (cStations.Count == 0)
+                return;
             Program.Database.AddUndoMark();
-            Program.EngineMng.DrawLibretto(true, true, true);
+            foreach (AnGlobalStationGPS cStation in cStations)
+            {
+                List<AnGlobalStationGPS> cPoints = new List<AnGlobalStationGPS>(cStation.PointsList);
+                cPoints.Insert(0, cStation);
+                foreach (AnGlobalStationGPS cPoint in cPoints)
+                {
+                    double dEst, dNord;
+                    AnConvertCoord.ConvertWGS84ToGaussBoaga(cPoint.Longitudine, cPoint.Latitudine, Properties.Settings.Default.Wgs84FusoGB, out dEst, out dNord);
+                    Melbelix.CoordDicSet(Program.EngineMng.m_hEngine, Melbelix.PELVIDOR_STATION_GPS, cPoint.Name, dEst, dNord, cPoint.Altitudine, true);
+                }
+            }
+            Program.EngineMng.DrawLibretto(false, true, false);
         }
 
         /// <summary>
