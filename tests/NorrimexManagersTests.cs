@@ -35,6 +35,24 @@ namespace Tests
             Assert.False(cPrompt.GetXData(nId, "OTHERAPP", "AN_PROPERTY_ROTOFID", out _));
         }
 
+        /// <summary>
+        /// The WGS84 export's Gauss-Boaga and UTM columns and the book's transformation to
+        /// Gauss-Boaga are in metres (Rome, zone Est and UTM 32), and go back to the same place.
+        /// </summary>
+        [Fact]
+        public void Wgs84ProjectionsAreInMetres()
+        {
+            AnConvertCoord.ConvertWGS84ToGaussBoaga(12.4964, 41.9028, 2, out double dEst, out double dNord);
+            // GeoCalc's Gauss-Boaga gives 2312339 m here; this one is on ED50, tens of metres off.
+            Assert.InRange(dEst, 2312000.0, 2312600.0);
+            Assert.InRange(dNord, 4640000.0, 4645000.0);
+            AnConvertCoord.ConvertGaussBoagaToWGS84(dEst, dNord, 2, out double dLon, out double dLat);
+            Assert.Equal(12.4964, dLon, 6);
+            Assert.Equal(41.9028, dLat, 6);
+            AnConvertCoord.ConvertWGS84ToUTM(12.4964, 41.9028, 32, out double dE32, out double dN32);
+            Assert.Equal(790023.48, dE32, 1);
+        }
+
         /// <summary>Definitive proposal names run AAA, AAB … AAZ, ABA … AZZ, then BAA.</summary>
         [Fact]
         public void DefinitiveNamesCarryToTheFirstLetterAfterZZ()
