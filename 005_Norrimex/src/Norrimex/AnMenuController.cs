@@ -654,7 +654,7 @@ namespace Norrimex
         //---------------------------------------------
         /// <summary>
         /// GeoCalc in host mode on the plug-in's work folder; the coordinates it hands back
-        /// (coordinate.dat) are drawn.
+        /// (coordinate.dat, name|E|N|Q|code) are drawn.
         /// </summary>
         public static void StartGeoCalc()
         {
@@ -662,7 +662,7 @@ namespace Norrimex
             if (!File.Exists(AnCommon.CoordFilePath))
                 return;
             ObservableCollection<AnGlobalPoint> cPointsList;
-            AnCoordMng.LoadFileCoordinate(AnCommon.CoordFilePath, ',', out cPointsList);
+            AnCoordMng.LoadFileCoordinate(AnCommon.CoordFilePath, '|', out cPointsList);
             foreach (AnGlobalPoint cPoint in cPointsList)
                 AnDrawMng.DrawPoint(cPoint.Nome, cPoint.Commento, cPoint.Position.X, cPoint.Position.Y, cPoint.Position.Z, 0);
             Program.PromptMng.Regen();
