@@ -13,6 +13,9 @@ dotnet build Suite.sln -nologo -v q -clp:ErrorsOnly
 [ "$1" = "--no-test" ] && exit 0
 runner=$(find "$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3" -path '*net48*' -name xunit.console.exe | head -1)
 export MONO_IOMAP=all
+# the tests keep settings, registry and files under a home of their own, made anew each run
+rm -rf bin/testhome && mkdir -p bin/testhome
+export HOME="$PWD/bin/testhome"; unset XDG_DATA_HOME XDG_CONFIG_HOME
 set +e
 timeout 2400 xvfb-run -a mono "$runner" bin/Tests.dll -noshadow -noappdomain -parallel none "$@" | tee bin/tests.log
 rc=${PIPESTATUS[0]}
