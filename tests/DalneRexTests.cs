@@ -209,6 +209,42 @@ namespace Tests
             Assert.NotEqual(0, Melbelix.EngineImport(h, file + ".missing", Melbelix.ePregeo));
         }
 
+        static List<string> StreamRows(UIntPtr h)
+        {
+            Melbelix.DataStreamReset();
+            int n = Melbelix.EngineStream(h, Melbelix.ePregeo);
+            var rows = new List<string>();
+            for (int i = 0; i < n; i++) { Assert.True(Melbelix.DataStreamGet(i, out string row)); rows.Add(row); }
+            Melbelix.DataStreamReset();
+            return rows;
+        }
+
+        [Fact]
+        public void StreamedBookImportsBackWithStationsAddedAfterTheImport()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "dalnerex_stream.dat");
+            File.WriteAllText(file, Book);
+            UIntPtr h = NewEngine(out AnSurvey s);
+            Melbelix.EngineImport(h, file, Melbelix.ePregeo);
+            Melbelix.EngineProcess(h, UIntPtr.Zero);
+            s.AddStationCel("300", "nuova", 1.45).AddPoint("301", "picchetto", 123.4567, 99.87, 25.125, 1.3, 9999);
+            Melbelix.CoordDicSet(h, Melbelix.PELVIDOR_STATION_CRD, "900", 1000.5, 2000.25, 10, false);
+            List<string> rows = StreamRows(h);
+            File.WriteAllLines(file, rows);
+            UIntPtr h2 = NewEngine(out AnSurvey s2);
+            Assert.Equal(0, Melbelix.EngineImport(h2, file, Melbelix.ePregeo));
+            var items = new List<AnObject>();
+            s2.GetItems(Melbelix.PELVIDOR_STATION_CEL, items);
+            Assert.Equal(new[] { "100", "200", "300" }, items.ConvertAll(i => ((AnStationCel)i).Name).ToArray());
+            var pts = new List<AnPointCel>();
+            ((AnStationCel)items[2]).GetItems(pts);
+            Assert.Equal(("301", "picchetto", 123.4567, 25.125), (pts[0].Name, pts[0].Commento, pts[0].AngOriz, pts[0].DistIncl));
+            var c = new AnPoint3d();
+            Assert.True(Melbelix.CoordDicGet(h2, "900", c));
+            Assert.False(Melbelix.CoordDicGet(h2, "201", c));    // computed from the measurements, not a given coordinate
+            Assert.Equal(rows, StreamRows(h2));
+        }
+
         [Fact]
         public void ReturnConventionsForMissingNamesZeroHandlesAndDeletedItems()
         {

@@ -93,7 +93,8 @@ static void w2a(const ch *s, char *out, int cap) { /* UTF-16 -> UTF-8 */
 static void sl_add(SList *l, ch *s) { if (l->n == l->c) { l->c = l->c ? l->c * 2 : 8; l->a = realloc(l->a, l->c * sizeof(ch *)); } l->a[l->n++] = s; }
 static void sl_clear(SList *l) { for (int i = 0; i < l->n; i++) free(l->a[i]); l->n = 0; }
 static void sl_copy(SList *d, SList *s) { sl_clear(d); for (int i = 0; i < s->n; i++) sl_add(d, wdup(s->a[i])); }
-static double num(const char *s) { static locale_t c; if (!c) c = newlocale(LC_ALL_MASK, "C", 0); return strtod_l(s, 0, c); }
+static locale_t cloc(void) { static locale_t c; if (!c) c = newlocale(LC_ALL_MASK, "C", 0); return c; }
+static double num(const char *s) { return strtod_l(s, 0, cloc()); }
 
 static int newobj(int type, int parent) {
     if (ntab == 0) ntab = 1;
@@ -503,6 +504,29 @@ EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
         for (int i = 0; i < 64; i++) free(w[i]);
     }
     fclose(f); return 0; }
+
+/* the survey into the shared data stream as the PREGEO rows anEngineImportPregeo reads: header, CEL stations with
+   their points, alignments with squares, comments, contours (origin 1), the coordinates not computed from those
+   measurements, row 9; any nFormat (the import reads them all alike). Returns the row count. */
+static char rb[8192]; static int rl;
+static void r_add(const char *s) { if (rl < (int)sizeof rb) rl += snprintf(rb + rl, sizeof rb - rl, "%s%s", rl ? "|" : "", s); }
+static void r_s(const ch *s) { char b[2048]; w2a(s, b, sizeof b); r_add(b); }
+static void r_d(double v) { char b[40]; locale_t o = uselocale(cloc()); snprintf(b, sizeof b, "%.15g", v); if (num(b) != v) snprintf(b, sizeof b, "%.17g", v); uselocale(o); r_add(b); }
+static void r_end(void) { sl_add(&stream, a2w(rb)); rl = 0; }
+EX int anEngineStream(H h, int fmt) {
+    Eng *e = O(h)->eng; if (!e) return 0; Obj *s = O(e->survey); sl_clear(&stream); rl = 0;
+    r_add("0"); for (int i = 0; i < 8; i++) r_s(S(s, i)); r_end();
+    for (int i = 0; i < s->k.n; i++) { Obj *o = tab[s->k.a[i]];
+        if (o->type == T_CEL) { r_add("1"); r_s(S(o, 0)); r_d(o->d[0]); r_s(S(o, 1)); r_end();
+            for (int j = 0; j < o->k.n; j++) { Obj *p = tab[o->k.a[j]]; r_add("2"); r_s(S(p, 0)); for (int k = 0; k < 4; k++) r_d(p->d[k]); r_s(S(p, 1)); r_end(); } }
+        if (o->type == T_ALL) { r_add("4"); for (int k = 0; k < 3; k++) r_s(S(o, k)); r_end();
+            for (int j = 0; j < o->k.n; j++) { Obj *q = tab[o->k.a[j]]; r_add("5"); r_s(S(q, 0)); r_d(q->d[0]); r_d(q->d[1]); r_s(S(q, 1)); r_end(); } }
+        if (o->type == T_COMM) { r_add("6"); r_s(S(o, 0)); r_end(); }
+        if (o->type == T_PLG && o->n[1] == 1) { r_add("7"); r_d(o->k.n); for (int j = 0; j < o->k.n; j++) r_s(S(tab[o->k.a[j]], 0)); r_end(); } }
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->alive || (c->n[0] == T_PCEL && c->n[2]) || c->n[0] == T_SQ) continue;
+        r_add("8"); r_s(S(c, 0)); for (int k = 0; k < 3; k++) r_d(c->d[k]); r_end(); }
+    r_add("9"); for (int i = 0; i < 7; i++) r_s(S(s, 8 + i)); r_end();
+    return stream.n; }
 
 /* ---------- data stream: one shared list of rows, blocks kept per engine and kind ---------- */
 static SList *block(Eng *e) {
