@@ -213,6 +213,7 @@ namespace Tests
         {
             Melbelix.DataStreamReset();
             int n = Melbelix.EngineStream(h, Melbelix.ePregeo);
+            Assert.Equal(n, Melbelix.DataStreamCount());   // AnEngineMng.StreamRead reads the rows by this count
             var rows = new List<string>();
             for (int i = 0; i < n; i++) { Assert.True(Melbelix.DataStreamGet(i, out string row)); rows.Add(row); }
             Melbelix.DataStreamReset();

@@ -167,6 +167,7 @@ EX int anEngineOptGetString(H h, int o, ch *b) { Eng *e = O(h)->eng; wput(b, 0, 
 
 EX int anEngineAffineIsActive(H h) { Eng *e = O(h)->eng; return e ? e->affActive : 0; }
 EX void anEngineAffineSetActive(H h, int v) { Eng *e = O(h)->eng; if (e) e->affActive = v; }
+EX int anEngineAffineCount(H h) { Eng *e = O(h)->eng; return e ? e->naff : 0; }
 EX void anEngineAffineReset(H h) { Eng *e = O(h)->eng; if (!e) return; e->naff = 0; e->affActive = 0; }
 EX int anEngineAffineAdd(H h, int i, const ch *a, double fx, double fy, const ch *b, double tx, double ty) {
     Eng *e = O(h)->eng; if (!e || i < 0 || i > e->naff) return 0;
@@ -534,6 +535,7 @@ static SList *block(Eng *e) {
     if (e->nkinds == 64) return 0; e->kinds[e->nkinds] = streamKind; return &e->block[e->nkinds++]; }
 EX int anEngineDataStreamSet(H h, int kind) { if (!O(h)->eng) return 0; streamKind = kind; sl_clear(&stream); return 1; }
 EX int anEngineDataStreamAdd(const ch *s) { sl_add(&stream, wdup(s)); return stream.n; }
+EX int anEngineDataStreamCount(void) { return stream.n; }
 EX int anEngineDataStreamReset(void) { sl_clear(&stream); return 1; }
 EX int anEngineDataStreamGet(int i, ch *b) { if (i < 0 || i >= stream.n) { wput(b, 0, 256); return 0; } wput(b, stream.a[i], 256); return 1; }
 EX int anEngineDataStreamProcess(H h) { Eng *e = O(h)->eng; SList *b = e ? block(e) : 0; if (!b) return 0; sl_copy(b, &stream); return stream.n; }
