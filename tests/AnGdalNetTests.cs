@@ -138,8 +138,6 @@ namespace Tests
         {
             string dir = Folder("a.png", "b.png", "c.png", "note.txt");
             string[] files = null; List<string> images = null, items = null;
-            // Create's alignment output goes through WPF imaging (PresentationCore), which Mono
-            // lacks: the form is followed here up to Create.
             var shown = WithDialogs(DialogResult.OK, () =>
             {
                 var form = new AnGdalNetAligningFrm();
@@ -153,10 +151,13 @@ namespace Tests
                 images = new List<string>((List<string>)Get(form, "m_cImages"));
                 items = list.Items.Cast<ListViewItem>().Select(li => li.Text).ToList();
                 files = form.Files;
+                // the SDK's job refuses: the click ends there, nothing rendered or saved
+                Call(form, "m_btnCreate_Click", null, EventArgs.Empty);
                 form.Close();
             });
             Assert.StartsWith("Align: ImagingShop: no valid licence", shown[0]);
             Assert.Contains("Want delete selected items?", shown[1]);
+            Assert.Equal(2, shown.Count);
             // Item i shows the thumbnail of m_cImages[i], so both must drop the same file.
             Assert.Equal(items, images.Select(Path.GetFileNameWithoutExtension));
             Assert.Equal(2, items.Count);

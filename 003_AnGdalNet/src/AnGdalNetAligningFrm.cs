@@ -224,6 +224,15 @@ namespace AnGdalNet
                     {
                         return;
                     }
+                    SaveRendered(Renderer);
+                }
+            }
+        }
+
+        // The WPF imaging steps stand in a method of their own, so that the click above (its
+        // licence refusal included) runs where WPF cannot be loaded (Mono).
+        private void SaveRendered(Renderer Renderer)
+        {
                     ImagingShop.Base.Pictures.SpatialPicture picture = Renderer.CanvasData.PictureCanvas.ToRepresentativePicture(null);
                     System.Windows.Media.Imaging.BitmapSource image = picture.ToBitmapSource();
 
@@ -235,9 +244,6 @@ namespace AnGdalNet
                     picture.Dispose();
                     image.Freeze();                    
                     Renderer.Dispose();
-
-                }
-            }
         }
 
         private void ClearStatus()
