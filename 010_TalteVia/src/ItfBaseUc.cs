@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TalteVia
@@ -11,6 +12,24 @@ namespace TalteVia
         {
             // dimensione comune dei pannelli, pari all'area m_cPnlMain della ItfMainFrm
             Size = new System.Drawing.Size(800, 600);
+        }
+
+        /// <summary>
+        /// Aggiunge un campo con la sua etichetta alla riga y e passa alla riga successiva
+        /// </summary>
+        protected void AddField(string csLabel, Control cCtrl, ref int y)
+        {
+            Controls.Add(new Label { Text = csLabel, Location = new Point(13, y + 3), AutoSize = true });
+            cCtrl.Location = new Point(150, y);
+            Controls.Add(cCtrl);
+            y += 28;
+        }
+
+        protected TextBox AddText(string csLabel, string csName, int nWidth, ref int y)
+        {
+            TextBox cTxt = new TextBox { Name = csName, Width = nWidth };
+            AddField(csLabel, cTxt, ref y);
+            return cTxt;
         }
     }
 }

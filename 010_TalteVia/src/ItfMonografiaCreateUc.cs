@@ -39,15 +39,6 @@ namespace TalteVia
             Controls.Add(m_lblResult);
         }
 
-        private TextBox AddText(string csLabel, string csName, int nWidth, ref int y)
-        {
-            Controls.Add(new Label { Text = csLabel, Location = new Point(13, y + 3), AutoSize = true });
-            TextBox cTxt = new TextBox { Name = csName, Width = nWidth, Location = new Point(150, y) };
-            Controls.Add(cTxt);
-            y += 28;
-            return cTxt;
-        }
-
         public void SetParams(ItfTAF cPF)
         {
             m_cPF = cPF;

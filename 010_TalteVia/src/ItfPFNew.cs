@@ -47,21 +47,6 @@ namespace TalteVia
             Controls.Add(m_lblResult);
         }
 
-        private void AddField(string csLabel, Control cCtrl, ref int y)
-        {
-            Controls.Add(new Label { Text = csLabel, Location = new Point(13, y + 3), AutoSize = true });
-            cCtrl.Location = new Point(150, y);
-            Controls.Add(cCtrl);
-            y += 28;
-        }
-
-        private TextBox AddText(string csLabel, string csName, int nWidth, ref int y)
-        {
-            TextBox cTxt = new TextBox { Name = csName, Width = nWidth };
-            AddField(csLabel, cTxt, ref y);
-            return cTxt;
-        }
-
         /// <summary>
         /// azzera i campi e carica l'elenco dei comuni
         /// </summary>
