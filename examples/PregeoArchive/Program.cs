@@ -1,8 +1,9 @@
 // Example: hosts AnPregeoInterface in a form, as its owner would (nothing in the repository hosts it).
 // Start (from the repo root, after ./build.sh):
-//   xvfb-run -a mono bin/PregeoArchive.exe [arch2.db] [import|export] [book.dat]
-// import (default) browses and previews the archive; export saves book.dat into it (the PREGEO run is
-// bin/Pregeo.exe, the stand-in). A missing archive is created empty from arch2.sql.
+//   xvfb-run -a mono bin/PregeoArchive.exe [arch2.db] [import|export] [book.dat|coord.txt]
+// import (default) browses and previews the archive, and "Apri" writes the selected book's points to
+// coord.txt (GetCoord); export saves book.dat into it (the PREGEO run is bin/Pregeo.exe, the
+// stand-in). A missing archive is created empty from arch2.sql.
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -32,6 +33,7 @@ namespace PregeoArchive
                 cToken.csNatura = "TF";
             }
             AnPregeoInterface.PregeoPath = Path.Combine(csDir, "Pregeo.exe");
+            AnPregeoInterface.ExportProposta = bExport;
             Form cForm = new Form();
             cForm.Text = "Archivio PREGEO";
             cForm.ClientSize = new System.Drawing.Size(640, 480);
@@ -40,6 +42,19 @@ namespace PregeoArchive
             cForm.Controls.Add(cArchive);
             cArchive.CurDatFile = Path.Combine(Path.GetTempPath(), "anpregeo_cur.dat");
             cArchive.OwnerDoClose += (s, e) => cForm.Close();
+            cArchive.OwnerDoOpen += (s, e) =>
+            {
+                string csData = string.Empty;
+                int nIDLibretto = 0;
+                string csCoord = args.Length > 2 ? args[2] : Path.Combine(csDir, "coord.txt");
+                File.Delete(csCoord);
+                if (cArchive.GetDataFromField("dat", ref csData, ref nIDLibretto) == AnPregeoInterface.AnPregeoStatus.Ok &&
+                    cArchive.GetCoord(nIDLibretto, csCoord) == AnPregeoInterface.AnPregeoStatus.Ok)
+                {
+                    Console.WriteLine(File.Exists(csCoord) ? "Punti del libretto " + nIDLibretto + " scritti in " + csCoord
+                                                           : "Il libretto " + nIDLibretto + " non ha punti");
+                }
+            };
             cForm.Load += (s, e) =>
             {
                 cArchive.ConnectToDb(csArchive, bExport ? AnPregeoInterface.AnPregeoMode.Export : AnPregeoInterface.AnPregeoMode.Import, cToken);
