@@ -354,6 +354,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ASavedLayoutLeavesTheOthersForTheNextStart()
+        {
+            var cRun = new GeoCalc.Properties.Settings();   // a run that changes one layout
+            cRun.g_csFormatoInputGeoExt = ".geo";
+            cRun.Save();
+            cRun = new GeoCalc.Properties.Settings();       // the next run changes another
+            cRun.g_csFormatoOutputExt = ".csv";
+            cRun.Save();
+            var cNext = new GeoCalc.Properties.Settings();  // and the start after finds both
+            Assert.Equal(".geo", cNext.g_csFormatoInputGeoExt);
+            Assert.Equal(".csv", cNext.g_csFormatoOutputExt);
+            Assert.Equal(".txt", cNext.g_csFormatoInputExt);
+            Assert.Equal("Nome,Est,Nord,Quota", cNext.g_csFormatoInputColonne);
+        }
+
+        [Fact]
         public void WorldFilesCassiniToWgs84()
         {
             string inDir = Path.Combine(m_csDir, "in"), outDir = Path.Combine(m_csDir, "out");

@@ -17,6 +17,19 @@ namespace GeoCalc.Properties
             return string.IsNullOrEmpty(csSep) ? " " : csSep;
         }
 
+        /// <summary>
+        /// Mono's settings store writes a setting not set in this run as empty: each is set to
+        /// its own value before saving, so the layouts not touched keep theirs for the next start.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (System.Configuration.SettingsProperty cProperty in Properties)
+            {
+                this[cProperty.Name] = this[cProperty.Name];
+            }
+            base.Save();
+        }
+
         public static Settings Default
         {
             get { return defaultInstance; }
