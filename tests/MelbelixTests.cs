@@ -170,6 +170,15 @@ namespace Tests
             return new[] { (lon - lon0) * Math.PI / 180 * n * Math.Cos(f), (lat - lat0) * Math.PI / 180 * m };
         }
 
+        /// <summary>East/north metres in the plane tangent to the ellipsoid at the first point.</summary>
+        static double[] Enu(double lat0, double lon0, double lat, double lon)
+        {
+            double f = lat0 * Math.PI / 180, l = lon0 * Math.PI / 180;
+            double[] o = Ecef(lat0, lon0, 0), p = Ecef(lat, lon, 0);
+            double dx = p[0] - o[0], dy = p[1] - o[1], dz = p[2] - o[2];
+            return new[] { -Math.Sin(l) * dx + Math.Cos(l) * dy, -Math.Sin(f) * Math.Cos(l) * dx - Math.Sin(f) * Math.Sin(l) * dy + Math.Cos(f) * dz };
+        }
+
         // ---- book and KML helpers ----
         static string F(double d) => d.ToString("R", Inv);
         static string Pt(string tag, string name, double x, double y, double z, string extra = "") =>
@@ -236,21 +245,36 @@ namespace Tests
         [Fact]
         public void Kml_CelBook_IsPlacedOnTheFiducialPointsFoundOnTheService()
         {
-            // PF01 and PF02 of sheet 100 in the stand-in's data; the survey frame is rotated 30 degrees from east/north.
-            var en = EastNorth(41.12253, 16.87021, 41.12112, 16.86743);
-            double a = 30 * Math.PI / 180;
-            double x2 = 10 + en[0] * Math.Cos(a) - en[1] * Math.Sin(a), y2 = 20 + en[0] * Math.Sin(a) + en[1] * Math.Cos(a);
-            WriteBook("<Stazione><Name>S1</Name><X>0</X><Y>0</Y><Z>0</Z><Punti>" +
-                      Pt("Punto", "PF01/0100/A662", 10, 20, 0) + Pt("Punto", "PF02/0100/A662", x2, y2, 0) + Pt("Punto", "P3", 5, 5, 0) +
-                      "</Punti></Stazione>");
+            // PF01 and PF02 of sheet 100 in the stand-in's data; the survey frame is the plane tangent at PF01,
+            // rotated 30 degrees from east/north, PF01 at its origin; points about 2 km out in each part of the book.
+            double lat = 41.12253, lon = 16.87021, a = 30 * Math.PI / 180;
+            double[] Survey(double[] en) => new[] { en[0] * Math.Cos(a) - en[1] * Math.Sin(a), en[0] * Math.Sin(a) + en[1] * Math.Cos(a) };
+            var book = new Dictionary<string, double[]>
+            {
+                ["S1"] = new[] { -6.0, 9 }, ["PF01/0100/A662"] = new[] { 0.0, 0 }, ["PF02/0100/A662"] = Survey(Enu(lat, lon, 41.12112, 16.86743)),
+                ["P3"] = new[] { -2000.0, 500 }, ["S2"] = new[] { 1500.0, -800 }, ["P4"] = new[] { -1200.0, 1600 }, ["V1"] = new[] { 1800.0, 900 },
+                ["A1"] = new[] { -1000.0, -1400 }, ["A2"] = new[] { 2000.0, 1200 },
+            };
+            string P(string tag, string name, string inner = "") => Pt(tag, name, book[name][0], book[name][1], 0, inner);
+            WriteBook(P("Stazione", "S1", "<Punti>" + P("Punto", "PF01/0100/A662") + P("Punto", "PF02/0100/A662") + P("Punto", "P3") + "</Punti>") +
+                      P("Stazione", "S2", "<Punti>" + P("Punto", "P4") + "</Punti>") +
+                      "<Poligono><Name>Lotto</Name><Colore>1</Colore><Punti>" + P("V", "V1") + "</Punti></Poligono>" +
+                      P("Allineamento", "A1", "<Punti>" + P("Punto", "A2") + "</Punti>"));
 
             string file = SaveKml(out var msgs);
             Assert.Empty(msgs);
-            var pm = Placemarks(File.ReadAllText(file));
-            Assert.InRange(pm["PF01/0100/A662"][0], 41.12253 - 1e-6, 41.12253 + 1e-6);
-            Assert.InRange(pm["PF01/0100/A662"][1], 16.87021 - 1e-6, 16.87021 + 1e-6);
-            Assert.InRange(pm["PF02/0100/A662"][0], 41.12112 - 1e-6, 41.12112 + 1e-6);
-            Assert.InRange(pm["PF02/0100/A662"][1], 16.86743 - 1e-6, 16.86743 + 1e-6);
+            string kml = File.ReadAllText(file);
+            var pm = Placemarks(kml);
+            XNamespace k = "http://www.opengis.net/kml/2.2";
+            var v = ((string)XDocument.Parse(kml).Descendants(k + "LinearRing").Single().Element(k + "coordinates")).Trim().Split(',');
+            pm["V1"] = new[] { double.Parse(v[1], Inv), double.Parse(v[0], Inv) };
+            // each position, taken back into the survey frame by the textbook tangent plane, is the book's to the centimetre
+            foreach (var p in book)
+            {
+                var s = Survey(Enu(lat, lon, pm[p.Key][0], pm[p.Key][1]));
+                double off = Math.Sqrt(Math.Pow(s[0] - p.Value[0], 2) + Math.Pow(s[1] - p.Value[1], 2));
+                Assert.True(off < 0.01, $"{p.Key} is {off} m off");
+            }
             File.Delete(file);
         }
 

@@ -751,10 +751,9 @@ namespace Melbelix
             {
                 dX = cSt.X;
                 dY = cSt.Y;
+                dZ = 0.0;
 
                 AnGpsUtil.RotatePoint(ref dX, ref dY, dRotAng);
-                // dZ is not reloaded from the object here, so it carries whatever the previous
-                // transform left in it.
                 cAnEulerSec.TrasformPointInv(ref dX, ref dY, ref dZ);
                 
                 AnGpsUtil.ConvertCartesianeToWGS84(dGPSX + dX, dGPSY + dY, dGPSZ + dZ,
@@ -764,6 +763,7 @@ namespace Melbelix
                 {
                     dX = cPnt.X;
                     dY = cPnt.Y;
+                    dZ = 0.0;
 
                     AnGpsUtil.RotatePoint(ref dX, ref dY, dRotAng);
                     cAnEulerSec.TrasformPointInv(ref dX, ref dY, ref dZ);
@@ -792,6 +792,7 @@ namespace Melbelix
                 {
                      dX = cVertex.X;
                     dY = cVertex.Y;
+                    dZ = 0.0;
 
                     AnGpsUtil.RotatePoint(ref dX, ref dY, dRotAng);
                     cAnEulerSec.TrasformPointInv(ref dX, ref dY, ref dZ);
@@ -809,6 +810,7 @@ namespace Melbelix
             {
                         dX = cAll.X;
                     dY = cAll.Y;
+                    dZ = 0.0;
 
                     AnGpsUtil.RotatePoint(ref dX, ref dY, dRotAng);
                     cAnEulerSec.TrasformPointInv(ref dX, ref dY, ref dZ);
@@ -820,6 +822,7 @@ namespace Melbelix
                 {
                    dX = cPnt.X;
                     dY = cPnt.Y;
+                    dZ = 0.0;
 
                     AnGpsUtil.RotatePoint(ref dX, ref dY, dRotAng);
                     cAnEulerSec.TrasformPointInv(ref dX, ref dY, ref dZ);
