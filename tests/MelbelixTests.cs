@@ -308,8 +308,14 @@ namespace Tests
             Assert.Equal(0.0, lat);
             Assert.False(mng.GetLatLongByName("PF09", out lat, out lon));   // not three parts
 
-            var near = AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 1);
-            Assert.Equal(new[] { "PF01/0100/A662", "PF02/0100/A662" }, near.Markers.Select(m => m.Nome).OrderBy(n => n));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("it-IT");   // the suite's own locale: a decimal comma
+            try
+            {
+                var near = AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 1);
+                Assert.Equal(new[] { "PF01/0100/A662", "PF02/0100/A662" }, near.Markers.Select(m => m.Nome).OrderBy(n => n));
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.Equal(3, AnPFCollection.GetFromTaltevia(41.12253, 16.87021, 3).Markers.Count);
             Assert.Equal(16.69045, AnPFCollection.GetFromTaltevia(41.10987, 16.69045, 1).Markers.Single().Long, 9);
 

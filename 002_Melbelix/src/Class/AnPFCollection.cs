@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 
 using Newtonsoft.Json;
@@ -26,7 +27,7 @@ namespace Melbelix.Class
         {
             try
             {
-                String csResult = new WebClient().DownloadString(String.Format(AnWebSettings.Get("PFSearchPosUrl", "http://www.taltevia.com/searchpos.php?lat={0}&long={1}&radius={2}"), dLat, dLong, dRadius));
+                String csResult = new WebClient().DownloadString(String.Format(CultureInfo.InvariantCulture, AnWebSettings.Get("PFSearchPosUrl", "http://www.taltevia.com/searchpos.php?lat={0}&long={1}&radius={2}"), dLat, dLong, dRadius));
                 AnPFCollection cResult = (AnPFCollection)JsonConvert.DeserializeObject<AnPFCollection>(csResult);
                 return cResult;
             }
