@@ -37,8 +37,12 @@ static class MelbelixExample
                 Console.WriteLine($"{ok} {lat.ToString(CultureInfo.InvariantCulture)} {lon.ToString(CultureInfo.InvariantCulture)}");
                 break;
             case "near":
-                foreach (var m in AnPFCollection.GetFromTaltevia(D(a[1]), D(a[2]), D(a[3])).Markers)
-                    Console.WriteLine($"{m.Nome} {m.Lat.ToString(CultureInfo.InvariantCulture)} {m.Long.ToString(CultureInfo.InvariantCulture)}");
+                try
+                {
+                    foreach (var m in AnPFCollection.GetFromTaltevia(D(a[1]), D(a[2]), D(a[3])).Markers)
+                        Console.WriteLine($"{m.Nome} {m.Lat.ToString(CultureInfo.InvariantCulture)} {m.Long.ToString(CultureInfo.InvariantCulture)}");
+                }
+                catch (System.Net.WebException e) { Console.WriteLine("message: " + e.Message); }
                 break;
             case "elev":
                 var pts = new List<AnPoint>();
