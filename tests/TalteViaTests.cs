@@ -572,6 +572,8 @@ namespace Tests
                 ((ComboBox)c("m_cmbComuni")).SelectedValue = "A662";
                 c("m_txtFoglio").Text = "10"; c("m_txtNumero").Text = "4"; c("m_txtMonPlan").Text = "Spigolo muro";
                 c("m_txtNord").Text = "-2600.125"; c("m_txtEst").Text = "2100,5"; c("m_txtAttend").Text = "3"; c("m_txtQuota").Text = "7.25";
+                c("m_txtMonAlt").Text = new string('S', 70);
+                Assert.Equal(System.Drawing.Color.DimGray, c("m_btnSave").ForeColor);
                 ((Button)c("m_btnSave")).PerformClick();
                 Assert.Equal("PF04/0100/A662 aggiunto a Bari.taf", c("m_lblResult").Text);
                 ((Button)c("m_btnSave")).PerformClick();
@@ -579,8 +581,8 @@ namespace Tests
                 ItfTAFFindUc find = SearchBari(f);
                 ((TextBox)Get(find, "m_txtPFName")).Text = "4";
                 ItfTAF t = find.TAFSelectedList.Single();
-                Assert.Equal(new object[] { "PF04/0100/A662", "SPIGOLO MURO", -2600.125, 2100.5, 3, 7.25 },
-                             new object[] { t.Name, t.CsMonPlan, t.DNord, t.DEst, t.NAttend, t.DQuota });
+                Assert.Equal(new object[] { "PF04/0100/A662", "SPIGOLO MURO", -2600.125, 2100.5, 3, new string('S', 70), 7.25 },
+                             new object[] { t.Name, t.CsMonPlan, t.DNord, t.DEst, t.NAttend, t.CsMonAlt, t.DQuota });
                 Assert.Equal(8, File.ReadAllLines(TafFile).Length);
             }
         }
@@ -592,15 +594,15 @@ namespace Tests
             using (ItfMainFrm f = Shown())
             {
                 ItfTAFFindUc uc = SearchBari(f);
-                Select(uc, "PF02/0050/A893");
+                Select(uc, "PF01/0100/A662");
                 Call(uc, "m_linkMonografia_LinkClicked", null, null);
                 ItfMonografiaCreateUc mc = (ItfMonografiaCreateUc)Get(f, "m_PnlMonoCreate");
                 Func<string, Control> c = n => All(mc).First(x => x.Name == n);
-                Assert.Equal("CROCE SU MASSO AFFIORANTE", c("m_txtMonPlan").Text);
+                Assert.Equal("SPIGOLO FABBRICATO VIA CAPRUZZI ANGOLO VIA AMENDOLA", c("m_txtMonPlan").Text);
                 c("m_txtMonPlan").Text = "Croce incisa su masso affiorante";
                 c("m_txtQuota").Text = "121.3";
                 ((Button)c("m_btnSave")).PerformClick();
-                Assert.Equal("Monografia di PF02/0050/A893 salvata", c("m_lblResult").Text);
+                Assert.Equal("Monografia di PF01/0100/A662 salvata", c("m_lblResult").Text);
                 // a new monograph names its PF; one that is already in the file is refused
                 mc.SetParams(null);
                 c("m_txtName").Text = "PF01/0100/A662"; c("m_txtMonPlan").Text = "X"; c("m_txtNord").Text = "1"; c("m_txtEst").Text = "2";
@@ -610,9 +612,11 @@ namespace Tests
             List<ItfTAF> list;
             bool exist;
             new ItfTAFManagement().LoadTAF("BARI", false, out list, out exist);
-            ItfTAF t = list.Single(x => x.Name == "PF02/0050/A893");
+            ItfTAF t = list.Single(x => x.Name == "PF01/0100/A662");
             Assert.Equal("CROCE INCISA SU MASSO AFFIORANTE", t.CsMonPlan);
             Assert.Equal(121.3, t.DQuota, 3);
+            // the replaced line's update date and cause stay
+            Assert.Equal(new object[] { 150309, "RIATTIVAZIONE" }, new object[] { t.NDataAgg, t.CsCausAgg });
             Assert.Equal(7, list.Count);
         }
     }

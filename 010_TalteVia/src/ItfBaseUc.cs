@@ -12,6 +12,8 @@ namespace TalteVia
         {
             // dimensione comune dei pannelli, pari all'area m_cPnlMain della ItfMainFrm
             Size = new System.Drawing.Size(800, 600);
+            // testo scuro come le etichette degli altri pannelli (m_cPnlMain ha ForeColor bianco)
+            ForeColor = Color.DimGray;
         }
 
         /// <summary>

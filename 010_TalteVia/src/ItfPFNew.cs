@@ -129,7 +129,8 @@ namespace TalteVia
                 return false;
             if (bReplace)
             {
-                csLines[nIndex] = cTAF.CreateLine();
+                // CreateLine lascia vuote le colonne 129-164 (foglio e PF originali, data e causale di aggiornamento): restano quelle della riga sostituita
+                csLines[nIndex] = cTAF.CreateLine().Remove(129, 36).Insert(129, csLines[nIndex].Substring(129, 36));
                 File.WriteAllLines(csFile, csLines);
                 return true;
             }

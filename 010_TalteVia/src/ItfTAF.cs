@@ -440,8 +440,8 @@ namespace TalteVia
             }
             line += field;
 
-            // 37 spazi tra NAttend e MonAlt
-            for (int i = 0; i < 37; i++)
+            // 36 spazi tra NAttend e MonAlt
+            for (int i = 0; i < 36; i++)
             {
                 line += " ";
             }
