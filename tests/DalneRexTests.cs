@@ -28,10 +28,16 @@ namespace Tests
             "6|Rilievo di prova|\n" +
             "9|0.000|0.02|0.002|0.00|1.0|F|nota|\n";
 
-        static UIntPtr NewEngine(out AnSurvey cSurvey)
+        static UIntPtr NewEngine(out AnSurvey cSurvey, bool bBook = false)
         {
             UIntPtr h = Melbelix.EngineCreate();
             cSurvey = Melbelix.GetSurvey(h);
+            if (bBook)
+            {
+                string file = Path.Combine(Path.GetTempPath(), "dalnerex_book.dat");
+                File.WriteAllText(file, Book);
+                Assert.Equal(0, Melbelix.EngineImport(h, file, Melbelix.ePregeo));
+            }
             return h;
         }
 
@@ -244,6 +250,19 @@ namespace Tests
             Assert.True(Melbelix.CoordDicGet(h2, "900", c));
             Assert.False(Melbelix.CoordDicGet(h2, "201", c));    // computed from the measurements, not a given coordinate
             Assert.Equal(rows, StreamRows(h2));
+        }
+
+        /// <summary>As AnEngineMng.ModifyFiduciali: option 204 and CoordRotoSet, then the process.</summary>
+        [Fact]
+        public void ConstrainedRotoTranslationMovesTheBook()
+        {
+            UIntPtr h = NewEngine(out _, true);
+            Melbelix.OptSet(h, 204, 1.0);
+            Melbelix.CoordRotoSet(h, "100", 1000, 2000, "101", 1050, 2000);
+            Melbelix.EngineProcess(h, UIntPtr.Zero);
+            var c = new AnPoint3d();
+            Assert.True(Melbelix.CoordDicGet(h, "101", c));      // 50 m north of 100 before, turned to the east
+            Assert.Equal((1050.0, 2000.0), (Math.Round(c.X, 6), Math.Round(c.Y, 6)));
         }
 
         [Fact]

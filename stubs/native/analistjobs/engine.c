@@ -465,7 +465,7 @@ EX int anEngineProcess(H h, H host) {
             double l = hypot(bb->d[0] - a->d[0], bb->d[1] - a->d[1]), ux = (bb->d[0] - a->d[0]) / l, uy = (bb->d[1] - a->d[1]) / l;
             for (int j = 0; j < st->k.n; j++) { Obj *q = tab[st->k.a[j]];
                 dic_set(e, T_SQ, q->s[0], a->d[0] + ux * q->d[0] + uy * q->d[1], a->d[1] + uy * q->d[0] - ux * q->d[1], a->d[2], 1); } } }
-    if (e->roto && e->opt[200] != 0) { Obj *a = dic_find(e, e->rn1), *b = dic_find(e, e->rn2);
+    if (e->roto && e->opt[204] != 0) { Obj *a = dic_find(e, e->rn1), *b = dic_find(e, e->rn2);
         if (a && b) { double ax = a->d[0], ay = a->d[1], r1 = atan2(b->d[1] - ay, b->d[0] - ax), r2 = atan2(e->ry2 - e->ry1, e->rx2 - e->rx1), da = r2 - r1, cs = cos(da), sn = sin(da);
             for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; double x = c->d[0] - ax, y = c->d[1] - ay; c->d[0] = e->rx1 + cs * x - sn * y; c->d[1] = e->ry1 + sn * x + cs * y; } } }
     return e->err.n ? 1 : 0; }
