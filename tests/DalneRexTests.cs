@@ -236,6 +236,8 @@ namespace Tests
             Melbelix.EngineProcess(h, UIntPtr.Zero);
             s.AddStationCel("300", "nuova", 1.45).AddPoint("301", "picchetto", 123.4567, 99.87, 25.125, 1.3, 9999);
             Melbelix.CoordDicSet(h, Melbelix.PELVIDOR_STATION_CRD, "900", 1000.5, 2000.25, 10, false);
+            s.AddStationGps("500", 1.2, 10, 20, 30, "gps").AddPoint("501", 1, 2, 3, 1.8, 0.01, "c", "1.2");
+            s.AddPF("PF01/0100/A662", 1000, 2000, 1, "pf");
             List<string> rows = StreamRows(h);
             File.WriteAllLines(file, rows);
             UIntPtr h2 = NewEngine(out AnSurvey s2);
@@ -250,6 +252,33 @@ namespace Tests
             Assert.True(Melbelix.CoordDicGet(h2, "900", c));
             Assert.False(Melbelix.CoordDicGet(h2, "201", c));    // computed from the measurements, not a given coordinate
             Assert.Equal(rows, StreamRows(h2));
+            s2.GetItems(Melbelix.PELVIDOR_STATION_PF, items);
+            Assert.Equal(1, ((AnStationPF)items[0]).GetPointsCount());
+            Melbelix.EngineProcess(h2, UIntPtr.Zero);
+            Assert.True(Melbelix.CoordDicGet(h2, "501", c));     // the GPS station and its baseline came back
+            Assert.Equal((11.0, 22.0, 33.0), (c.X, c.Y, c.Z));
+        }
+
+        /// <summary>As AnEngineMng.LoadEstratto loads the shipped sample extract beside a book.</summary>
+        [Fact]
+        public void ExtractLoadsBesideTheBook()
+        {
+            UIntPtr h = NewEngine(out AnSurvey s, true);
+            var book = new List<AnObject>();
+            s.GetItems(0, book);
+            s.EstrattoClear();
+            string emp = Path.Combine(Path.GetDirectoryName(typeof(Melbelix).Assembly.Location), "estratto.emp");
+            Assert.Equal(0, Analist.EngineImport(h, emp, Melbelix.eEmp));
+            Assert.NotEqual(0, Analist.EngineImport(h, emp, Melbelix.eLw300));
+            var items = new List<AnObject>();
+            s.GetItems(0, items);
+            Assert.Equal(book.Count, items.Count);
+            s.GetEstratto(items);
+            Assert.Equal(new[] { "123 2 1200", "124 2 900", "123 3 100", "strada 1 0" },
+                items.ConvertAll(i => ((AnPolygon)i).Name + " " + ((AnPolygon)i).Type + " " + Math.Round(((AnPolygon)i).Area, 6)).ToArray());
+            Assert.True(s.FindParticella("124", out _));
+            Assert.True(s.EstrattoGetRaster(out double dNord, out double dEst, out double dScale, out _));
+            Assert.Equal((2040.0, 990.0, 0.1), (dNord, dEst, dScale));   // LoadEstratto reads the origin north first
         }
 
         /// <summary>As AnEngineMng.ModifyFiduciali: option 204 and CoordRotoSet, then the process.</summary>

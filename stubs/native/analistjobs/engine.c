@@ -246,16 +246,17 @@ EX int anSurveyInsertItemAfter(H h, H base, H item) {
 EX int anSurveyRemoveItem(H h, H item) { return surv(h) != &nul && detach(h, item) ? 1 : 0; }
 EX int anSurveyDeleteItem(H h, H item) { if (surv(h) == &nul || !detach(h, item)) return 0; kill((int)item); return 1; }
 static int item_count(H h, int (*f)(Obj *, int), int arg) { Obj *s = surv(h); cur.n = 0; for (int i = 0; i < s->k.n; i++) if (f(tab[s->k.a[i]], arg)) il_add(&cur, s->k.a[i]); return cur.n; }
-static int by_type(Obj *o, int t) { return t == 0 || (o->type & t) != 0; }
 static int by_origin(Obj *o, int g) { return o->type == T_PLG && o->n[1] == g; }
+static int by_type(Obj *o, int t) { return (t == 0 || (o->type & t) != 0) && !by_origin(o, 2); }   /* the book: not the extract */
 EX int anSurveyGetItemByTypeCount(H h, int t) { return item_count(h, by_type, t); }
 EX int anSurveyGetEstrattoItemCount(H h) { return item_count(h, by_origin, 2); }
 EX int anSurveyGetPropostaItemCount(H h) { return item_count(h, by_origin, 3); }
 EX H anCollectionGetAtIndex(int i, int *type) { if (i < 0 || i >= cur.n || !live(cur.a[i])) { *type = 0; return 0; } *type = tab[cur.a[i]]->type; return cur.a[i]; }
 static int clear_origin(H h, int g) { Obj *s = surv(h); int n = 0; for (int i = s->k.n - 1; i >= 0; i--) if (by_origin(tab[s->k.a[i]], g)) { kill(s->k.a[i]); il_del(&s->k, i); n++; } return n; }
-EX int anSurveyEstrattoClear(H h) { return clear_origin(h, 2); }
+EX int anSurveyEstrattoClear(H h) { surv(h)->n[0] = 0; return clear_origin(h, 2); }
 EX int anSurveyPropostaClear(H h) { return clear_origin(h, 3); }
-EX int anSurveyEstrattoGetRaster(H h, double *x, double *y, double *sc, double *r) { *x = *y = *sc = *r = 0; return 0; }
+/* the extract's raster (survey d0 east, d1 north, d2 scale, d3 rotation; n0 set): the origin north first, then east */
+EX int anSurveyEstrattoGetRaster(H h, double *no, double *es, double *sc, double *r) { Obj *s = surv(h); *no = s->d[1]; *es = s->d[0]; *sc = s->d[2]; *r = s->d[3]; return s->n[0]; }
 EX int anSurveyDeleteItemByNameType(H h, const ch *name, int t) {
     Obj *s = surv(h); int n = 0;
     for (int i = s->k.n - 1; i >= 0; i--) { Obj *o = tab[s->k.a[i]]; if (by_type(o, t) && weq(o->s[0], name)) { kill(s->k.a[i]); il_del(&s->k, i); n++; } }
@@ -474,23 +475,38 @@ EX int anEngineLeicaFixGpsSurvey(H h) { return O(h)->eng ? 0 : 1; }
 /* PREGEO field book: rows of fields separated by '|'; the first field is the row code.
    0 header (8 fields), 1 CEL station (name|hstrum|note), 2 measured point (name|ang.oriz|ang.vert|dist|h.prism|note),
    4 alignment (A|B|note), 5 square (name|dist|offset|note), 6 comment, 7 polygon (count|v1|..|vn), 8 coordinates
-   (name|x|y|z), 9 closing row (7 fields). Other rows go to the library errors. */
+   (name|x|y|z), 9 closing row (7 fields), G GPS station (name|hstrum|x|y|z|note and the five fields of its second row),
+   P its point (name|dx|dy|dz|h.antenna|rms|note|dop), F a PF (name|nord|est|att|note|note alt.|height|att alt.|enabled, as AnPointPF.SetData takes them).
+   Other rows go to the library errors.
+   Extract (nFormat 8, Melbelix.eEmp; the real extract layout is not in the repository): rows in the same way, added to
+   the extract beside the book, which stays as it is. V vertex (name|x|y, into the coordinates under its name, which
+   should differ from the book's), R raster (image|x|y|scale|rotation: the origin of the image named), and the extract's
+   items through their vertices: L line, A parcel, F building (name|v1|..|vn; a parcel or building is named by its parcel
+   number). Other rows are skipped. Any other nFormat: 12 (eInvalidInput), nothing read. */
 EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
-    Eng *e = O(h)->eng; char path[4096], line[8192]; if (!e) return 1;
+    Eng *e = O(h)->eng; char path[4096], line[8192]; if (!e) return 1; if (fmt != 1 && fmt != 8) return 12;
     w2a(file, path, sizeof path); FILE *f = fopen(path, "rb");
     if (!f) { for (char *p = path; *p; p++) if (*p == '\\') *p = '/'; f = fopen(path, "rb"); }
     if (!f) return 13;
-    anSurveyClear(e->survey); anEngineCoordDicReset(h); sl_clear(&e->rows); e->nlib = 0;
-    H st = 0, al = 0, s = e->survey;
+    if (fmt == 1) { anSurveyClear(e->survey); anEngineCoordDicReset(h); sl_clear(&e->rows); e->nlib = 0; }
+    H st = 0, al = 0, gs = 0, s = e->survey;
     while (fgets(line, sizeof line, f)) {
         char *p = line; if (!strncmp(p, "\xEF\xBB\xBF", 3)) p += 3;
         p[strcspn(p, "\r\n")] = 0; if (!*p) continue;
-        ch *row = a2w(p); sl_add(&e->rows, row);
+        ch *row = a2w(p); if (fmt == 1) sl_add(&e->rows, row);
         char *fld[64]; int nf = 0; for (char *q = p; nf < 64; ) { fld[nf++] = q; char *b = strchr(q, '|'); if (!b) break; *b = 0; q = b + 1; }
         for (int i = 0; i < nf; i++) { while (*fld[i] == ' ') fld[i]++; for (char *t = fld[i] + strlen(fld[i]); t > fld[i] && t[-1] == ' '; ) *--t = 0; }
         ch *w[64]; for (int i = 0; i < 64; i++) w[i] = a2w(i < nf ? fld[i] : "");
         double d[64]; for (int i = 0; i < 64; i++) d[i] = i < nf ? num(fld[i]) : 0;
-        switch (nf > 1 && strlen(fld[0]) == 1 ? fld[0][0] : 0) {
+        int code = nf > 1 && strlen(fld[0]) == 1 ? fld[0][0] : 0, t = code == 'L' ? 1 : code == 'A' ? 2 : code == 'F' ? 3 : 0;
+        if (fmt == 8) { Obj *so = O(s);
+            if (code == 'V') dic_set(e, T_VTX, w[1], d[2], d[3], 0, 1);
+            if (code == 'R') { so->d[0] = d[2]; so->d[1] = d[3]; so->d[2] = d[4]; so->d[3] = d[5]; so->n[0] = 1; }
+            if (t) { H pg = anSurveyAddPolygon(s, w[1], 2); anPolygonSetType(pg, t); if (t > 1) anPolygonSetParticella(pg, w[1]);
+                for (int i = 2; i < nf; i++) if (*fld[i]) anPolygonAddVertex(pg, w[i], 0, 0); }
+            code = -1; free(row); }
+        switch (code) {
+        case -1: break;
         case '0': anSurveySetRiga0(s, w[1], w[2], w[3], w[4], w[5], w[6], w[7], w[8]); break;
         case '1': st = anSurveyAddStationCel(s, w[1], w[3], d[2]); break;
         case '2': if (st) anStationCelAddPoint(st, w[1], w[6], d[2], d[3], d[4], d[5], 1, 9999); else liberr(e, "2", row, "punto senza stazione"); break;
@@ -500,15 +516,18 @@ EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
         case '7': { H pg = anSurveyAddPolygon(s, 0, 1); for (int i = 2; i < nf && i < 2 + (int)d[1]; i++) anPolygonAddVertex(pg, w[i], 0, 0); break; }
         case '8': dic_set(e, T_CRD, w[1], d[2], d[3], d[4], 1); break;
         case '9': anSurveySetRiga9(s, w[1], w[2], w[3], w[4], w[5], w[6], w[7]); break;
+        case 'G': gs = anSurveyAddStationGps(s, w[1], d[2], d[3], d[4], d[5], w[6]); anStationGPSSetDataR2(gs, w[7], w[8], w[9], w[10], w[11]); break;
+        case 'P': if (gs) anPointGPSSetData(anStationGPSAddPoint(gs), w[1], d[2], d[3], d[4], d[5], d[6], w[7], w[8]); else liberr(e, "P", row, "punto senza stazione"); break;
+        case 'F': { H pf = anEngineCreatePF(h, w[1], d[2], d[3], (int)d[4], w[5]); anPointPFSetData(pf, w[1], w[5], d[2], d[3], (int)d[4], w[6], d[7], (int)d[8]); anPointPFSetEnabled(pf, (int)d[9]); break; }
         default: liberr(e, fld[0], row, "riga non riconosciuta");
         }
         for (int i = 0; i < 64; i++) free(w[i]);
     }
     fclose(f); return 0; }
 
-/* the survey into the shared data stream as the PREGEO rows anEngineImportPregeo reads: header, CEL stations with
-   their points, alignments with squares, comments, contours (origin 1), the coordinates not computed from those
-   measurements, row 9; any nFormat (the import reads them all alike). Returns the row count. */
+/* the survey into the shared data stream as the PREGEO rows anEngineImportPregeo reads: header, CEL and GPS stations
+   with their points, alignments with squares, comments, PFs, contours (origin 1), the coordinates not computed from
+   those rows (nor the extract's), row 9; any nFormat (the import reads them all alike). Returns the row count. */
 static char rb[8192]; static int rl;
 static void r_add(const char *s) { if (rl < (int)sizeof rb) rl += snprintf(rb + rl, sizeof rb - rl, "%s%s", rl ? "|" : "", s); }
 static void r_s(const ch *s) { char b[2048]; w2a(s, b, sizeof b); r_add(b); }
@@ -522,9 +541,13 @@ EX int anEngineStream(H h, int fmt) {
             for (int j = 0; j < o->k.n; j++) { Obj *p = tab[o->k.a[j]]; r_add("2"); r_s(S(p, 0)); for (int k = 0; k < 4; k++) r_d(p->d[k]); r_s(S(p, 1)); r_end(); } }
         if (o->type == T_ALL) { r_add("4"); for (int k = 0; k < 3; k++) r_s(S(o, k)); r_end();
             for (int j = 0; j < o->k.n; j++) { Obj *q = tab[o->k.a[j]]; r_add("5"); r_s(S(q, 0)); r_d(q->d[0]); r_d(q->d[1]); r_s(S(q, 1)); r_end(); } }
+        if (o->type == T_GPS) { r_add("G"); r_s(S(o, 0)); r_d(o->d[3]); for (int k = 0; k < 3; k++) r_d(o->d[k]); for (int k = 1; k < 7; k++) r_s(S(o, k)); r_end();
+            for (int j = 0; j < o->k.n; j++) { Obj *p = tab[o->k.a[j]]; r_add("P"); r_s(S(p, 0)); for (int k = 0; k < 5; k++) r_d(p->d[k]); r_s(S(p, 1)); r_s(S(p, 2)); r_end(); } }
+        if (o->type == T_SPF) for (int j = 0; j < o->k.n; j++) { Obj *p = tab[o->k.a[j]]; r_add("F"); r_s(S(p, 0)); r_d(p->d[0]); r_d(p->d[1]); r_d(p->n[0]);
+            r_s(S(p, 1)); r_s(S(p, 2)); r_d(p->d[2]); r_d(p->n[1]); r_d(p->n[2]); r_end(); }
         if (o->type == T_COMM) { r_add("6"); r_s(S(o, 0)); r_end(); }
         if (o->type == T_PLG && o->n[1] == 1) { r_add("7"); r_d(o->k.n); for (int j = 0; j < o->k.n; j++) r_s(S(tab[o->k.a[j]], 0)); r_end(); } }
-    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->alive || (c->n[0] == T_PCEL && c->n[2]) || c->n[0] == T_SQ) continue;
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->alive || (c->n[0] == T_PCEL && c->n[2]) || c->n[0] == T_SQ || c->n[0] == T_GPS || c->n[0] == T_PGPS || c->n[0] == T_PPF || c->n[0] == T_VTX) continue;
         r_add("8"); r_s(S(c, 0)); for (int k = 0; k < 3; k++) r_d(c->d[k]); r_end(); }
     r_add("9"); for (int i = 0; i < 7; i++) r_s(S(s, 8 + i)); r_end();
     return stream.n; }
