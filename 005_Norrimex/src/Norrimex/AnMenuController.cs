@@ -182,7 +182,7 @@ namespace Norrimex
         private static bool LoadPregeoFile(string csFile)
         {
             Program.Database.AddUndoMark();
-            if (DalneRex.Analist.EngineImport(Program.EngineMng.m_hEngine, csFile, 0) != 0)
+            if (DalneRex.Analist.EngineImport(Program.EngineMng.m_hEngine, csFile, Melbelix.ePregeo) != 0)
             {
                 Program.MessageBox("Attenzione, impossibile leggere il file " + csFile);
                 return false;
@@ -625,7 +625,7 @@ namespace Norrimex
             bTypeSelected = true;
             AnRiga9 cRiga9;
             Program.EngineMng.GetRiga9(out cRiga9);
-            cRiga9.TipoAttoAgg = cData.Value.ToString();
+            cRiga9.SetTipologia(cData);
             Program.EngineMng.SetRiga9(cRiga9);
             return true;
         }
