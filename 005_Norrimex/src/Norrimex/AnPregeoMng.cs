@@ -1152,13 +1152,89 @@ namespace Norrimex
       }
     }
 
+    /// <summary>
+    /// One row for each station (CEL or GPS) that lies in no triangle of three selected fiducial
+    /// points.
+    /// </summary>
     static void VerifyStationsInTriangoloFiduciali(ref List<AnData> cErrorList)
     {
-
+      List<List<AnPoint3d>> cTriangoli;
+      if (!GetTriangoliFiduciali(out cTriangoli))
+        return;
+      foreach (string csName in GetNomiLibretto(true))
+      {
+        if (IsInTriangoloFiduciali(csName, cTriangoli))
+          continue;
+        AnData cData = new AnData("Stazione " + csName + " errata", "La Stazione non è interna a nessun triangolo di Punti Fiduciali");
+        cErrorList.Add(cData);
+      }
     }
 
+    /// <summary>
+    /// One row when no measured point (of a CEL or GPS station) lies in a triangle of three
+    /// selected fiducial points.
+    /// </summary>
     static void VerifyPointsInTriangoloFiduciali(ref List<AnData> cErrorList)
     {
+      List<List<AnPoint3d>> cTriangoli;
+      if (!GetTriangoliFiduciali(out cTriangoli) || GetNomiLibretto(false).Exists(csName => IsInTriangoloFiduciali(csName, cTriangoli)))
+        return;
+      AnData cData = new AnData("Rilievo non ammissibile.", "Nessun Punto del rilievo all'interno della maglia dei Punti Fiduciali");
+      cErrorList.Add(cData);
+    }
+
+    /// <summary>The names of the book's CEL and GPS stations, or of the points they measure.</summary>
+    static List<string> GetNomiLibretto(bool bStations)
+    {
+      List<string> cNames = new List<string>();
+      List<AnObject> cLibretto;
+      Program.EngineMng.GetLibretto(out cLibretto);
+      foreach (AnObject cObj in cLibretto)
+      {
+        if (cObj is AnStationCel)
+        {
+          List<AnPointCel> cPointList = new List<AnPointCel>();
+          (cObj as AnStationCel).GetItems(cPointList);
+          cNames.AddRange(bStations ? new List<string> { (cObj as AnStationCel).Name } : cPointList.ConvertAll(cPoint => cPoint.Name));
+        }
+        else if (cObj is AnStationGPS)
+        {
+          List<AnPointGPS> cPointList = new List<AnPointGPS>();
+          (cObj as AnStationGPS).GetItems(cPointList);
+          cNames.AddRange(bStations ? new List<string> { (cObj as AnStationGPS).Name } : cPointList.ConvertAll(cPoint => cPoint.Name));
+        }
+      }
+      return cNames;
+    }
+
+    /// <summary>
+    /// The triangles of every three selected fiducial points (east, north); false with two
+    /// fiducial points or fewer, which VerifyDistanceFromFiduciali already reports.
+    /// </summary>
+    static bool GetTriangoliFiduciali(out List<List<AnPoint3d>> cTriangoli)
+    {
+      cTriangoli = new List<List<AnPoint3d>>();
+      AnStationPF cPFStat;
+      ObservableCollection<AnGlobalPF> cPointPFList;
+      Program.EngineMng.GetFiduciali(out cPFStat, out cPointPFList);
+      if (cPointPFList.Count <= 2)
+        return false;
+      List<AnPoint3d> cPF = cPointPFList.Where(cPoint => cPoint.IsSelected).Select(cPoint => new AnPoint3d(cPoint.Est, cPoint.Nord, 0.0)).ToList();
+      for (int ii = 0; ii < cPF.Count; ii++)
+        for (int jj = ii + 1; jj < cPF.Count; jj++)
+          for (int kk = jj + 1; kk < cPF.Count; kk++)
+            cTriangoli.Add(new List<AnPoint3d> { cPF[ii], cPF[jj], cPF[kk] });
+      return true;
+    }
+
+    static bool IsInTriangoloFiduciali(string csName, List<List<AnPoint3d>> cTriangoli)
+    {
+      double dX, dY, dZ;
+      int nType;
+      if (!Program.EngineMng.GetCoord(csName, out dX, out dY, out dZ, out nType))
+        return false;
+      AnPoint3d cPoint = new AnPoint3d(dX, dY, 0.0);
+      return cTriangoli.Exists(cTriangolo => AnUtility.IsPointInPolygon(cPoint, cTriangolo));
     }
     #endregion
   }
