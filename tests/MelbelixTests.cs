@@ -163,13 +163,6 @@ namespace Tests
             return new[] { latDeg + north / m * 180 / Math.PI, lonDeg + east / (n * Math.Cos(f)) * 180 / Math.PI };
         }
 
-        static double[] EastNorth(double lat0, double lon0, double lat, double lon)
-        {
-            double f = lat0 * Math.PI / 180, s = 1 - E2 * Math.Sin(f) * Math.Sin(f);
-            double m = A * (1 - E2) / Math.Pow(s, 1.5), n = A / Math.Sqrt(s);
-            return new[] { (lon - lon0) * Math.PI / 180 * n * Math.Cos(f), (lat - lat0) * Math.PI / 180 * m };
-        }
-
         /// <summary>East/north metres in the plane tangent to the ellipsoid at the first point.</summary>
         static double[] Enu(double lat0, double lon0, double lat, double lon)
         {
@@ -371,7 +364,7 @@ namespace Tests
             Assert.Equal(41.115, V(bl, "Latitude"), 9); Assert.Equal(16.865, V(bl, "Longitude"), 9);
             Assert.Equal(16.885, V(br, "Longitude"), 9);
             Assert.Equal(0.0, V(bl, "X"), 6);
-            Assert.Equal(EastNorth(41.115, 16.865, 41.115, 16.885)[0], V(br, "X"), 0);   // the view's width on the ground
+            Assert.Equal(Enu(41.115, 16.865, 41.115, 16.885)[0], V(br, "X"), 0);   // the view's width on the ground
             // heights: twice (dElevation) what the elevation service answers for each grid point
             var sent = m_web.Server.Requests.Last(r => r.Contains("/elevation/"));
             Assert.Equal(50, Uri.UnescapeDataString(sent.Substring(sent.IndexOf("latLngCollection=") + 17)).Split(',').Length);
@@ -492,14 +485,14 @@ namespace Tests
             double dx = n1[0] - x, dy = n1[1] - y, dz = n1[2] - z;
             t.TrasformPoint(ref dx, ref dy, ref dz);
             Assert.Equal(0.0, dx, 6);
-            Assert.Equal(EastNorth(45, 7.5, 45.001, 7.5)[1], dy, 1);
+            Assert.Equal(Enu(45, 7.5, 45.001, 7.5)[1], dy, 1);
             t.TrasformPointInv(ref dx, ref dy, ref dz);
             Assert.Equal(n1[0] - x, dx, 6);
 
             // two-point WGS -> drawing transform: the reference points land on their drawing points
             var w = new AnpWgsTrasf();
             double r = Math.PI / 180;
-            var en = EastNorth(45.07, 7.68, 45.0725, 7.684);
+            var en = Enu(45.07, 7.68, 45.0725, 7.684);
             double d = Math.Sqrt(en[0] * en[0] + en[1] * en[1]);
             Assert.Equal(0, w.Create(45.07 * r, 7.68 * r, 45.0725 * r, 7.684 * r, 100, 200, 100 + d, 200, 0, 0));
             double px = 0, py = 0, pz = 0;
