@@ -1161,11 +1161,13 @@ namespace Norrimex
       List<List<AnPoint3d>> cTriangoli;
       if (!GetTriangoliFiduciali(out cTriangoli))
         return;
-      foreach (string csName in GetNomiLibretto(true))
+      List<AnData> cStationsList;
+      Program.EngineMng.GetStationsList(out cStationsList);
+      foreach (AnData cStation in cStationsList)
       {
-        if (IsInTriangoloFiduciali(csName, cTriangoli))
+        if (IsInTriangoloFiduciali(cStation.Name, cTriangoli))
           continue;
-        AnData cData = new AnData("Stazione " + csName + " errata", "La Stazione non è interna a nessun triangolo di Punti Fiduciali");
+        AnData cData = new AnData("Stazione " + cStation.Name + " errata", "La Stazione non è interna a nessun triangolo di Punti Fiduciali");
         cErrorList.Add(cData);
       }
     }
@@ -1177,14 +1179,14 @@ namespace Norrimex
     static void VerifyPointsInTriangoloFiduciali(ref List<AnData> cErrorList)
     {
       List<List<AnPoint3d>> cTriangoli;
-      if (!GetTriangoliFiduciali(out cTriangoli) || GetNomiLibretto(false).Exists(csName => IsInTriangoloFiduciali(csName, cTriangoli)))
+      if (!GetTriangoliFiduciali(out cTriangoli) || GetNomiPunti().Exists(csName => IsInTriangoloFiduciali(csName, cTriangoli)))
         return;
       AnData cData = new AnData("Rilievo non ammissibile.", "Nessun Punto del rilievo all'interno della maglia dei Punti Fiduciali");
       cErrorList.Add(cData);
     }
 
-    /// <summary>The names of the book's CEL and GPS stations, or of the points they measure.</summary>
-    static List<string> GetNomiLibretto(bool bStations)
+    /// <summary>The names of the points the book's CEL and GPS stations measure.</summary>
+    static List<string> GetNomiPunti()
     {
       List<string> cNames = new List<string>();
       List<AnObject> cLibretto;
@@ -1195,13 +1197,13 @@ namespace Norrimex
         {
           List<AnPointCel> cPointList = new List<AnPointCel>();
           (cObj as AnStationCel).GetItems(cPointList);
-          cNames.AddRange(bStations ? new List<string> { (cObj as AnStationCel).Name } : cPointList.ConvertAll(cPoint => cPoint.Name));
+          cNames.AddRange(cPointList.ConvertAll(cPoint => cPoint.Name));
         }
         else if (cObj is AnStationGPS)
         {
           List<AnPointGPS> cPointList = new List<AnPointGPS>();
           (cObj as AnStationGPS).GetItems(cPointList);
-          cNames.AddRange(bStations ? new List<string> { (cObj as AnStationGPS).Name } : cPointList.ConvertAll(cPoint => cPoint.Name));
+          cNames.AddRange(cPointList.ConvertAll(cPoint => cPoint.Name));
         }
       }
       return cNames;
