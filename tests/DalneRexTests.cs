@@ -281,17 +281,77 @@ namespace Tests
             Assert.Equal((2040.0, 990.0, 0.1), (dNord, dEst, dScale));   // LoadEstratto reads the origin north first
         }
 
-        /// <summary>As AnEngineMng.ModifyFiduciali: option 204 and CoordRotoSet, then the process.</summary>
-        [Fact]
-        public void ConstrainedRotoTranslationMovesTheBook()
+        // station 100 measures both PFs and 101: locally PF01 0,50, PF02 50,0, 101 50,50
+        const string PFBook =
+            "1|100|1.50||\n" +
+            "2|PF01/0100/A662|0|100|50|1.50||\n" +
+            "2|PF02/0100/A662|100|100|50|1.50||\n" +
+            "2|101|50|100|70.710678|1.50||\n";
+
+        /// <summary>The book and its PFs as AnEngineMng.ModifyFiduciali hands them on (east first).</summary>
+        static UIntPtr PFEngine(out AnSurvey s, bool bExtract)
         {
-            UIntPtr h = NewEngine(out _, true);
-            Melbelix.OptSet(h, 204, 1.0);
-            Melbelix.CoordRotoSet(h, "100", 1000, 2000, "101", 1050, 2000);
-            Melbelix.EngineProcess(h, UIntPtr.Zero);
+            UIntPtr h = NewEngine(out s);
+            string file = Path.Combine(Path.GetTempPath(), "dalnerex_pf.dat");
+            File.WriteAllText(file, PFBook);
+            if (bExtract)
+                Assert.Equal(0, Analist.EngineImport(h, Path.Combine(Path.GetDirectoryName(typeof(Melbelix).Assembly.Location), "estratto.emp"), Melbelix.eEmp));
+            Assert.Equal(0, Analist.EngineImport(h, file, Melbelix.ePregeo));
+            foreach (var (name, est, nord) in new[] { ("PF01/0100/A662", 2050.0, 1000.0), ("PF02/0100/A662", 2000.0, 950.0) })
+            {
+                AnPointPF pf = s.AddPF(name, est, nord, 1, "");
+                pf.SetData(name, "", est, nord, 1, "", 0, 0);
+                pf.SetEnabled(true);
+            }
+            return h;
+        }
+
+        static (double, double) At(UIntPtr h, string name)
+        {
             var c = new AnPoint3d();
-            Assert.True(Melbelix.CoordDicGet(h, "101", c));      // 50 m north of 100 before, turned to the east
-            Assert.Equal((1050.0, 2000.0), (Math.Round(c.X, 6), Math.Round(c.Y, 6)));
+            Assert.True(Melbelix.CoordDicGet(h, name, c));
+            return (Math.Round(c.X, 3), Math.Round(c.Y, 3));
+        }
+
+        /// <summary>A book imported after the extract (AnMenuController.LoadPregeoFile, undo), then ModifyFiduciali's
+        /// constrained roto-translation: the shape turned onto its PFs at every process, the extract untouched.</summary>
+        [Fact]
+        public void ConstrainedRotoTranslationPutsTheBookOnItsPFsAndKeepsTheExtract()
+        {
+            UIntPtr h = PFEngine(out AnSurvey s, true);
+            var items = new List<AnObject>();
+            s.GetEstratto(items);
+            Assert.Equal(4, items.Count);
+            Assert.True(s.FindParticella("123", out _));
+            Melbelix.OptSet(h, Melbelix.eOptRotoVinc, 1.0);
+            Melbelix.CoordRotoSet(h, "PF01/0100/A662", 2050, 1000, "PF02/0100/A662", 2000, 950);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(0, Melbelix.EngineProcess(h, UIntPtr.Zero));
+                Assert.Equal((2000.0, 1000.0), At(h, "100"));
+                Assert.Equal((2050.0, 950.0), At(h, "101"));
+                Assert.Equal((2050.0, 1000.0), At(h, "PF01/0100/A662"));
+                Assert.Equal((1000.0, 2000.0), At(h, "E1"));
+            }
+        }
+
+        /// <summary>Option 200 alone, as AnEngineMng.ProcessLib and the PREGEO archive's preview set it: the best fit onto
+        /// the enabled PFs; with one PF disabled there is nothing to fit and the book stays in its own frame.</summary>
+        [Fact]
+        public void RotoTranslationFitsTheBookOntoTheEnabledPFs()
+        {
+            UIntPtr h = PFEngine(out AnSurvey s, false);
+            Melbelix.OptSet(h, Melbelix.eOptRoto, 1.0);
+            Assert.Equal(0, Melbelix.EngineProcess(h, UIntPtr.Zero));
+            Assert.Equal((2000.0, 1000.0), At(h, "100"));
+            Assert.Equal((2050.0, 950.0), At(h, "101"));
+            var st = new List<AnObject>();
+            s.GetItems(Melbelix.PELVIDOR_STATION_PF, st);
+            var pfs = new List<AnPointPF>();
+            ((AnStationPF)st[0]).GetItems(pfs);
+            pfs[1].SetEnabled(false);
+            Melbelix.EngineProcess(h, UIntPtr.Zero);
+            Assert.Equal((50.0, 50.0), At(h, "101"));
         }
 
         [Fact]

@@ -112,12 +112,14 @@ static Eng *eng_of(H h) { for (int g = 0; live(h) && g < 16; g++) { Obj *o = tab
 static void pt_add(Obj *o, double x, double y, double z) { if (o == &nul) return; if (o->npt == o->cpt) { o->cpt = o->cpt ? o->cpt * 2 : 8; o->pt = realloc(o->pt, o->cpt * sizeof(P3)); } o->pt[o->npt++] = (P3){x, y, z}; }
 static void err(Eng *e, const char *fmt, ...) { char b[512]; va_list v; va_start(v, fmt); vsnprintf(b, sizeof b, fmt, v); va_end(v); sl_add(&e->err, a2w(b)); }
 
-/* coordinate dictionary: entries are T_CRD objects: s0 name, d0..2 xyz, n0 type, n1 processed */
+/* coordinate dictionary: entries are T_CRD objects: s0 name, d0..2 xyz, n0 type, n1 processed, n2 the station that
+   computed it, n3 computed by the process (else given), n4 a PF the book measured (at d3..5, its given xyz stay) */
 static Obj *dic_find(Eng *e, const ch *name) { if (!e) return 0; for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (c->alive && weq(c->s[0], name)) return c; } return 0; }
 static Obj *dic_set(Eng *e, int type, const ch *name, double x, double y, double z, int processed) {
     Obj *c = dic_find(e, name);
+    for (int i = 0; !c && i < e->dict.n; i++) if (weq(tab[e->dict.a[i]]->s[0], name)) { c = tab[e->dict.a[i]]; c->alive = 1; }   /* set aside by the process */
     if (!c) { int h = newobj(T_CRD, 0); il_add(&e->dict, h); c = tab[h]; wset(&c->s[0], name); }
-    c->n[0] = type; c->d[0] = x; c->d[1] = y; c->d[2] = z; c->n[1] = processed; return c; }
+    c->n[0] = type; c->d[0] = x; c->d[1] = y; c->d[2] = z; c->n[1] = processed; c->n[2] = c->n[3] = c->n[4] = 0; return c; }
 
 /* polygon vertex coordinates from the dictionary (by vertex name) */
 static int poly_coords(H hp, P3 **out) {
@@ -233,11 +235,12 @@ EX H anSurveyAddPolygon(H h, const ch *name, int origin) { int c = surv(h) == &n
 EX H anSurveyAddPolygonal(H h) { return surv(h) == &nul ? 0 : child(h, T_PLGL); }
 EX H anSurveyAddCommento(H h, const ch *t) { int c = surv(h) == &nul ? 0 : child(h, T_COMM); if (c) wset(&tab[c]->s[0], t); return c; }
 EX H anSurveyAddRelazione(H h, const ch *t) { int c = surv(h) == &nul ? 0 : child(h, T_REL); if (c) wset(&tab[c]->s[0], t); return c; }
-EX H anEngineCreatePF(H he, const ch *name, double nord, double est, int att, const ch *com) {
+/* DalneRex names the two values north, east; its callers pass east first (AnEngineMng.ModifyFiduciali, GetPFPoints) */
+EX H anEngineCreatePF(H he, const ch *name, double est, double nord, int att, const ch *com) {
     Eng *e = O(he)->eng; if (!e) return 0; Obj *s = O(e->survey); int st = 0;
     for (int i = 0; i < s->k.n; i++) if (tab[s->k.a[i]]->type == T_SPF) st = s->k.a[i];
     if (!st) st = child(e->survey, T_SPF);
-    int p = child(st, T_PPF); Obj *o = tab[p]; wset(&o->s[0], name); wset(&o->s[1], com); o->d[0] = nord; o->d[1] = est; o->n[0] = att; o->n[2] = 1;
+    int p = child(st, T_PPF); Obj *o = tab[p]; wset(&o->s[0], name); wset(&o->s[1], com); o->d[0] = est; o->d[1] = nord; o->n[0] = att; o->n[2] = 1;
     dic_set(e, T_PPF, name, est, nord, 0, 1); return p; }
 EX int anSurveyInsertItemAfter(H h, H base, H item) {
     Obj *s = surv(h); int ib = il_find(&s->k, (int)base); if (ib < 0 || !live(item) || base == item) return 0;
@@ -440,35 +443,67 @@ EX int anEngineCreateStazGPSFromCelerim(H h, H hc, H hg) {
         H q = anStationGPSAddPoint(hg); anPointGPSSetData(q, p->s[0], d->d[0] - g->d[0], d->d[1] - g->d[1], d->d[2] - g->d[2], 0, 0, p->s[1], 0); n++; }
     return n; }
 
-/* coordinates of every measured point: CEL stations by polar coordinates (gon), GPS by baselines, squares on alignments */
+/* the position the book's measurements or a given coordinate put a name at: a PF counts once the book measured it, an
+   extract vertex never */
+static Obj *book_at(Eng *e, const ch *n, P3 *p) {
+    Obj *c = dic_find(e, n); if (!c || c->n[0] == T_VTX || (c->n[0] == T_PPF && !c->n[4])) return 0;
+    *p = c->n[0] == T_PPF ? (P3){c->d[3], c->d[4], c->d[5]} : (P3){c->d[0], c->d[1], c->d[2]}; return c; }
+static void computed(Eng *e, int type, const ch *n, P3 p, int by) {
+    Obj *c = dic_find(e, n);
+    if (c && c->n[0] == T_PPF) { c->d[3] = p.x; c->d[4] = p.y; c->d[5] = p.z; c->n[4] = 1; }
+    else { c = dic_set(e, type, n, p.x, p.y, p.z, 1); c->n[3] = 1; }
+    c->n[2] = by; }
+/* turns what the process computed by da about (cx,cy) and puts that point at (tx,ty) */
+static void roto(Eng *e, double cx, double cy, double da, double tx, double ty) {
+    double cs = cos(da), sn = sin(da);
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->n[3]) continue;
+        double x = c->d[0] - cx, y = c->d[1] - cy; c->d[0] = tx + cs * x - sn * y; c->d[1] = ty + sn * x + cs * y; } }
+
+/* the enabled PFs the book measured: their measured positions in m, their given ones (d0 east, d1 north) in g */
+static int pf_pairs(Eng *e, P3 *m, P3 *g, int cap) {
+    Obj *s = O(e->survey); int n = 0;
+    for (int i = 0; i < s->k.n; i++) { Obj *sp = tab[s->k.a[i]]; if (sp->type != T_SPF) continue;
+        for (int j = 0; j < sp->k.n && n < cap; j++) { Obj *p = tab[sp->k.a[j]]; if (p->n[2] && book_at(e, p->s[0], &m[n])) g[n++] = (P3){p->d[0], p->d[1], 0}; } }
+    return n; }
+
+/* coordinates of every measured point in the book's frame: GPS by baselines, CEL stations by polar coordinates (gon),
+   squares on alignments; then, with option 204 and CoordRotoSet, the origin point on its given coordinates and the
+   orientation point turned towards its own, or with option 200 the best rotation and translation onto the enabled PFs
+   the book measured (two or more). Each process starts again from the book. */
 EX int anEngineProcess(H h, H host) {
     Eng *e = O(h)->eng; if (!e) return 1; sl_clear(&e->err); Obj *s = O(e->survey);
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; c->n[4] = 0; if (c->n[3]) c->alive = 0; }   /* computed anew */
+    for (int i = 0; i < s->k.n; i++) { Obj *st = tab[s->k.a[i]]; if (st->type != T_GPS) continue; computed(e, T_GPS, st->s[0], (P3){st->d[0], st->d[1], st->d[2]}, 0);
+        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]]; computed(e, T_PGPS, p->s[0], (P3){st->d[0] + p->d[0], st->d[1] + p->d[1], st->d[2] + p->d[2]}, 0); } }
     int nst = 0, done = 0, any = 0; for (int i = 0; i < s->k.n; i++) if (tab[s->k.a[i]]->type == T_CEL) { tab[s->k.a[i]]->n[6] = 0; nst++; }
-    any = e->dict.n > 0;   /* an empty dictionary: the first station stands at the origin */
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; any |= c->alive && c->n[0] != T_PPF && c->n[0] != T_VTX; }   /* none: the first station at the origin */
     for (int pass = 0; pass <= nst; pass++) for (int i = 0; i < s->k.n; i++) {
         Obj *st = tab[s->k.a[i]]; if (st->type != T_CEL || st->n[6]) continue;
-        Obj *c = dic_find(e, st->s[0]);
-        if (!c) { if (done || any) continue; c = dic_set(e, T_CEL, st->s[0], 0, 0, 0, 1); }
-        double xs = c->d[0], ys = c->d[1], zs = c->d[2], orient = 0; int known = 0;
+        P3 c, d;
+        if (!book_at(e, st->s[0], &c)) { if (done || any) continue; c = (P3){0, 0, 0}; computed(e, T_CEL, st->s[0], c, 0); }
+        double orient = 0; int known = 0;
         /* orientation from a measured point whose coordinates come from elsewhere (n2: the station that computed it) */
-        for (int j = 0; j < st->k.n && !known; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]);
-            if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i]) && (d->d[0] != xs || d->d[1] != ys)) { orient = azimuth(d->d[0] - xs, d->d[1] - ys) - p->d[0]; known = 1; } }
-        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *d = dic_find(e, p->s[0]); if (d && (d->n[0] != T_PCEL || d->n[2] != s->k.a[i])) continue;
+        for (int j = 0; j < st->k.n && !known; j++) { Obj *p = tab[st->k.a[j]], *o = book_at(e, p->s[0], &d);
+            if (o && o->n[2] != s->k.a[i] && (d.x != c.x || d.y != c.y)) { orient = azimuth(d.x - c.x, d.y - c.y) - p->d[0]; known = 1; } }
+        for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]], *o = book_at(e, p->s[0], &d); if (o && o->n[2] != s->k.a[i]) continue;
             double az = (p->d[0] + orient) * GON, dh = p->d[1] != 0 ? p->d[2] * sin(p->d[1] * GON) : p->d[2], dz = p->d[1] != 0 ? p->d[2] * cos(p->d[1] * GON) : 0;
-            dic_set(e, T_PCEL, p->s[0], xs + dh * sin(az), ys + dh * cos(az), zs + st->d[0] + dz - p->d[3], 1)->n[2] = s->k.a[i]; }
+            computed(e, T_PCEL, p->s[0], (P3){c.x + dh * sin(az), c.y + dh * cos(az), c.z + st->d[0] + dz - p->d[3]}, s->k.a[i]); }
         st->n[6] = 1; done++; }
-    for (int i = 0; i < s->k.n; i++) { Obj *st = tab[s->k.a[i]]; char b[300];
+    for (int i = 0; i < s->k.n; i++) { Obj *st = tab[s->k.a[i]]; char b[300]; P3 a, bb;
         if (st->type == T_CEL && !st->n[6]) { w2a(st->s[0], b, sizeof b); err(e, "Stazione %s: coordinate non determinabili", b); }
-        if (st->type == T_GPS) { dic_set(e, T_GPS, st->s[0], st->d[0], st->d[1], st->d[2], 1);
-            for (int j = 0; j < st->k.n; j++) { Obj *p = tab[st->k.a[j]]; dic_set(e, T_PGPS, p->s[0], st->d[0] + p->d[0], st->d[1] + p->d[1], st->d[2] + p->d[2], 1); } }
-        if (st->type == T_ALL) { Obj *a = dic_find(e, st->s[0]), *bb = dic_find(e, st->s[1]);
-            if (!a || !bb || (a->d[0] == bb->d[0] && a->d[1] == bb->d[1])) { w2a(st->s[0], b, sizeof b); err(e, "Allineamento %s: estremi non determinati", b); continue; }
-            double l = hypot(bb->d[0] - a->d[0], bb->d[1] - a->d[1]), ux = (bb->d[0] - a->d[0]) / l, uy = (bb->d[1] - a->d[1]) / l;
+        if (st->type == T_ALL) {
+            if (!book_at(e, st->s[0], &a) || !book_at(e, st->s[1], &bb) || (a.x == bb.x && a.y == bb.y)) { w2a(st->s[0], b, sizeof b); err(e, "Allineamento %s: estremi non determinati", b); continue; }
+            double l = hypot(bb.x - a.x, bb.y - a.y), ux = (bb.x - a.x) / l, uy = (bb.y - a.y) / l;
             for (int j = 0; j < st->k.n; j++) { Obj *q = tab[st->k.a[j]];
-                dic_set(e, T_SQ, q->s[0], a->d[0] + ux * q->d[0] + uy * q->d[1], a->d[1] + uy * q->d[0] - ux * q->d[1], a->d[2], 1); } } }
-    if (e->roto && e->opt[204] != 0) { Obj *a = dic_find(e, e->rn1), *b = dic_find(e, e->rn2);
-        if (a && b) { double ax = a->d[0], ay = a->d[1], r1 = atan2(b->d[1] - ay, b->d[0] - ax), r2 = atan2(e->ry2 - e->ry1, e->rx2 - e->rx1), da = r2 - r1, cs = cos(da), sn = sin(da);
-            for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; double x = c->d[0] - ax, y = c->d[1] - ay; c->d[0] = e->rx1 + cs * x - sn * y; c->d[1] = e->ry1 + sn * x + cs * y; } } }
+                computed(e, T_SQ, q->s[0], (P3){a.x + ux * q->d[0] + uy * q->d[1], a.y + uy * q->d[0] - ux * q->d[1], a.z}, 0); } } }
+    P3 a, b;
+    if (e->roto && e->opt[204] != 0) { if (book_at(e, e->rn1, &a) && book_at(e, e->rn2, &b))
+        roto(e, a.x, a.y, atan2(e->ry2 - e->ry1, e->rx2 - e->rx1) - atan2(b.y - a.y, b.x - a.x), e->rx1, e->ry1); }
+    else if (e->opt[200] != 0) { P3 m[256], g[256], mc = {0}, gc = {0}; double sc = 0, ss = 0; int n = pf_pairs(e, m, g, 256);
+        for (int i = 0; i < n; i++) { mc.x += m[i].x / n; mc.y += m[i].y / n; gc.x += g[i].x / n; gc.y += g[i].y / n; }
+        for (int i = 0; i < n; i++) { double mx = m[i].x - mc.x, my = m[i].y - mc.y, gx = g[i].x - gc.x, gy = g[i].y - gc.y; sc += mx * gx + my * gy; ss += mx * gy - my * gx; }
+        if (n >= 2) roto(e, mc.x, mc.y, atan2(ss, sc), gc.x, gc.y); }
+    for (int i = e->dict.n - 1; i >= 0; i--) if (!tab[e->dict.a[i]]->alive) il_del(&e->dict, i);
     return e->err.n ? 1 : 0; }
 EX int anEngineLeicaFixGpsSurvey(H h) { return O(h)->eng ? 0 : 1; }
 
@@ -476,8 +511,8 @@ EX int anEngineLeicaFixGpsSurvey(H h) { return O(h)->eng ? 0 : 1; }
    0 header (8 fields), 1 CEL station (name|hstrum|note), 2 measured point (name|ang.oriz|ang.vert|dist|h.prism|note),
    4 alignment (A|B|note), 5 square (name|dist|offset|note), 6 comment, 7 polygon (count|v1|..|vn), 8 coordinates
    (name|x|y|z), 9 closing row (7 fields), G GPS station (name|hstrum|x|y|z|note and the five fields of its second row),
-   P its point (name|dx|dy|dz|h.antenna|rms|note|dop), F a PF (name|nord|est|att|note|note alt.|height|att alt.|enabled, as AnPointPF.SetData takes them).
-   Other rows go to the library errors.
+   P its point (name|dx|dy|dz|h.antenna|rms|note|dop), F a PF (name|east|north|att|note|note alt.|height|att alt.|enabled, as
+   AnPointPF.SetData takes them). Other rows go to the library errors. A book replaces the book: the extract stays.
    Extract (nFormat 8, Melbelix.eEmp; the real extract layout is not in the repository): rows in the same way, added to
    the extract beside the book, which stays as it is. V vertex (name|x|y, into the coordinates under its name, which
    should differ from the book's), R raster (image|x|y|scale|rotation: the origin of the image named), and the extract's
@@ -488,7 +523,11 @@ EX int anEngineImportPregeo(H h, const ch *file, int fmt) {
     w2a(file, path, sizeof path); FILE *f = fopen(path, "rb");
     if (!f) { for (char *p = path; *p; p++) if (*p == '\\') *p = '/'; f = fopen(path, "rb"); }
     if (!f) return 13;
-    if (fmt == 1) { anSurveyClear(e->survey); anEngineCoordDicReset(h); sl_clear(&e->rows); e->nlib = 0; }
+    if (fmt == 1) { /* the book is replaced; the extract's and the proposal's items and the extract's vertices stay */
+        Obj *so = O(e->survey); for (int i = so->k.n - 1; i >= 0; i--) if (!by_origin(tab[so->k.a[i]], 2) && !by_origin(tab[so->k.a[i]], 3)) { kill(so->k.a[i]); il_del(&so->k, i); }
+        for (int i = 0; i < NS; i++) wset(&so->s[i], 0);
+        for (int i = e->dict.n - 1; i >= 0; i--) if (tab[e->dict.a[i]]->n[0] != T_VTX) { kill(e->dict.a[i]); il_del(&e->dict, i); }
+        sl_clear(&e->rows); e->nlib = 0; }
     H st = 0, al = 0, gs = 0, s = e->survey;
     while (fgets(line, sizeof line, f)) {
         char *p = line; if (!strncmp(p, "\xEF\xBB\xBF", 3)) p += 3;
@@ -547,7 +586,7 @@ EX int anEngineStream(H h, int fmt) {
             r_s(S(p, 1)); r_s(S(p, 2)); r_d(p->d[2]); r_d(p->n[1]); r_d(p->n[2]); r_end(); }
         if (o->type == T_COMM) { r_add("6"); r_s(S(o, 0)); r_end(); }
         if (o->type == T_PLG && o->n[1] == 1) { r_add("7"); r_d(o->k.n); for (int j = 0; j < o->k.n; j++) r_s(S(tab[o->k.a[j]], 0)); r_end(); } }
-    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->alive || (c->n[0] == T_PCEL && c->n[2]) || c->n[0] == T_SQ || c->n[0] == T_GPS || c->n[0] == T_PGPS || c->n[0] == T_PPF || c->n[0] == T_VTX) continue;
+    for (int i = 0; i < e->dict.n; i++) { Obj *c = tab[e->dict.a[i]]; if (!c->alive || c->n[3] || c->n[0] == T_PPF || c->n[0] == T_VTX) continue;
         r_add("8"); r_s(S(c, 0)); for (int k = 0; k < 3; k++) r_d(c->d[k]); r_end(); }
     r_add("9"); for (int i = 0; i < 7; i++) r_s(S(s, 8 + i)); r_end();
     return stream.n; }
