@@ -28,6 +28,9 @@ namespace Tests
             "6|Rilievo di prova|\n" +
             "9|0.000|0.02|0.002|0.00|1.0|F|nota|\n";
 
+        /// <summary>The sample extract beside the assemblies (from examples/DalneRexJobs).</summary>
+        static readonly string Estratto = Path.Combine(Path.GetDirectoryName(typeof(Melbelix).Assembly.Location), "estratto.emp");
+
         static UIntPtr NewEngine(out AnSurvey cSurvey, bool bBook = false)
         {
             UIntPtr h = Melbelix.EngineCreate();
@@ -267,9 +270,8 @@ namespace Tests
             var book = new List<AnObject>();
             s.GetItems(0, book);
             s.EstrattoClear();
-            string emp = Path.Combine(Path.GetDirectoryName(typeof(Melbelix).Assembly.Location), "estratto.emp");
-            Assert.Equal(0, Analist.EngineImport(h, emp, Melbelix.eEmp));
-            Assert.NotEqual(0, Analist.EngineImport(h, emp, Melbelix.eLw300));
+            Assert.Equal(0, Analist.EngineImport(h, Estratto, Melbelix.eEmp));
+            Assert.NotEqual(0, Analist.EngineImport(h, Estratto, Melbelix.eLw300));
             var items = new List<AnObject>();
             s.GetItems(0, items);
             Assert.Equal(book.Count, items.Count);
@@ -295,7 +297,7 @@ namespace Tests
             string file = Path.Combine(Path.GetTempPath(), "dalnerex_pf.dat");
             File.WriteAllText(file, PFBook);
             if (bExtract)
-                Assert.Equal(0, Analist.EngineImport(h, Path.Combine(Path.GetDirectoryName(typeof(Melbelix).Assembly.Location), "estratto.emp"), Melbelix.eEmp));
+                Assert.Equal(0, Analist.EngineImport(h, Estratto, Melbelix.eEmp));
             Assert.Equal(0, Analist.EngineImport(h, file, Melbelix.ePregeo));
             foreach (var (name, est, nord) in new[] { ("PF01/0100/A662", 2050.0, 1000.0), ("PF02/0100/A662", 2000.0, 950.0) })
             {
