@@ -49,9 +49,8 @@ namespace Melbelix
                                                 / (dP - E * dA * Math.Pow(Math.Cos(dT), 3)));
 
             dLat = dPhi;
-            // Atan of Y/X only gives -pi/2..pi/2, so longitudes in the western half (X < 0) are
-            // folded into that range.
-            double dLambda = Math.Atan(dY / dX);
+            // Atan2 of Y and X gives -pi..pi, so longitudes with X < 0 keep their quadrant.
+            double dLambda = Math.Atan2(dY, dX);
             dLong = dLambda;
             double dN = dA / Math.Sqrt(1 - E * Math.Pow(Math.Sin(dLat), 2));
             double elev = dP / Math.Cos(dPhi) - dN;
@@ -85,9 +84,10 @@ namespace Melbelix
             else
                 return false;
 
-            double dDeg = Convert.ToDouble(csDeg);
-            double dMin = Convert.ToDouble(csMin);
-            dAng = Convert.ToDouble(csSec);
+            double dDeg, dMin, dSec;
+            if (!double.TryParse(csDeg, out dDeg) || !double.TryParse(csMin, out dMin) || !double.TryParse(csSec, out dSec))
+                return false;
+            dAng = dSec;
 
             dAng = dDeg + dMin / 60 + dAng / 3600;
             dAng = dAng / 180 * Math.PI;
@@ -232,7 +232,7 @@ namespace Melbelix
             double dPhi = Math.Atan((dZ + ee * dB * Math.Pow(Math.Sin(dT), 3))
                                                 / (dP - E * dA * Math.Pow(Math.Cos(dT), 3)));
             dLat = dPhi;
-            double dLambda = Math.Atan(dY / dX);
+            double dLambda = Math.Atan2(dY, dX);
             dLong = dLambda;
             double dN = dA / Math.Sqrt(1 - E * Math.Pow(Math.Sin(dLat), 2));
             dAlt = dP / Math.Cos(dPhi) - dN;
