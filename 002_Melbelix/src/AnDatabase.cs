@@ -31,6 +31,8 @@ namespace Melbelix
                 Editor editor = Program.AnDocument.ActiveEditor;
                 PromptPointOptions ppo = new PromptPointOptions("\nEnter circle Center Point:");
                 PromptPointResult ppr = editor.GetPoint(ppo);
+                if (ppr.Status != PromptStatus.OK)
+                    return;
                 Database db = Program.AnDocument.ActiveDatabase;
                 ObjectId blockTableId = db.BlockTableId;
                 try
@@ -51,13 +53,16 @@ namespace Melbelix
                         acRegAppTbl = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite, false);
                         // Create a Registered Applications table record
                         // and set its properties
-                        RegAppTableRecord acRegAppTblRec;
-                        acRegAppTblRec = new RegAppTableRecord();
-                        acRegAppTblRec.Name = "MyApp";
-                        // Add the new Registered Applications table record to
-                        // the table and the transaction
-                        acRegAppTbl.Add(acRegAppTblRec);
-                        tr.AddNewlyCreatedDBObject(acRegAppTblRec, true);
+                        if (!acRegAppTbl.Has("MyApp"))
+                        {
+                            RegAppTableRecord acRegAppTblRec;
+                            acRegAppTblRec = new RegAppTableRecord();
+                            acRegAppTblRec.Name = "MyApp";
+                            // Add the new Registered Applications table record to
+                            // the table and the transaction
+                            acRegAppTbl.Add(acRegAppTblRec);
+                            tr.AddNewlyCreatedDBObject(acRegAppTblRec, true);
+                        }
                         circle.XData =
                           new ResultBuffer(
                             new TypedValue(
@@ -135,7 +140,7 @@ namespace Melbelix
                 recKey = csValue1.Split('|')[0];
                 if (csIndex == "1000")
                 {
-                    csValue = csValue1.Split('|')[1];
+                    csValue = csValue1.Contains("|") ? csValue1.Split('|')[1] : csValue1;
                     return true;
                 }
             }
@@ -179,7 +184,12 @@ namespace Melbelix
                 if (csIndex == "1000" && recKey == csKey)
                 {
                     array.RemoveAt(i);
-                    array.Add(new TypedValue(
+                    // The entry goes to the end of its own application's group, before the next
+                    // application name.
+                    int nPos = i;
+                    while (nPos < array.Count && ((TypedValue)array[nPos]).TypeCode != (int)DxfCode.ExtendedDataRegAppName)
+                        nPos++;
+                    array.Insert(nPos, new TypedValue(
                               (int)DxfCode.ExtendedDataAsciiString,
                             csKey + "|" + csValue));
 
@@ -264,6 +274,8 @@ namespace Melbelix
                             string csKeyW;
                             if (!RB_ExistData(rbOBJ, csKey, out csKeyW))
                             {
+                                if (!RB_ExistApp(rbOBJ, csApp))
+                                    rbOBJ.Add(new TypedValue((int)DxfCode.ExtendedDataRegAppName, csApp));
                                 RB_AddData(rbOBJ, csKey, csData);
                                 // Reassigning is required: changes to the buffer returned by XData
                                 // are not written back to the entity by themselves.
