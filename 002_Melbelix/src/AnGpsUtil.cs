@@ -25,9 +25,9 @@ namespace Melbelix
             double du = Math.Atan((dZ * dSemiAsse) / (dRQuad * dSemiAsseMinore));
             double dLatitude = Math.Atan((dZ + dq * dSemiAsseMinore * Math.Pow(Math.Sin(du), 3)) / (dRQuad - dEccSquare * dSemiAsse * Math.Pow(Math.Cos(du), 3)));
             dLat = dLatitude;
-            // Atan of dY/dX gives only -pi/2 to pi/2, so longitudes in the western half of the
-            // other hemisphere fold back; dX of zero divides by zero.
-            double dLongitude = Math.Atan(dY / dX);
+            // Atan2 of dY and dX gives the full -pi to pi range, so every quadrant keeps its
+            // longitude; dX of zero needs no division.
+            double dLongitude = Math.Atan2(dY, dX);
             dLong = dLongitude;
 
             // Prime vertical radius of curvature at the computed latitude.
