@@ -54,7 +54,7 @@ public class AnLayerMngr
 						{
 							if (Program.AnDocument.Database.GetXData(id, "ANALIST_P", csBlockdata, out XdataVal) == true)
 							{
-								BlockReference br = (BlockReference)(acTrans.GetObject(id, OpenMode.ForWrite) as BlockReference);
+								BlockReference br = (BlockReference)(acTrans.GetObject(id, OpenMode.ForRead) as BlockReference);
 								// The layer comparison is exact and case-sensitive, unlike the
 								// Clear overloads that upper-case both sides.
 								if (br.Layer == csLayer)
@@ -349,7 +349,7 @@ public class AnLayerMngr
 						{
 							LayerTableRecord acLyrTblRec;
 							acLyrTblRec = (LayerTableRecord)acTrans.GetObject(id, OpenMode.ForWrite);
-							if (acLyrTblRec.Name == csLayer)
+							if (string.Equals(acLyrTblRec.Name, csLayer, StringComparison.OrdinalIgnoreCase))
 							{
 								try
 								{
@@ -477,7 +477,7 @@ public class AnLayerMngr
 						{
 							LayerTableRecord acLyrTblRec;
 							acLyrTblRec = (LayerTableRecord)acTrans.GetObject(id, OpenMode.ForWrite);
-							if (acLyrTblRec.Name == csLayer)
+							if (string.Equals(acLyrTblRec.Name, csLayer, StringComparison.OrdinalIgnoreCase))
 							{
 								try
 								{
@@ -551,7 +551,7 @@ public class AnLayerMngr
 						{
 							LayerTableRecord acLyrTblRec;
 							acLyrTblRec = (LayerTableRecord)acTrans.GetObject(id, OpenMode.ForWrite);
-							if (acLyrTblRec.Name == csLayer)
+							if (string.Equals(acLyrTblRec.Name, csLayer, StringComparison.OrdinalIgnoreCase))
 							{
 								cLayerId = acLyrTblRec.ObjectId;
 								acLyrTblRec.IsLocked = false;//sblocco il layer
@@ -730,7 +730,7 @@ public class AnLayerMngr
 							if (entId != cIdEsclude)
 							{
 								Entity acEnt;
-								acEnt = (Entity)(acTrans.GetObject(entId, OpenMode.ForWrite) as Entity);
+								acEnt = (Entity)(acTrans.GetObject(entId, OpenMode.ForRead) as Entity);
 								entLyr = acEnt.Layer.ToUpper();
 								if (entLyr == csLayer)
 								{
@@ -818,7 +818,7 @@ public class AnLayerMngr
 							if (bEscluso)
 								continue;
 							Entity acEnt;
-							acEnt = (Entity)(acTrans.GetObject(entId, OpenMode.ForWrite) as Entity);
+							acEnt = (Entity)(acTrans.GetObject(entId, OpenMode.ForRead) as Entity);
 							entLyr = acEnt.Layer.ToUpper();
 							if (entLyr == csLayer)
 							{
