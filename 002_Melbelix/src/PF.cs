@@ -74,8 +74,8 @@ namespace Melbelix
 
         public bool HasLatELong()
         {
-            // True only when both coordinate strings are null or empty.
-            if(String.IsNullOrEmpty(m_csLatitude) && String.IsNullOrEmpty(m_csLoncitude))
+            // True only when both coordinate strings are set.
+            if(!String.IsNullOrEmpty(m_csLatitude) && !String.IsNullOrEmpty(m_csLoncitude))
                 return true;
 
             return false;
