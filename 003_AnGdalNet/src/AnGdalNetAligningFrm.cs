@@ -14,8 +14,8 @@ namespace AnGdalNet
     public partial class AnGdalNetAligningFrm : Form
     {
         /// <summary>
-        /// Set to every top-level path of the chosen folder, before any attempt to load it. This
-        /// array is what the alignment job receives.
+        /// Set to every top-level path of the chosen folder, before any attempt to load it. The
+        /// alignment job receives the paths in m_cImages instead.
         /// </summary>
         private string[] m_csFiles;
         public string[] Files 
@@ -104,7 +104,8 @@ namespace AnGdalNet
 
         private void loadImage(int index)
         {            
-            m_cImgList.Images.Add(m_cImages[index], new Bitmap(m_cImages[index]));
+            using (Bitmap cBitmap = new Bitmap(m_cImages[index]))
+                m_cImgList.Images.Add(m_cImages[index], new Bitmap(cBitmap));
         }
 
         private void ProcessFolder()
@@ -135,7 +136,8 @@ namespace AnGdalNet
                 try
                 {
                     Image img = System.Drawing.Image.FromFile(csFile);
-                    m_cImgList.Images.Add(img);
+                    m_cImgList.Images.Add(new Bitmap(img));
+                    img.Dispose();
                     ListViewItem li = new ListViewItem(Path.GetFileNameWithoutExtension(csFile));
                     li.ImageIndex = i;
                     m_ListThumb.Items.Add(li);
@@ -162,7 +164,7 @@ namespace AnGdalNet
             FeatureMosaicOptions FeatMosaicOptions = new FeatureMosaicOptions();
 
             FeatMosaicOptions.TransformInfo = new TransformInfo(TransformType.Homography);
-            PictureProvider PictProvider = new PictureProvider(Files);
+            PictureProvider PictProvider = new PictureProvider(m_cImages.ToArray());
             Mosaic Mosaic = new Mosaic(FeatMosaicOptions, PictProvider);
 
 
