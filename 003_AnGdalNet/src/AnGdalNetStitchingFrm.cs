@@ -108,7 +108,8 @@ namespace AnGdalNet
 
         private void loadImage(int index)
         {
-            m_cImgList.Images.Add(m_cImages[index], new Bitmap(m_cImages[index]));
+            using (Bitmap cBitmap = new Bitmap(m_cImages[index]))
+                m_cImgList.Images.Add(m_cImages[index], new Bitmap(cBitmap));
         }
 
         /// <summary>
@@ -135,8 +136,8 @@ namespace AnGdalNet
                 {
                     // Files that are not readable images throw here and are skipped, so they never
                     // enter m_cImages.
-                    Image cImage = System.Drawing.Image.FromFile(csFile);
-                    m_cImgList.Images.Add(cImage);
+                    using (Image cImage = System.Drawing.Image.FromFile(csFile))
+                        m_cImgList.Images.Add(new Bitmap(cImage));
                     ListViewItem cItem = new ListViewItem(Path.GetFileNameWithoutExtension(csFile));
                     // i advances only after a successful load, so it stays equal to the image's
                     // position in m_cImgList and to the item's position in m_cImages.
@@ -155,6 +156,8 @@ namespace AnGdalNet
 
         private void m_btnCreate_Click(object sender, EventArgs e)
         {
+            if (m_cStitchingJob != null) return;
+
             // Stitching uses m_cImages as it stands, after any deletions.
             if (m_cImages.Count() == 0)
             {
