@@ -79,7 +79,8 @@ namespace AnJobs
 		{ 
 			double	T;
 			T = Math.Sqrt( (X -cP.X)*(X -cP.X) + 
-										 (Y -cP.Y)*(Y -cP.Y) );
+										 (Y -cP.Y)*(Y -cP.Y) +
+										 (Z -cP.Z)*(Z -cP.Z) );
 			return T;
 		}
 
