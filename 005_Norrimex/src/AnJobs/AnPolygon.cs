@@ -469,9 +469,9 @@ namespace AnJobs
         internal double CalcAreaCatastale()
         {
             double dA = this.Area;
-            // "N0" rounds to whole units and adds group separators for the current culture. For
+            // "N0" rounds to whole units and adds group separators for the invariant culture. For
             // example, 1234.6 becomes "1,235" and then "1235" once the commas are removed.
-            string csA = dA.ToString("N0");
+            string csA = dA.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
             csA = csA.Replace(",", "");
             this.ParticellaArea = csA;
             return dA;
