@@ -105,10 +105,9 @@ namespace AnJobs
             int nTotal;
             for (int i = 0; i < nCount; i++)
             {
-                // Each point handle comes from AnSurvey.collectionGetAtIndex by index, not from
-                // this station's handle, so the result depends on that collection's state; nTotal
-                // is read and then ignored.
-                UIntPtr p = AnSurvey.collectionGetAtIndex(i, out nTotal);
+                // Each point handle comes from this station's handle by index; nTotal is not
+                // used.
+                UIntPtr p = StationCelGetPointAt(m_hHandle, i);
                 AnPointCel cItem = new AnPointCel(p);
                 cList.Add(cItem);
             }
