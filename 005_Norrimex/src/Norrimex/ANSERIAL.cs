@@ -45,6 +45,7 @@ namespace Norrimex
         private IAsyncResult m_cEventResult;  
         byte[] m_cBuffer = new byte[50];    // Buffer dati seriale
         private string m_cLatestRecieved = string.Empty;
+        private EventHandler<SerialDataEventArgs> m_cEventInvoker;
         private AnSerialSettings m_cCurrentSerialSettings = new AnSerialSettings();
         /// <summary>
         /// Gathers the reply across fragments. On COMPLETED it holds the comma-separated fields,
@@ -154,7 +155,12 @@ namespace Norrimex
                 double dDist = AnUtility.ConvertToDouble(strings[2]);
 
                 // BeginInvoke runs the subscribers asynchronously, off this serial event thread.
-                MeasureCompletedDataRecieved.BeginInvoke(this, new SerialDataEventArgs(dHo, dVo, dDist), null, null);
+                EventHandler<SerialDataEventArgs> cHandler = MeasureCompletedDataRecieved;
+                if (cHandler != null)
+                {
+                    m_cEventInvoker = new EventHandler<SerialDataEventArgs>(cHandler.Invoke);
+                    m_cEventResult = m_cEventInvoker.BeginInvoke(this, new SerialDataEventArgs(dHo, dVo, dDist), null, null);
+                }
             }
          }
 
@@ -165,7 +171,7 @@ namespace Norrimex
         {
             // EndInvoke is called only when an async result is held.
             if (m_cEventResult != null)
-                MeasureCompletedDataRecieved.EndInvoke(m_cEventResult);
+                m_cEventInvoker.EndInvoke(m_cEventResult);
         }
 
         #endregion
@@ -203,6 +209,8 @@ namespace Norrimex
                 // default port parameters.
                 if (!string.IsNullOrEmpty(m_cCurrentSerialSettings.PortNameOut))
                 {
+                    if (m_cSerialPortOut != null)
+                        m_cSerialPortOut.Dispose();
                     m_cSerialPortOut = new SerialPort(m_cCurrentSerialSettings.PortNameOut);
                     m_cSerialPortOut.ReadTimeout = 1000;
                     if (!m_cSerialPortOut.IsOpen)
@@ -274,6 +282,12 @@ namespace Norrimex
                 if (m_cSerialPort.IsOpen)
                     m_cSerialPort.Close();
                 m_cSerialPort.Dispose();
+            }
+            if (m_cSerialPortOut != null)
+            {
+                if (m_cSerialPortOut.IsOpen)
+                    m_cSerialPortOut.Close();
+                m_cSerialPortOut.Dispose();
             }
         }
 
