@@ -397,7 +397,7 @@ namespace Norrimex
                             Program.MessageBox(Norrimex.LanguageRes.Language.msgNewTotalStation);
                             // Opens the download page with the default handler so the user can
                             // update, then returns empty so nothing is started.
-                            System.Diagnostics.Process.Start("http://downloads.vendor.example/setup/TotalStation_setup.exe");
+                            System.Diagnostics.Process.Start("https://downloads.vendor.example/setup/TotalStation_setup.exe");
                             return "";
                         }
                         return csPath;
@@ -405,7 +405,7 @@ namespace Norrimex
                     else
                     {
                         Program.MessageBox(Norrimex.LanguageRes.Language.msgTotalStationNotInstall);
-                        System.Diagnostics.Process.Start("http://downloads.vendor.example/setup/TotalStation_setup.exe");
+                        System.Diagnostics.Process.Start("https://downloads.vendor.example/setup/TotalStation_setup.exe");
                         return "";
                     }
                 }
@@ -450,7 +450,7 @@ namespace Norrimex
                         // the result is empty either way.
                         if (Program.MessageBox(Norrimex.LanguageRes.Language.msgAnWordNotInstall, true))
                         {
-                            System.Diagnostics.Process.Start("http://downloads.vendor.example/setup/ANWord_setup.exe");
+                            System.Diagnostics.Process.Start("https://downloads.vendor.example/setup/ANWord_setup.exe");
                         }
                         return "";
                     }
