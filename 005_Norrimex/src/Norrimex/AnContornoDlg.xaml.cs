@@ -87,8 +87,18 @@ namespace Norrimex
             m_txtName.Text = m_csCommento;
         }
 
+        bool m_bClosedByButton = false;
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            if (!m_bClosedByButton)
+                Program.StartListner();
+        }
+
         private void m_btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            m_bClosedByButton = true;
             this.Close();
             Program.StartListner();
         }
@@ -131,6 +141,7 @@ namespace Norrimex
 
             // The dialog closes before DrawContorno runs, and the listener restarts only after the
             // outline has been drawn or updated.
+            m_bClosedByButton = true;
             this.Close();
 
             //richiamo la routine di creazione del contorno.
