@@ -8,14 +8,17 @@ namespace Norrimex
     public class AnConvertCoord
     {
         /// <summary>
-        /// Parses strings such as 45°30'15" into decimal degrees. "N" and "E" are stripped first.
+        /// Parses strings such as 45°30'15" into decimal degrees. "N", "E", "S" and "W" are stripped
+        /// first; S, W or a minus sign makes the result negative.
         /// Example: 45°30'15" gives 45 + 30/60 + 15/3600 = 45.504166...
         /// </summary>
         public static double DmsToDeg(string csAngle)
         {
-
+            bool bNegativo = csAngle.Contains("-") || csAngle.Contains("S") || csAngle.Contains("W");
             csAngle = csAngle.Replace("N", "");
             csAngle = csAngle.Replace("E", "");
+            csAngle = csAngle.Replace("S", "");
+            csAngle = csAngle.Replace("W", "");
             csAngle = csAngle.TrimStart();
             csAngle = csAngle.TrimEnd();
             // With no degree sign, the first two separators found become ° and ' in that order. So
@@ -35,7 +38,7 @@ namespace Norrimex
             }
             string[] arAngle = csAngle.Split('°');
             // A string with no degree sign returns 0.0, with no error. Once a ° is present, a
-            // missing ' makes arPrimi[1] throw.
+            // missing ' leaves the seconds empty.
             if (arAngle.Length <= 1) return 0.0;
 
             string csGradi = string.Empty;
@@ -46,11 +49,12 @@ namespace Norrimex
             {
                 csPrimi = arPrimi[0];
             }
-            string csSecondi = arPrimi[1].Replace("\"", "");
+            string csSecondi = arPrimi.Length > 1 ? arPrimi[1].Replace("\"", "") : string.Empty;
             double dGradi = AnUtility.ConvertToDouble(csGradi);
             double dPrimi = AnUtility.ConvertToDouble(csPrimi);
             double dSecondi = AnUtility.ConvertToDouble(csSecondi);
-            return dGradi + (dPrimi / 60.0) + (dSecondi / 3600.0);
+            double dAngolo = Math.Abs(dGradi) + (Math.Abs(dPrimi) / 60.0) + (Math.Abs(dSecondi) / 3600.0);
+            return bNegativo ? -dAngolo : dAngolo;
         }
 
         /// <summary>
@@ -143,9 +147,8 @@ namespace Norrimex
             double dLatRad = Math.Atan((dZ + e_ * b * Math.Pow(Math.Sin(p), 3)) /
                 (d - e * a * Math.Pow(Math.Cos(p), 3)));
             dLat = dLatRad;
-            // Atan(dY/dX) only covers -90°..90°, so points with negative X get a longitude off by
-            // 180°. dX = 0 divides by zero.
-            double dLongRad = Math.Atan(dY / dX);
+            // Atan2(dY, dX) covers the full -180°..180° range, including points with negative X.
+            double dLongRad = Math.Atan2(dY, dX);
             dLong = dLongRad;
             double dNu = a / Math.Sqrt(1-e*Math.Pow(Math.Sin(dLat),2));  //Raggio di curvatura della sezione primo verticale            
             // The height comes from d/cos(lat) - N, which loses precision near the poles, where
@@ -193,7 +196,7 @@ namespace Norrimex
                 (d - e * a * Math.Pow(Math.Cos(p), 3)));
             //Latitudine
             dLat = dLatRad;
-            double dLongRad = Math.Atan(dY / dX);
+            double dLongRad = Math.Atan2(dY, dX);
             //Longitudine
             dLong = dLongRad;
         }
@@ -236,9 +239,13 @@ namespace Norrimex
             {
                 return false;
             }
-            double dGradi = System.Convert.ToDouble(csGradi);
-            double dPrimi = System.Convert.ToDouble(csPrimi);                       
-            dAng = System.Convert.ToDouble(csSecondi);
+            double dGradi, dPrimi, dSecondi;
+            if (!double.TryParse(csGradi, out dGradi) || !double.TryParse(csPrimi, out dPrimi) ||
+                !double.TryParse(csSecondi, out dSecondi))
+            {
+                return false;
+            }
+            dAng = dSecondi;
             // Example: 1°30'0" gives 1.5°, which is 1.5/180·π ≈ 0.02618 rad.
             dAng = (dAng / 3600.0) + dGradi + (dPrimi / 60.0);
             dAng = (dAng / 180.0) * Math.PI;
