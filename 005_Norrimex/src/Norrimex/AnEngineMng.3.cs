@@ -176,17 +176,17 @@ namespace Norrimex
                                 cCommonPolyPoints = new List<AnGlobalPoint>(AnUtility.GetInversPoints(cPolyPointsCmp));
 								cCommonPolyPoints.AddRange(cPolyPointsMain);
                             }
-							//Aggiungo in testa cPolyPointsMain
+							//Aggiungo in testa cPolyPointsCmp
 							else if (nPointIndex1 == 0 && nPointIndex2 == cPolyPointsCmp.Count - 1)
-							{
-								cCommonPolyPoints = new List<AnGlobalPoint>(cPolyPointsMain);
-								cCommonPolyPoints.AddRange(cPolyPointsCmp);
-							}
-							//Aggiungo in testa ... cPolyPointsCmp
-							else if (nPointIndex1 == cPolyPointsMain.Count - 1 && nPointIndex2 == 0)
 							{
 								cCommonPolyPoints = new List<AnGlobalPoint>(cPolyPointsCmp);
 								cCommonPolyPoints.AddRange(cPolyPointsMain);
+							}
+							//Aggiungo in coda cPolyPointsCmp
+							else if (nPointIndex1 == cPolyPointsMain.Count - 1 && nPointIndex2 == 0)
+							{
+								cCommonPolyPoints = new List<AnGlobalPoint>(cPolyPointsMain);
+								cCommonPolyPoints.AddRange(cPolyPointsCmp);
 							}
 							//Aggiungo in coda cPolyPointsCmp in ordine invertito
 							else if (nPointIndex1 == cPolyPointsMain.Count - 1 && nPointIndex2 == cPolyPointsCmp.Count - 1)
@@ -200,6 +200,7 @@ namespace Norrimex
 							if(cCommonPolyPoints != null)
 							{
 								cContorniList[i].PolyPoints = cCommonPolyPoints;
+								cPolyPointsMain = cCommonPolyPoints;
 								cContorniList[j].PolyPoints = new List<AnGlobalPoint>();
 							}
 						}
@@ -676,7 +677,8 @@ namespace Norrimex
 				if (cItem is AnPolygon)
 				{
 					AnPolygon cArea = cItem as AnPolygon;
-					if (cArea.Type == 8 || (cArea.Type == 9 && (cArea.ParticellaMadre == sCodaMap || cArea.ParticellaMadre == sCodaToBeRemoved)))
+					if ((cArea.Type == 8 && (cArea.ParticellaMadrePrp == sCodaMap || cArea.ParticellaMadrePrp == sCodaToBeRemoved)) ||
+						(cArea.Type == 9 && (cArea.ParticellaMadre == sCodaMap || cArea.ParticellaMadre == sCodaToBeRemoved)))
 					{
 						cArea.Particella = sParticellaToBeUsed;
 						cArea.ParticellaMadrePrp = sParticellaToBeUsed;
