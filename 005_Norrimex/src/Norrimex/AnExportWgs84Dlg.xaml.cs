@@ -97,8 +97,14 @@ namespace Norrimex
 
             string strSep = m_txtSep.Text;
             string strSostGradi = m_txtSostGradi.Text;
-            // Non-numeric text throws FormatException before any setting is modified.
-            int iFusoUTM = Convert.ToInt32(m_txtFusoUTM.Text);
+            // Non-numeric text keeps the dialog open with the zone box focused, before any setting is modified.
+            int iFusoUTM;
+            if (!int.TryParse(m_txtFusoUTM.Text, out iFusoUTM))
+            {
+                m_txtFusoUTM.Focus();
+                m_txtFusoUTM.SelectAll();
+                return;
+            }
             int iFusoGB = 0;
             if (m_rbGBEst.IsChecked.Value == true)
             {
