@@ -267,9 +267,9 @@ namespace Norrimex {
                             layerTableRecord.Color = GetColorFromIndex(nIndexColor);
                         }
 
-                        // The table is already open for write here, so this call keeps it writable
+                        // The table is upgraded only when it is not yet writable, so it is writable
                         // before Add.
-                        layerTable.UpgradeOpen();
+                        if (!layerTable.IsWriteEnabled) layerTable.UpgradeOpen();
                         layerTable.Add(layerTableRecord);
                         // The ObjectId is assigned by Add, so it can be read before
                         // AddNewlyCreatedDBObject.
@@ -529,7 +529,7 @@ namespace Norrimex {
         /// Obtain color instance  from color index
         /// </summary>
         Color GetColorFromIndex(Int16 nColorIndex) {
-            return Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByLayer, nColorIndex);
+            return Color.FromColorIndex(Autodesk.AutoCAD.Colors.ColorMethod.ByAci, nColorIndex);
         }//eof method
 
         //**********************************
