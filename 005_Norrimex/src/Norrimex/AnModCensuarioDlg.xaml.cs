@@ -277,7 +277,7 @@ namespace Norrimex
             AnModCensRow cRowPrec = m_dgMappaleLines.SelectedItems[0] as AnModCensRow;
             // The selected row counts as the previous row, so its operation decides which
             // operations the new row may use.
-            GetNewRow(cRowPrec, nRow, out AnModCensRow cRow, out List<AnData> cOperazList);
+            GetNewRow(cRowPrec, nRow + 1, out AnModCensRow cRow, out List<AnData> cOperazList);
             AnModCensuarioRowDlg cNewRowDlg = new AnModCensuarioRowDlg(0, cOperazList, m_cAreeEstrattoList, ref cRow);
             if (!Program.ShowDialog(cNewRowDlg)) return;
             // The row is inserted after the selected row only when the row dialog is confirmed.
@@ -300,7 +300,7 @@ namespace Norrimex
                 return;
             }
             AnModCensRow cRowPrec = m_dgFrazionamentoLines.SelectedItems[0] as AnModCensRow;
-            GetNewRow(cRowPrec, nRow, out AnModCensRow cRow, out List<AnData> cOperazList);
+            GetNewRow(cRowPrec, nRow + 1, out AnModCensRow cRow, out List<AnData> cOperazList);
             AnModCensuarioRowDlg cNewRowDlg = new AnModCensuarioRowDlg(0, cOperazList, m_cAreeEstrattoList, ref cRow);
             if (!Program.ShowDialog(cNewRowDlg)) return;
             m_cFrazionamentoRows.Insert(nRow + 1, cRow);
@@ -321,7 +321,7 @@ namespace Norrimex
                 return;
             }
             AnModCensRow cRowPrec = m_dgSchAusilarioLines.SelectedItems[0] as AnModCensRow;
-            GetNewRow(cRowPrec, nRow, out AnModCensRow cRow, out List<AnData> cOperazList);
+            GetNewRow(cRowPrec, nRow + 1, out AnModCensRow cRow, out List<AnData> cOperazList);
             AnModCensuarioRowDlg cNewRowDlg = new AnModCensuarioRowDlg(0, cOperazList, m_cAreeEstrattoList, ref cRow);
             if (!Program.ShowDialog(cNewRowDlg)) return;
             m_cAusiliarioRows.Insert(nRow + 1, cRow);
@@ -572,11 +572,11 @@ namespace Norrimex
 
             if (!Program.EngineMng.GetTipoAttoAgg(out AnData cTipoAtto, out bool bIsSelected, out Hashtable cHTLottoMap, out List<AnData> cListSchemas) || !bIsSelected)
             {
-                if (bIsSelected)
+                if (!bIsSelected)
                 {
                     Program.MessageBox("Attenzione nessun Tipo Atto di Aggiornamento selezionato.", false);
-                    return;
                 }
+                return;
             }
             // The schema order is replaced by the order that comes with the selected update type.
             m_cSchemasList = cListSchemas;
@@ -585,8 +585,11 @@ namespace Norrimex
             // FillGriglie then rebinds the grids to them. When generation fails, the method
             // returns without rebinding.
             if (!Program.EngineMng.GenerateModelloCensuario(cTipoAtto, m_cAreeEstrattoList, m_cAreePropList, cListSchemas,
-                cHTLottoMap, out m_cFrazionamentoRows, out m_cMappaleRows, out m_cAusiliarioRows))
+                cHTLottoMap, out ObservableCollection<AnModCensRow> cFrazRows, out ObservableCollection<AnModCensRow> cMappRows, out ObservableCollection<AnModCensRow> cAusRows))
                 return;
+            m_cFrazionamentoRows = cFrazRows;
+            m_cMappaleRows = cMappRows;
+            m_cAusiliarioRows = cAusRows;
             FillGriglie();
         }
 
@@ -596,6 +599,8 @@ namespace Norrimex
             if (m_dgSchemaOrder.SelectedItems.Count == 0) return;
             AnData cData = (AnData)m_dgSchemaOrder.SelectedItems[0];
             m_cSchemasList.Remove(cData);
+            m_dgSchemaOrder.ItemsSource = m_cSchemasList;
+            m_dgSchemaOrder.Items.Refresh();
         }
 
         private void m_btnCalcolatrice_Click(object sender, RoutedEventArgs e)
