@@ -105,12 +105,15 @@ namespace Norrimex
                 // returned from an exception tells it to abort the copy.
                 if (dfComplete == 1.0)
                 {
-                    m_cProg.Stop();
+                    Dispatcher.Invoke(new Action(() => m_cProg.Stop()));
                     return 1;
                 }
-                m_cProg.MeterProgress();
-                Program.PromptMng.EditorWriteMessage(((int)(dfComplete*100)).ToString() + "%");
-                DoEvents();
+                Dispatcher.Invoke(new Action(() =>
+                {
+                    m_cProg.MeterProgress();
+                    Program.PromptMng.EditorWriteMessage(((int)(dfComplete*100)).ToString() + "%");
+                    DoEvents();
+                }));
                 return 1;
             }
             catch (Exception)
@@ -140,22 +143,24 @@ namespace Norrimex
             System.IO.File.Copy(ImageFile, csFileCopyPath, true);
 
             GDALProgressFunc prFunc = new GDALProgressFunc(OnGDALProgressFunc);
-            m_cProg.Start("Conversion in progress");
-            m_cProg.SetLimit(100);            
+            Dispatcher.Invoke(new Action(() => { m_cProg.Start("Conversion in progress"); m_cProg.SetLimit(100); }));
             int nRes=AnGdalNet.AnGdalNet.CreateCopy(csFileCopyPath, ImageFile, 1, prFunc);
             DoEvents();
 
             // The dialog closes only when CreateCopy returns 0. On any other result it stays open.
             if (nRes==0)
             {
-                DialogResult = true;
-                Close();
+                Dispatcher.Invoke(new Action(() =>
+                {
+                    DialogResult = true;
+                    Close();
+                }));
             }
         }
 
         /// <summary>
         /// The conversion runs on a worker thread once the window has loaded. DialogResult and
-        /// Close are then called from that thread, not from the UI thread.
+        /// Close are then called through the dispatcher on the UI thread.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -163,6 +168,15 @@ namespace Norrimex
             _backGroundWorker.DoWork += (obj, evt) =>
             {
                 ProcessOrthoPhoto();
+            };
+            _backGroundWorker.RunWorkerCompleted += (obj, evt) =>
+            {
+                if (evt.Error != null)
+                {
+                    MessageBox.Show(evt.Error.Message);
+                    DialogResult = false;
+                    Close();
+                }
             };
             _backGroundWorker.RunWorkerAsync();
         }
