@@ -48,9 +48,14 @@ namespace Norrimex
             m_linkPregeo10.Background = Brushes.SlateGray;
             m_pnlPregeo10.Visibility = Visibility.Visible;
 
-            // Selects FR as the default deed type. This overwrites m_cTipologiaSel before
-            // Window_Loaded reads it, so InitLinks always starts from the FR entry.
+            // Selects FR as the default deed type, then replaces it with the type passed in, if
+            // any, so InitLinks starts from the caller's current selection.
             m_linkTipoFR_MouseDown(m_linkTipoP10FR, null);
+            if (cTipologia != null)
+            {
+                m_cTipologiaSel = cTipologia;
+                m_lblTitle.Text = cTipologia.Name;
+            }
         }
 
         #region EVENTI
