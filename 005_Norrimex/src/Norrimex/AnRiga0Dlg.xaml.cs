@@ -170,11 +170,13 @@ namespace Norrimex
         }
 
         /// <summary>
-        /// Linear scan comparing codes as strings. Throws if no municipality list has been loaded
-        /// yet.
+        /// Linear scan comparing codes as strings. Returns false if no municipality list has been
+        /// loaded yet.
         /// </summary>
         private bool IsComuneLoad(string csCodeComune)
         {
+            if (m_cComuni == null)
+                return false;
             foreach (AnData data in m_cComuni)
             {
                 if (data.Value.ToString() == csCodeComune)
