@@ -342,6 +342,7 @@ namespace Norrimex
                     // drops it from the grid's selection, so the next selected item moves into
                     // slot 0. The loop runs the count taken before any removal.
                     AnGlobalPoint pRow = m_dgPointsDisl.SelectedItems[0] as AnGlobalPoint;
+                    if (pRow == null) continue;
                     m_cStation.PointsList.Remove(pRow);
                     // Each point is written with its ToString form, one per line. PasteRows reads
                     // back only lines that have exactly six '|' fields.
@@ -380,7 +381,7 @@ namespace Norrimex
                 {
                     // Rows are copied in selection order, not list order.
                     AnGlobalPoint pRow = m_dgPointsDisl.SelectedItems[i] as AnGlobalPoint;
-                    cs += pRow.ToString() + "\n";
+                    if (pRow != null) cs += pRow.ToString() + "\n";
                 }
             }
             else
@@ -390,7 +391,7 @@ namespace Norrimex
                 for (int i = 0; i < nCount; ++i)
                 {
                     AnGlobalPoint pRow = m_dgPointsIncl.SelectedItems[i] as AnGlobalPoint;
-                    cs += pRow.ToString() + "\n";
+                    if (pRow != null) cs += pRow.ToString() + "\n";
                 }
             }
             DataObject pData = new DataObject();
