@@ -62,14 +62,15 @@ namespace Norrimex
                 }
                 return TAFErrorCode.PF_TAF_NOTEXIST;
             }
+            cNewPf = new AnGlobalPF();
             StreamReader readStream = File.OpenText(csPathTAF);
             string csLineReaded = null;
             while ((csLineReaded = readStream.ReadLine()) != null) {
                 // Shorter lines cannot hold every fixed-width field that Fill reads, up to column
                 // 250, so they are skipped.
                 if (csLineReaded.Length >= 250) {
-                    // The same object is refilled for each line. When the point was already in the
-                    // list, this overwrites that entry's fields even if no matching line is found.
+                    // The same object is refilled for each line. It is separate from any entry
+                    // already in the list, so that entry is untouched unless a matching line is found.
                     cNewPf.Fill(csLineReaded);
                     if (cNewPf.Nome.ToUpper() == csPFName) {
                         readStream.Close();
@@ -78,9 +79,9 @@ namespace Norrimex
                             return TAFErrorCode.PF_OK;
                         }
                         else {
-                            // The reloaded data replaces the existing entry at the same position,
-                            // so list order is kept.
-                            cPointsList[nPosition] = cNewPf;
+                            // The existing entry is refilled in place, so list order and its
+                            // selection are kept.
+                            cPointsList[nPosition].Fill(csLineReaded);
                             return TAFErrorCode.PF_ALREADYEXIST;
                         }
                     }
@@ -107,8 +108,9 @@ namespace Norrimex
             string[] csSplitChar = csPFName.Split(new char[] { '/' });
             if (csSplitChar.Length < 3) return false;
             csNomePF = csSplitChar[0];
-            // The second part needs at least three characters or Substring throws. Leading zeros
+            // A second part shorter than three characters makes the code not correct. Leading zeros
             // are removed, so "005" becomes "5" and "012" becomes "12".
+            if (csSplitChar[1].Length < 3) return false;
             csFoglio = csSplitChar[1].Substring(0, 3);
             if (csFoglio[0].ToString() + csFoglio[1].ToString() == "00")
                 csFoglio = csFoglio.Substring(2, 1);
