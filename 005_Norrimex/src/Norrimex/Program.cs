@@ -302,7 +302,7 @@ namespace Norrimex
             m_cTipoAggiornamenti.Add(new AnData("Mappale per Ampliamento (MA)", "MA", "P9"));
             m_cTipoAggiornamenti.Add(new AnData("Tipo Frazionamento + Mappale (FM)", "FM", "P9"));
             m_cTipoAggiornamenti.Add(new AnData("Tipo Mappale con Stralcio di Corte (SC)", "SC", "P9"));
-            m_cTipoAggiornamenti.Add(new AnData("Conformità di Mappa (MC)", "MC", "P9"));
+            m_cTipoAggiornamenti.Add(new AnData("Conformità di Mappa (CM)", "CM", "P9"));
             m_cTipoAggiornamenti.Add(new AnData("Particellare (PA)", "PA", "P9"));
             m_cTipoAggiornamenti.Add(new AnData("Tipo a Rettifica (TR)", "TR", "P9"));
         }
