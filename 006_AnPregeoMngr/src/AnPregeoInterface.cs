@@ -513,6 +513,10 @@ namespace AnPregeoMngr
             catch (Exception exc)
             {
                 MessageBox.Show(exc.Message);
+                if (m_cSqlite != null && m_cSqlite.State != ConnectionState.Closed)
+                {
+                    m_cSqlite.Close();
+                }
             }
             return AnPregeoStatus.Fail;
         }
