@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -382,11 +383,10 @@ namespace DalneRex
         {
             double dArea = this.Area;
 
-            // The area is formatted with the current culture's "N0" pattern, which rounds to a
-            // whole number and adds group separators; only commas are stripped, so 1234.6 becomes
-            // "1235" where the separator is a comma, but a culture using dots or spaces leaves
-            // them in the stored text.
-            string csParticella = dArea.ToString("N0");
+            // The area is formatted with the invariant culture's "N0" pattern, which rounds to a
+            // whole number and adds comma group separators; the commas are then stripped, so
+            // 1234.6 becomes "1235" whatever the current culture.
+            string csParticella = dArea.ToString("N0", CultureInfo.InvariantCulture);
             csParticella = csParticella.Replace(",", "");
             this.ParticellaArea = csParticella;
 
