@@ -62,12 +62,10 @@ namespace DalneRex
             int nCount = GetPointsCount();
             for (int i=0; i<nCount; i++)
             {
-                // Points are read through AnSurvey's shared collection, not through
-                // StationCelGetPointAt, so this relies on that collection holding this station's
-                // points in the same count and order.
-                UIntPtr hPoint = AnSurvey.collectionGetAtIndex(i, out nType);
-                // The type code returned with each handle is ignored; every entry is wrapped as a
-                // point.
+                // Points are read through StationCelGetPointAt, so each handle belongs to this
+                // station.
+                UIntPtr hPoint = StationCelGetPointAt(m_hHandle, i);
+                // Every entry is wrapped as a point.
                 AnPointCel cP = new AnPointCel(hPoint);
                 cList.Add(cP);
             }

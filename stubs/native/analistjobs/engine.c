@@ -307,8 +307,8 @@ EX int anStationCelGetName(H h, ch *b) { Obj *o = O(h); wput(b, S(o, 0), 256); r
 EX void anStationCelSetName(H h, const ch *n) { Obj *o = O(h); if (o != &nul) wset(&o->s[0], n); }
 EX int anStationCelGetComm(H h, ch *b) { Obj *o = O(h); wput(b, S(o, 1), 256); return wlen(S(o, 1)); }
 EX void anStationCelSetComm(H h, const ch *c) { Obj *o = O(h); if (o != &nul) wset(&o->s[1], c); }
-/* the count also loads the station's points into the collection cursor (AnStationCel.GetItems reads it) */
-EX int anStationCelGetPointsCount(H h) { Obj *o = O(h); cur.n = 0; for (int j = 0; j < o->k.n; j++) il_add(&cur, o->k.a[j]); return o->k.n; }
+EX int anStationCelGetPointsCount(H h) { return O(h)->k.n; }
+EX H anStationCelGetPointAt(H h, int i) { return at(h, i); }
 EX H anStationCelAddPoint(H h, const ch *n, const ch *c, double ao, double av, double di, double hp, int fix, double q) {
     if (O(h)->type != T_CEL) return 0; int p = child(h, T_PCEL); Obj *o = tab[p];
     wset(&o->s[0], n); wset(&o->s[1], c); o->d[0] = ao; o->d[1] = av; o->d[2] = di; o->d[3] = hp; o->n[0] = fix; o->d[4] = q; return p; }
