@@ -12,13 +12,16 @@ namespace GeoCalc
 
         /// <summary>
         /// Accepts forms like 45°30'15" or "45 30 15". When there is no degree sign, the first two
-        /// spaces become ° and '. Only N and E are stripped, so S and W letters are left in the
-        /// text. Returns 0 when there is no degree sign.
+        /// spaces become ° and '. N, E, S and W are stripped; S, W or a minus sign makes the
+        /// result negative. Returns 0 when there is no degree sign.
         /// </summary>
         public static double DmsToDeg(string csAngle)
         {
+            bool bNegativo = csAngle.Contains("-") || csAngle.Contains("S") || csAngle.Contains("W");
             csAngle = csAngle.Replace("N", "");
             csAngle = csAngle.Replace("E", "");
+            csAngle = csAngle.Replace("S", "");
+            csAngle = csAngle.Replace("W", "");
             csAngle = csAngle.TrimStart();
             csAngle = csAngle.TrimEnd();
             int nSpaceIndex = -1;
@@ -51,15 +54,19 @@ namespace GeoCalc
             {
                 sPrimi = sPr[0];
             }
-            // Throws IndexOutOfRange when there is no minute mark after the degrees.
-            string sSecondi = sPr[1].Replace("\"", "");
+            // Seconds are empty when there is no minute mark after the degrees.
+            string sSecondi = sPr.Length > 1 ? sPr[1].Replace("\"", "") : string.Empty;
 
             double dGr = GcCommon.ConvertToDouble(sGradi);
             double dPr = GcCommon.ConvertToDouble(sPrimi);
             double dSec = GcCommon.ConvertToDouble(sSecondi);
 
             // 45°30'15" gives 45 + 30/60 + 15/3600 = 45.504167.
-            double dAngolo = dGr + dPr / 60 + dSec / 3600;
+            double dAngolo = Math.Abs(dGr) + Math.Abs(dPr) / 60 + Math.Abs(dSec) / 3600;
+            if (bNegativo)
+            {
+                dAngolo = -dAngolo;
+            }
             return dAngolo;
 
         }
@@ -154,7 +161,7 @@ namespace GeoCalc
 
         /// <summary>
         /// Closed-form ECEF to geodetic conversion on the WGS84 ellipsoid; it returns radians and
-        /// metres. Atan(dY/dX) only covers -90° to 90° in longitude and fails for dX = 0; p = 0 on
+        /// metres. Longitude comes from Atan2(dY, dX) over the full circle; p = 0 on
         /// the polar axis divides by zero.
         /// </summary>
         public static void ConvertCartesianeToWGS84(double dX, double dY, double dZ, out double dLong, out double dLat, out double dAlt)
@@ -168,7 +175,7 @@ namespace GeoCalc
             double theta = Math.Atan((dZ * a) / (p * b));
             double lat = Math.Atan((dZ + E2 * b * Math.Pow(Math.Sin(theta), 3)) / (p - e * a * Math.Pow(Math.Cos(theta), 3)));
             dLat = lat;
-            double lon = Math.Atan(dY / dX);
+            double lon = Math.Atan2(dY, dX);
             dLong = lon;
 
             // N uses the latitude just computed, so the height follows from the same single
@@ -213,7 +220,7 @@ namespace GeoCalc
             double theta = Math.Atan((dZ * a) / (p * b));
             double lat = Math.Atan((dZ + E2 * b * Math.Pow(Math.Sin(theta), 3)) / (p - e * a * Math.Pow(Math.Cos(theta), 3)));
             dLat = lat;
-            double lon = Math.Atan(dY / dX);
+            double lon = Math.Atan2(dY, dX);
             dLong = lon;
         }
 
@@ -255,10 +262,9 @@ namespace GeoCalc
                 return false;
             }
 
-            double dGr = Convert.ToDouble(sGradi);
-            double dPr = Convert.ToDouble(sPrimi);
-
-            dAng = Convert.ToDouble(sSecondi);
+            double dGr, dPr;
+            if (!double.TryParse(sGradi, out dGr) || !double.TryParse(sPrimi, out dPr) || !double.TryParse(sSecondi, out dAng))
+                return false;
             double dAngolo = dGr + dPr / 60 + dAng / 3600;
 
             // 45°30'0" gives 45.5 / 180 * PI = 0.794125 rad.
