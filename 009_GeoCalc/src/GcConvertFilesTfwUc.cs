@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -143,13 +144,13 @@ namespace GeoCalc
                     using (StreamWriter sw = new StreamWriter(sFileNameOutput))
                     {
                         // The first four lines are written back unchanged in value, but are
-                        // formatted with the current culture.
-                        sw.WriteLine(dA.ToString());
-                        sw.WriteLine(dB.ToString());
-                        sw.WriteLine(dC.ToString());
-                        sw.WriteLine(dD.ToString());
-                        sw.WriteLine(dLat.ToString());
-                        sw.WriteLine(dLong.ToString());
+                        // formatted with the invariant culture.
+                        sw.WriteLine(dA.ToString(CultureInfo.InvariantCulture));
+                        sw.WriteLine(dB.ToString(CultureInfo.InvariantCulture));
+                        sw.WriteLine(dC.ToString(CultureInfo.InvariantCulture));
+                        sw.WriteLine(dD.ToString(CultureInfo.InvariantCulture));
+                        sw.WriteLine(dLat.ToString(CultureInfo.InvariantCulture));
+                        sw.WriteLine(dLong.ToString(CultureInfo.InvariantCulture));
                     }
                 }
             }
