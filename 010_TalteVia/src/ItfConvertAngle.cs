@@ -15,21 +15,21 @@ namespace TalteVia
         public static double DmsToDeg(string csAngle)
         {
             // Expects degrees, minutes and seconds marked with °, ' and ". For example, 41°30'36"
-            // gives 41 + 30/60 + 36/3600 = 41.51. If the ° or ' marker is missing, index [1] does
-            // not exist and IndexOutOfRangeException is thrown.
+            // gives 41 + 30/60 + 36/3600 = 41.51. A missing ° or ' marker leaves the later parts
+            // empty.
             string[] csGradi = csAngle.Split('°');
             string dBufferG = string.Empty;
             if(csGradi.Length != 0)
             {
                 dBufferG = csGradi[0];
             }
-            string[] csPrimi = csGradi[1].Split('\'');
+            string[] csPrimi = csGradi.Length > 1 ? csGradi[1].Split('\'') : new string[0];
             string dBufferP = string.Empty;
             if (csPrimi.Length != 0)
             {
                 dBufferP = csPrimi[0];
             }
-            string[] csSecondi = csPrimi[1].Split('"');
+            string[] csSecondi = csPrimi.Length > 1 ? csPrimi[1].Split('"') : new string[0];
             string dBufferS = string.Empty;
             if (csSecondi.Length != 0)
             {
@@ -55,7 +55,17 @@ namespace TalteVia
             int n1 = (int)((double)dNumber);
             double n2 = (((double)dNumber) - n1) * 60;
             int n3 = (int)n2;
-            double n4 = (n2 - n3) * 60;
+            double n4 = Math.Round((n2 - n3) * 60, 2, MidpointRounding.AwayFromZero);
+            if (Math.Abs(n4) >= 60)
+            {
+                n3 += Math.Sign(n4);
+                n4 = 0;
+            }
+            if (Math.Abs(n3) >= 60)
+            {
+                n1 += Math.Sign(n3);
+                n3 = 0;
+            }
             // "N0" and "N2" follow the current culture for group and decimal separators. Seconds
             // are rounded to two decimals.
             return n1.ToString("N0") + "°" + n3.ToString("N0") + "'" + n4.ToString("N2") + "\"";
@@ -157,8 +167,8 @@ namespace TalteVia
             double dTeta = Math.Atan((dZ * dSemAss) / (dP * dSemAssSec));
             double dLat1 = Math.Atan((dZ + (dEsserzInf * dSemAssSec * Math.Pow(Math.Sin(dTeta), 3))) / (dP - (dEsserzSup * dSemAss * (Math.Pow(Math.Cos(dTeta), 3)))));
             dLat = dLat1;
-            // Longitude comes from Atan, so its range is −π/2..π/2 radians.
-            double dLon1 = Math.Atan(dY / dX);
+            // Longitude comes from Atan2, so its range is −π..π radians.
+            double dLon1 = Math.Atan2(dY, dX);
             dLong = dLon1;
             // N is the prime-vertical radius at the computed latitude. Height is P/cos(lat) − N.
             double dVariato = dSemAss / Math.Sqrt(1 - (dEsserzSup * Math.Pow(Math.Sin(dLat), 2)));
