@@ -92,7 +92,7 @@ namespace TalteVia
             }
             finally
             { 
-                cSrCom.Close();
+                if (cSrCom != null) cSrCom.Close();
             }
             return true;
         }
@@ -130,7 +130,7 @@ namespace TalteVia
             }
             finally
             {
-                cSrCom.Close();
+                if (cSrCom != null) cSrCom.Close();
             }
             return "";
             
@@ -170,7 +170,7 @@ namespace TalteVia
             }
             finally
             {
-                cSrCom.Close();
+                if (cSrCom != null) cSrCom.Close();
             }
             // By this point the user has already been told, both here and on a read error, and the
             // caller gets only false.
@@ -217,7 +217,7 @@ namespace TalteVia
             }
             finally
             {
-                cSrProv.Close();
+                if (cSrProv != null) cSrProv.Close();
             }
             // Reached when no province line matches the abbreviation. The method returns true with
             // cProvincia still null.
