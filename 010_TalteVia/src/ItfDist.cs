@@ -212,9 +212,9 @@ namespace TalteVia
                     int nPrefixFoglio = Convert.ToInt32(SetPrefixFoglio(sPrefix));
                     Foglio1 = Convert.ToInt32(sNumFoglio) + (nPrefixFoglio * 100);
 
-                    // The point number is always taken from the two characters after "PF", so a
-                    // three-digit number such as "PF123" reads back as 12.
-                    string sNumFidu = tmp[0][2].ToString() + tmp[0][3];
+                    // The point number is taken from all characters after "PF", so a
+                    // three-digit number such as "PF123" reads back as 123.
+                    string sNumFidu = tmp[0].Substring(2);
                     Fiduciale1 = Convert.ToInt32(sNumFidu);
                 }
             }
@@ -308,7 +308,7 @@ namespace TalteVia
                     int nPrefixFoglio = Convert.ToInt32(SetPrefixFoglio(sPrefix));
                     Foglio2 = Convert.ToInt32(sNumFoglio) + (nPrefixFoglio * 100);
 
-                    string sNumFidu = tmp[0][2].ToString() + tmp[0][3];
+                    string sNumFidu = tmp[0].Substring(2);
                     Fiduciale2 = Convert.ToInt32(sNumFidu);
                 }
             }
