@@ -116,12 +116,13 @@ namespace TalteVia
                     {
                         File.Delete(csFilePath);
                     }
-                    // The write stream is closed by ReadWriteStream only on success. If the copy
-                    // is cancelled or throws, the file handle stays open.
-                    FileStream writeStream = new FileStream(csFilePath, FileMode.Create, FileAccess.Write); ;
-
-                    // Read stream and write data
-                    return ReadWriteStream(readStream, writeStream, nTotalBytes, bProgress);
+                    // The write stream is closed by ReadWriteStream on success, and by the using
+                    // block if the copy is cancelled or throws.
+                    using (FileStream writeStream = new FileStream(csFilePath, FileMode.Create, FileAccess.Write))
+                    {
+                        // Read stream and write data
+                        return ReadWriteStream(readStream, writeStream, nTotalBytes, bProgress);
+                    }
                 }
 
                 // Return default
@@ -178,23 +179,24 @@ namespace TalteVia
                     File.Delete(csFileDest);
                 }
                 StreamReader reader = new StreamReader(readStream);
-                StreamWriter writer = new StreamWriter(csFileDest, false);
-
-                // Actual Download
-                string csLine;
-                // The last ReadLine returns null, and WriteLine(null) still adds one empty line at
-                // the end of the file.
-                do
+                using (StreamWriter writer = new StreamWriter(csFileDest, false))
                 {
-                    csLine = reader.ReadLine();
-                    writer.WriteLine(csLine);
-                } while (csLine != null);
+                    // Actual Download
+                    string csLine;
+                    // The last ReadLine returns null, and WriteLine(null) still adds one empty line at
+                    // the end of the file.
+                    do
+                    {
+                        csLine = reader.ReadLine();
+                        writer.WriteLine(csLine);
+                    } while (csLine != null);
 
-                // Clean up
-                readStream.Close();
-                writer.Flush();
-                writer.Close();
-                return true;
+                    // Clean up
+                    readStream.Close();
+                    writer.Flush();
+                    writer.Close();
+                    return true;
+                }
             }
             catch (Exception ex)
             {
