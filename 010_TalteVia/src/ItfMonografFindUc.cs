@@ -12,6 +12,7 @@ namespace TalteVia
         #region Variabili
         private ItfMainFrm m_cMainFrm;
         List<ItfTAF>       m_cTAFList = new List<ItfTAF>();
+        ItfProvince        m_cTAFProv;          // province whose TAF m_cTAFList holds
         List<ItfTAF>       m_cTAFSelectedList = new List<ItfTAF>();
         ItfTAFManagement   m_cTafMng = new ItfTAFManagement();
         ItfDbManagement    m_cItfMng = new ItfDbManagement();
@@ -54,6 +55,7 @@ namespace TalteVia
                 {
                     if (cProv.Name == Properties.Settings.Default.g_csProvincia)
                     {
+                        m_cTAFProv = cProv;
                         m_cmbProvince.SelectedItem = cProv;
                         break;
                     }
@@ -65,6 +67,11 @@ namespace TalteVia
         private void m_cmbProvince_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadControls();
+            // A change made without the drop-down open (keyboard or mouse wheel) raises no
+            // DropDownClosed, so the TAF list is loaded here in that case; a pick from the list
+            // has loaded it already in DropDownClosed, which can come first.
+            if (!m_cmbProvince.DroppedDown && m_cmbProvince.SelectedItem != m_cTAFProv)
+                LoadTAF();
         }
         #endregion
 
@@ -185,6 +192,7 @@ namespace TalteVia
                 return false;
 
             ItfProvince cProv = m_cmbProvince.SelectedItem as ItfProvince;
+            m_cTAFProv = cProv;
             string csSiglaProvincia = cProv.Sigla;
             string csNomeProvicia = cProv.Name;
             // Apostrophes are removed from the province name before it is passed to LoadTAF. The
@@ -282,9 +290,10 @@ namespace TalteVia
                     if (cProv.Name == Properties.Settings.Default.g_csProvincia)
                     {
                         // Setting SelectedItem already runs LoadControls through
-                        // SelectedIndexChanged. LoadTAF is called explicitly because it normally
-                        // runs only on DropDownClosed, and it is the only call here that fills
-                        // m_cTAFList.
+                        // SelectedIndexChanged. LoadTAF is called explicitly so that m_cTAFList is
+                        // filled even when the saved province was already selected and no change
+                        // event is raised.
+                        m_cTAFProv = cProv;
                         m_cmbProvince.SelectedItem = cProv;
                         LoadControls();
                         LoadTAF();
