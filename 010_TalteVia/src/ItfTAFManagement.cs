@@ -794,15 +794,13 @@ namespace TalteVia
                                         {
                                             if (cDist.Code2 + cDist.CodSez2 == cTaf2.Code)
                                             {
-                                                // Sheet and attachment are tested against a mix of
-                                                // cTaf and cTaf2, so the "Tutti" and
-                                                // empty-attachment checks come from the first
-                                                // endpoint's entry.
-                                                if ((cTaf.Foglio == "Tutti") || (cDist.Foglio2.ToString() == cTaf2.Foglio))
+                                                // Sheet and attachment are tested against cTaf2,
+                                                // the second endpoint's entry.
+                                                if ((cTaf2.Foglio == "Tutti") || (cDist.Foglio2.ToString() == cTaf2.Foglio))
                                                 {
                                                     if (cDist.PF2.Contains(cTaf2.NamePF))
                                                     {
-                                                        if (String.IsNullOrEmpty(cTaf.Allegato) || (cDist.Allegato2 == cTaf2.Allegato))
+                                                        if (String.IsNullOrEmpty(cTaf2.Allegato) || (cDist.Allegato2 == cTaf2.Allegato))
                                                         {
                                                             bOk = true;
                                                             cDistOut.Add(cDist);
@@ -894,9 +892,10 @@ namespace TalteVia
             {
                 sText = sr.ReadToEnd();
                 int nStart = sText.IndexOf("<ul><li><a href=");
+                if (nStart < 0)
+                    return false;
                 // Copies everything from the first "<ul><li><a href=" to the end of the page. If
-                // that marker is missing, nStart is -1 and indexing at -1 throws. That exception
-                // is not caught here.
+                // that marker is missing, no list is read and false is returned.
                 for (int x = sText.Length - 1, i = nStart; i <= x; ++i)
                 {
                     sToFind = sToFind + sText[i];
