@@ -60,18 +60,18 @@ namespace TalteVia
 		{
 			InitializeComponent();
 
-			// Returning here also skips the panel settings below.
+			m_pnlLeft.Enabled = bViewPanelLeft;
+			m_lbltitle.Visible = bViewPanelLeft;
+			m_lblDescription.Visible = bViewPanelLeft;
+			m_cBtnAssignCoords.Visible = bViewPanelLeft;
+
+			// Returning here leaves the coordinate fields unset.
 			if (csLat == "0" || csLong == "0")
 			{ return; }
 
 			m_csLat = csLat;
 			m_csLong = csLong;
 			m_csName = csName;
-
-			m_pnlLeft.Enabled = bViewPanelLeft;
-			m_lbltitle.Visible = bViewPanelLeft;
-			m_lblDescription.Visible = bViewPanelLeft;
-			m_cBtnAssignCoords.Visible = bViewPanelLeft;
 		}
 
 		//********************************
@@ -396,6 +396,8 @@ namespace TalteVia
 			{
 				// Runs in LAT_LONG mode and needs m_csLat and m_csLong to hold numbers in the
 				// current culture.
+				if (m_csLat == "" || m_csLong == "")
+				{ return; }
 				double dLatitude = Convert.ToDouble(m_csLat);
 				double dLong = Convert.ToDouble(m_csLong);
 				FindLocation(dLatitude, dLong, m_csName);
