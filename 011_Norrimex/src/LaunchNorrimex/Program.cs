@@ -20,8 +20,16 @@ namespace LaunchNorrimex
             // empty, so the chooser always opens.
             if ((arguments.Length == 0) && (!Properties.Settings.Default.ViewIntro) && File.Exists(Properties.Settings.Default.AcadPath))
             {
-                StartAutocad(Properties.Settings.Default.AcadPath);
-                return 0;
+                try
+                {
+                    StartAutocad(Properties.Settings.Default.AcadPath);
+                    return 0;
+                }
+                catch
+                {
+                    // AutoCAD could not be started: the chooser below opens, where the start can
+                    // be tried again and its error is shown.
+                }
             }
 
             bool bIsInfo = false;
