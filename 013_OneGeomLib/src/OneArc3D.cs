@@ -19,9 +19,11 @@ namespace OneGeomLib
 
         /// <summary>
         /// Start and end angles are in radians; Sample treats the arc as running counter-clockwise
-        /// from StartAng to Ang.
+        /// from StartAng to Ang, or clockwise once the arc has been reflected.
         /// </summary>
         private double m_dStartAng = 0.0;
+
+        private bool m_bClockwise = false;
 
         private int m_nMode = 1;
 
@@ -99,6 +101,7 @@ namespace OneGeomLib
             dAngSwap = m_dStartAng;
             m_dStartAng = m_dAng;
             m_dAng = dAngSwap;
+            m_bClockwise = !m_bClockwise;
         }
 
         #endregion
@@ -134,11 +137,11 @@ namespace OneGeomLib
 
             #region 临时变量
 
-            double degree = m_dAng - m_dStartAng;
+            double degree = m_bClockwise ? m_dStartAng - m_dAng : m_dAng - m_dStartAng;
             // A negative span gets wrapped by adding 2*pi. For example, a start of 3*pi/2 and an
             // end of pi/2 gives -pi, which becomes pi.
             if (degree < 0) { degree = 2 * Math.PI + degree; } if (degree > 2 * Math.PI) { degree = degree - 2 * Math.PI; }
-            double step = degree / (nSample);
+            double step = (m_bClockwise ? -degree : degree) / (nSample);
             List<OnePoint3D> points = new List<OnePoint3D>();
             #endregion
 
