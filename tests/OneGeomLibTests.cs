@@ -21,10 +21,10 @@ namespace Tests
             var b = new OnePoint3D(4, 5, 12);
             Assert.Equal(13.0, a.Distance(b), 9);
             Assert.Equal(5.0, a.Distance2D(b), 9);
-            // measured from the argument toward this point, mapped into [0, 2pi)
-            Assert.Equal(Math.PI / 2, new OnePoint3D(0, 1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
-            Assert.Equal(7 * Math.PI / 4, new OnePoint3D(1, -1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
-            Assert.Equal(5 * Math.PI / 4, new OnePoint3D(-1, -1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
+            // measured from this point toward the argument, mapped into [0, 2pi)
+            Assert.Equal(3 * Math.PI / 2, new OnePoint3D(0, 1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
+            Assert.Equal(3 * Math.PI / 4, new OnePoint3D(1, -1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
+            Assert.Equal(Math.PI / 4, new OnePoint3D(-1, -1, 0).AngleTo(new OnePoint3D(0, 0, 0)), 9);
         }
 
         [Fact]

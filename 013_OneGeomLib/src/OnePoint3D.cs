@@ -76,9 +76,9 @@ namespace OneGeomLib
             double x1 = x, y1 = y;
             double x2 = cC.x, y2 = cC.y;
             double angle = 0;
-            // The difference is this point minus cC, so the angle is measured from cC toward this
-            // point and not the other way.
-            double dx = x1 - x2, dy = y1 - y2;
+            // The difference is cC minus this point, so the angle is measured from this point toward
+            // cC and not the other way.
+            double dx = x2 - x1, dy = y2 - y1;
 
             angle = System.Math.Atan2(dy, dx);
 
