@@ -48,14 +48,15 @@ namespace OneRayPlugAcMeshTools
                 MessageBox.Show("Please, select a model");
                 return;
             } // if
-            // Exports to a fixed path and then loads from that same path, so each export
+            // Exports to a fixed file in the temp folder and then loads from that same path, so each export
             // overwrites the last.
-            if (!AnpOnreRenderExportMng.ExportObjFile ("d:\\MyMesh.obj", cModel, string.Empty))
+            string sObjPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MyMesh.obj");
+            if (!AnpOnreRenderExportMng.ExportObjFile (sObjPath, cModel, string.Empty))
             {
-                MessageBox.Show("Error exporting d:\\MyMesh.obj");
+                MessageBox.Show("Error exporting " + sObjPath);
                 return;
             } // if
-            m_cOneRay.LoadFile("d:\\MyMesh.obj");
+            m_cOneRay.LoadFile(sObjPath);
             // Each click adds another sun, and the Create Lights button does too.
             OneRayLight.CreateSun();
             Context.UpdateAllViews(null, 0, 0);
