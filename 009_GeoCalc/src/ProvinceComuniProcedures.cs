@@ -92,7 +92,7 @@ namespace GeoCalc
             }
             finally
             {
-                File.Close();
+                if (File != null) File.Close();
             }
             return true;
         }
@@ -126,7 +126,7 @@ namespace GeoCalc
             }
             finally
             {
-                File.Close();
+                if (File != null) File.Close();
             }
             return "";
         }
@@ -162,7 +162,7 @@ namespace GeoCalc
             }
             finally
             {
-                File.Close();
+                if (File != null) File.Close();
             }
             return false;
         }
@@ -204,7 +204,7 @@ namespace GeoCalc
             }
             finally
             {
-                File.Close();
+                if (File != null) File.Close();
             }
             return false;
         }
