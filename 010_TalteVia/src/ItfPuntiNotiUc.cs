@@ -311,7 +311,7 @@ namespace TalteVia
                             return;
                         }
 
-                        Process.Start("http://www.software-vendor.example/Download/ANWord_setup.exe");
+                        Process.Start("https://www.software-vendor.example/Download/ANWord_setup.exe");
                         return;
                     }
 

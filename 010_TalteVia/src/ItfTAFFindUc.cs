@@ -806,7 +806,7 @@ namespace TalteVia
                     {
                         if (MessageBox.Show("Attenzione programma ANWord non installato. Eseguire il download automatico dal sito www.softwarehouse.example?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             return;
-                        Process.Start("http://www.softwarehouse.example/Download/ANWord_setup.exe");
+                        Process.Start("https://www.softwarehouse.example/Download/ANWord_setup.exe");
                         return;
                     }
                     else
