@@ -169,6 +169,16 @@ namespace Tests
             Assert.True(pol.IsDividente(new List<AnPoint3d> { new AnPoint3d(3, 0, 0), new AnPoint3d(3, 10, 0) }, 0.01));
             Assert.False(pol.IsDividente(new List<AnPoint3d> { new AnPoint3d(3, 0, 0), new AnPoint3d(3, 5, 0) }, 0.01));
             fa.Release(); fb.Release(); fc.Release(); line.Release(); fd.Release(); hole.Release();
+
+            // the cadastral area is a whole number without group separators under the Italian culture too
+            foreach (var (n, x, y) in new[] { ("E", 40.0, 0.0), ("F", 40.0, 40.0), ("G", 0.0, 40.0) })
+                Melbelix.CoordDicSet(h, 1, n, x, y, 0, false);
+            AnPolygon big = s.AddPolygon("Q", Melbelix.dNormal);
+            foreach (string v in new[] { "A", "E", "F", "G", "A" }) big.AddVertex(v, 0, 0);
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            try { big.CalcAreaCatastale(); } finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+            Assert.Equal("1600", big.ParticellaArea);
         }
 
         [Fact]

@@ -238,6 +238,12 @@ namespace Tests
             Assert.Equal("10°0'60.00\"", GcConvertCoord.DegToDms(10 + 59.999 / 3600));
             Assert.Equal("10°0'59.99\"", GcConvertCoord.DegToDms(10 + 59.994 / 3600));
             Assert.Equal(41.5, GcConvertCoord.DmsToDeg("41 30 0 N"), 9);
+            Assert.Equal(-41.5, GcConvertCoord.DmsToDeg("41°30'0\"S"), 9);
+            Assert.Equal(-41.5, GcConvertCoord.DmsToDeg("-41°30'0\""), 9);
+            // beyond 90 degrees of longitude the earth-centred X is negative and the quadrant stays
+            GcConvertCoord.ConvertWGS84ToCartesiane(GcConvertCoord.GetRadianti(-120), GcConvertCoord.GetRadianti(41.5), 0, out double x, out double y, out double z);
+            GcConvertCoord.ConvertCartesianeToWGS84(x, y, z, out double lon, out double lat, out double h);
+            Assert.Equal(-120.0, GcConvertCoord.GetGradi(lon), 8);
             Assert.False(GcConvertCoord.IsDeg("41.5"));
             Assert.True(GcConvertCoord.IsDeg("41°30'0\""));
         }

@@ -414,6 +414,8 @@ namespace Tests
             // an existing layer keeps a colour other than 7 unless bModify... and with bModify only a white layer is recoloured
             Assert.True(mng.Create("RILIEVO", true, AcColor.FromColorIndex(AcColorMethod.ByAci, 5), false, out ObjectId again));
             Assert.Equal(layerId, again);
+            Assert.True(mng.Create("rilievo", false, AcColor.FromColorIndex(AcColorMethod.ByAci, 3), false, out ObjectId lower));
+            Assert.Equal(layerId, lower);                 // the name matches as the table looks it up, whatever the case
             mng.GetLayerFromName("RILIEVO", out layer);
             Assert.Equal(3, layer.ColorIndex);
 
@@ -454,6 +456,13 @@ namespace Tests
             Assert.Equal("12.5", v);
             Assert.True(db.GetXData(c, "BRASALOR", out v));
             Assert.Equal("12.5", v);      // after the replace the first entry is QUOTA
+            // a second application keeps its own group when the first application's entry is replaced
+            Assert.True(db.SetXData(c, "ALTRA", "K", "1"));
+            Assert.True(db.SetXData(c, "BRASALOR", "PF", "PF03"));
+            Assert.True(db.GetXData(c, "ALTRA", "K", out v));
+            Assert.Equal("1", v);
+            Assert.True(db.GetXData(c, "BRASALOR", "PF", out v));
+            Assert.Equal("PF03", v);
             var doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             using (var tr = doc.Database.TransactionManager.StartTransaction())
                 Assert.True(((RegAppTable)tr.GetObject(doc.Database.RegAppTableId, OpenMode.ForRead)).Has("BRASALOR"));
@@ -488,6 +497,17 @@ namespace Tests
             Assert.Equal(Enu(45, 7.5, 45.001, 7.5)[1], dy, 1);
             t.TrasformPointInv(ref dx, ref dy, ref dz);
             Assert.Equal(n1[0] - x, dx, 6);
+
+            // at 120 E the earth-centred X is negative: the longitude and the local axes keep their quadrant
+            var e120 = Ecef(45, 120, 0);
+            AnConvertAngle.ConvertCartesianeToWGS84(e120[0], e120[1], e120[2], out lon, out lat, out h);
+            Assert.Equal(120.0, lon * 180 / Math.PI, 8);
+            AnGpsUtil.ConvertCartesianeToWGS84(e120[0], e120[1], e120[2], ref glon, ref glat, ref galt);
+            Assert.Equal(120.0, AnGpsUtil.Rad2Deg(glon), 8);
+            var n120 = Ecef(45.001, 120, 0);
+            dx = n120[0] - e120[0]; dy = n120[1] - e120[1]; dz = n120[2] - e120[2];
+            new AnEuleroTrasf(e120[0], e120[1], e120[2]).TrasformPoint(ref dx, ref dy, ref dz);
+            Assert.Equal(0.0, dx, 6);
 
             // two-point WGS -> drawing transform: the reference points land on their drawing points
             var w = new AnpWgsTrasf();

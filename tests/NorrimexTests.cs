@@ -92,6 +92,9 @@ namespace Tests
         {
             Assert.Equal(45.504166666, AnConvertCoord.DmsToDeg("45°30'15\""), 8);
             Assert.Equal(45.504166666, AnConvertCoord.DmsToDeg("N 45 30 15"), 8);
+            Assert.Equal(-45.504166666, AnConvertCoord.DmsToDeg("45°30'15\"S"), 8);
+            Assert.Equal(-45.504166666, AnConvertCoord.DmsToDeg("-45°30'15\""), 8);
+            Assert.Equal(45.5, AnConvertCoord.DmsToDeg("45 30"), 8);
             Assert.Equal(0.0, AnConvertCoord.DmsToDeg("45.5"));
             Assert.Equal("45°30'15.00\"", AnConvertCoord.DegToDms(45.5041666667));
             Assert.True(AnConvertCoord.IsDeg("45°30'15\""));
@@ -197,6 +200,7 @@ namespace Tests
             Assert.True(AnTAFMng.SplitPF("PF01/0050/Z999", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
             Assert.Equal("", csProv);
             Assert.False(AnTAFMng.SplitPF("PF01/0050", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
+            Assert.False(AnTAFMng.SplitPF("PF01/05/F205", out csNome, out csFoglio, out csAllegato, out csProv, out csComune));
             Assert.Equal("MILANO", ProvinceComuniProcedures.GetProvinciaByCode("MI"));
         }
 

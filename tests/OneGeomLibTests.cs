@@ -105,6 +105,12 @@ namespace Tests
             Assert.Equal(0, arc.Start.x, 9);
             Assert.Equal(Math.PI / 2, arc.StartAng, 9);
             Assert.Equal(0, arc.Ang, 9);
+            // the reflected arc is the same quarter, sampled from its old end back to its old start
+            lines.Clear();
+            arc.Sample(2, ref lines);
+            Assert.Equal(Math.Sqrt(0.5), lines[0].End.x, 9);
+            Assert.Equal(Math.Sqrt(0.5), lines[0].End.y, 9);
+            Assert.Equal(1.0, lines[1].End.x, 9);
         }
 
         [Fact]

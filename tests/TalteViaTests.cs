@@ -264,6 +264,8 @@ namespace Tests
             Assert.True(uc != null, string.Join(";", seen));
             List<ItfDist> shown = uc.DistSelectedList;
             ItfDist d = shown.Single();
+            d.NamePF1 = "PF123/0100/A662";
+            Assert.Equal("PF123/0100/A662", d.NamePF1);        // a three-digit point number reads back whole
             Assert.Equal(283.1, d.DistRilevata, 3);
             Assert.Equal("BA0012345", d.Protocollo);
             Assert.Equal(0.02, d.Scarto, 3);
