@@ -84,7 +84,7 @@ namespace Tests
         static T Page<T>(GcMainFrm frm) where T : Control =>
             Get<Panel>(frm, "m_cPnlMain").Controls.OfType<T>().Single();
 
-        // ---- issue 4: start and single-point conversions ----
+        // ---- start and single-point conversions ----
 
         [Fact]
         public void ProgramStartsAndStaysUp()
@@ -248,7 +248,7 @@ namespace Tests
             Assert.True(GcConvertCoord.IsDeg("41°30'0\""));
         }
 
-        // ---- issue 5: file jobs ----
+        // ---- file jobs ----
 
         [Fact]
         public void BatchConversionFromFileAndByHand()

@@ -154,7 +154,7 @@ namespace Tests
             return t.CreateLine();
         }
 
-        // ---------------------------------------------------------------- issue 6: search, import, details, host exchange
+        // ---------------------------------------------------------------- search, import, details, host exchange
 
         [Fact]
         public void PfSearch_ProvinceFileFilteredByComuneSheetAndNumber()
@@ -322,7 +322,7 @@ namespace Tests
             Assert.Empty(m.FindTAF("A662", "", "", null));
         }
 
-        // ---------------------------------------------------------------- issue 7: web jobs on the loopback stand-in
+        // ---------------------------------------------------------------- web jobs on the loopback stand-in
 
         [Fact]
         public void UpdateTaf_DownloadsUnzipsAndSearches()
@@ -435,7 +435,7 @@ namespace Tests
             finally { m_fx.StartWeb(); }
         }
 
-        // ---------------------------------------------------------------- issue 8: favourites, DXF, print, new PF, monographs
+        // ---------------------------------------------------------------- favourites, DXF, print, new PF, monographs
 
         /// <summary>the main form on screen, as the host shows it (clicks and selections need it)</summary>
         private static ItfMainFrm Shown()
