@@ -1,4 +1,4 @@
-/* Stand-in for OneRay.dll, the native renderer and modelling kernel behind 014_OneRayControl.
+/* Stand-in for OneRay.dll, the native renderer and modelling kernel behind OneRayControl.
  * No rendering and no solid kernel: an in-memory table of objects kept by handle (scene nodes
  * with names, children, meshes, lights, materials; kernel entities as point lists and triangle
  * meshes) that gives back what callers set. Files: OBJ/STL/LAS read, OBJ/STL/DXF written, the
