@@ -58,7 +58,6 @@ namespace DalneRex
         {
             cList.Clear();
 
-            int nType;
             int nCount = GetPointsCount();
             for (int i=0; i<nCount; i++)
             {

@@ -102,11 +102,9 @@ namespace AnJobs
         {
             cList.Clear();
             int nCount = this.GetPointsCount();
-            int nTotal;
             for (int i = 0; i < nCount; i++)
             {
-                // Each point handle comes from this station's handle by index; nTotal is not
-                // used.
+                // Each point handle comes from this station's handle by index.
                 UIntPtr p = StationCelGetPointAt(m_hHandle, i);
                 AnPointCel cItem = new AnPointCel(p);
                 cList.Add(cItem);
