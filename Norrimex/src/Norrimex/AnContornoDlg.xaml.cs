@@ -87,20 +87,19 @@ namespace Norrimex
             m_txtName.Text = m_csCommento;
         }
 
-        bool m_bClosedByButton = false;
+        bool m_bClosedByOk = false;
 
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
-            if (!m_bClosedByButton)
+            if (!m_bClosedByOk)
                 Program.StartListner();
         }
 
         private void m_btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            m_bClosedByButton = true;
+            // OnClosed restarts the listener.
             this.Close();
-            Program.StartListner();
         }
 
         /// <summary>
@@ -141,7 +140,7 @@ namespace Norrimex
 
             // The dialog closes before DrawContorno runs, and the listener restarts only after the
             // outline has been drawn or updated.
-            m_bClosedByButton = true;
+            m_bClosedByOk = true;
             this.Close();
 
             //richiamo la routine di creazione del contorno.
