@@ -166,9 +166,14 @@ namespace Tests
             built.Clear();
             Melbelix.FrPolygonBuild(h, "", s, fd, Melbelix.dNormal, built);
             Assert.Equal(Melbelix.ePrpForo, built[1].Type);
+            FrPolygon fe = Melbelix.FrPolygonCreate(h, pol);
+            Assert.True(fe.Intersect(hole));                 // the 2 x 2 square inside, not the square less it
+            built.Clear();
+            Assert.Equal(1, Melbelix.FrPolygonBuild(h, "", s, fe, Melbelix.dNormal, built));
+            Assert.Equal(4, built[0].Area, 6);
             Assert.True(pol.IsDividente(new List<AnPoint3d> { new AnPoint3d(3, 0, 0), new AnPoint3d(3, 10, 0) }, 0.01));
             Assert.False(pol.IsDividente(new List<AnPoint3d> { new AnPoint3d(3, 0, 0), new AnPoint3d(3, 5, 0) }, 0.01));
-            fa.Release(); fb.Release(); fc.Release(); line.Release(); fd.Release(); hole.Release();
+            fa.Release(); fb.Release(); fc.Release(); line.Release(); fd.Release(); fe.Release(); hole.Release();
 
             // the cadastral area is a whole number without group separators under the Italian culture too
             foreach (var (n, x, y) in new[] { ("E", 40.0, 0.0), ("F", 40.0, 40.0), ("G", 0.0, 40.0) })

@@ -512,7 +512,7 @@ namespace DalneRex
 				return false;
 			}
 			
-			int nRet = iPolyOp(m_hHandle, cSubPoly.m_hHandle, 2);
+			int nRet = iPolyOp(m_hHandle, cSubPoly.m_hHandle, 4);
 	
 			if (nRet == 0)
 			{

@@ -68,8 +68,8 @@ namespace AnJobs
 			if (cSubPoly == null)
 				return false;
 
-			// Mode codes passed to iPolyOp: Union 0, Divide 1, Xor 3. The operation changes this
-			// polygon in place.
+			// Mode codes passed to iPolyOp: Union 0, Divide 1, Xor 3, Intersect 4. The operation
+			// changes this polygon in place.
 			int nRes = iPolyOp(m_hHandle, cSubPoly.m_hHandle, 2);
 			if (nRes == 0)
 				return false;
@@ -96,7 +96,7 @@ namespace AnJobs
 			if (cSubPoly == null)
 				return false;
 
-			int nRes = iPolyOp(m_hHandle, cSubPoly.m_hHandle, 2);
+			int nRes = iPolyOp(m_hHandle, cSubPoly.m_hHandle, 4);
 			if (nRes == 0)
 				return false;
 			else

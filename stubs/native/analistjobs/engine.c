@@ -660,13 +660,14 @@ EX H anEnginePolyMasterCreateFromPoly(double r, int side) {
     GEOSBufferParams *bp = GEOSBufferParams_create_r(g); GEOSBufferParams_setSingleSided_r(g, bp, 1);
     GEOSGeometry *b = GEOSBufferWithParams_r(g, ln, bp, side ? r : -r); GEOSBufferParams_destroy_r(g, bp); GEOSGeom_destroy_r(g, ln);
     if (!b) return 0; int m = fr_new(0); fr_fill(m, b); GEOSGeom_destroy_r(g, b); return m; }
-/* nMode: 0 union, 1 divide, 2 subtract, 3 xor; the result replaces the first polygon's loops */
+/* nMode: 0 union, 1 divide, 2 subtract, 3 xor, 4 intersect; the result replaces the first polygon's loops */
 EX int anFrPolygonSubtract(H h, H hs, int mode) {
     GEOSContextHandle_t g = G(); GEOSGeometry *a = fr_geom(h), *b = fr_geom(hs), *r = 0; int ok = 0;
     if (a && b && !O(h)->n[1]) {
         if (mode == 0) r = GEOSUnion_r(g, a, b);
         else if (mode == 2) r = GEOSDifference_r(g, a, b);
         else if (mode == 3) r = GEOSSymDifference_r(g, a, b);
+        else if (mode == 4) r = GEOSIntersection_r(g, a, b);
         else if (mode == 1) {
             GEOSGeometry *parts[2]; int np = 0;
             if (O(hs)->n[1]) { GEOSGeometry *bd = GEOSBoundary_r(g, a), *nd = GEOSUnion_r(g, bd, b); const GEOSGeometry *in[1] = {nd};
