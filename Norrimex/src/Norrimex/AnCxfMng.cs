@@ -85,6 +85,18 @@ namespace Norrimex
                             //Ultimo punto = punto iniziale
                             if (i > 0 && lstPoints[0].X == Est && lstPoints[0].Y == Nord)  break;
                         }
+                        // The vertices after the outer ring are its islands, each closed on its
+                        // own first vertex.
+                        var lstIslands = new List<List<AnPoint3d>>();
+                        List<AnPoint3d> lstIsland = null;
+                        for (Int64 i = lstPoints.Count; i < lPoints; i++)
+                        {
+                            double Est = AnUtility.ConvertToDouble(cin.ReadLine());
+                            double Nord = AnUtility.ConvertToDouble(cin.ReadLine());
+                            if (lstIsland == null) lstIslands.Add(lstIsland = new List<AnPoint3d>());
+                            lstIsland.Add(new AnPoint3d(Est, Nord, 0.0));
+                            if (lstIsland.Count > 1 && lstIsland[0].X == Est && lstIsland[0].Y == Nord) lstIsland = null;
+                        }
                         long lLId;
                         // A name containing "+" is taken as a building and checked before
                         // "STRADA", so a name with both goes to FABBRICATO; only plain boundaries
@@ -106,6 +118,10 @@ namespace Norrimex
                             Program.PromptMng.AddPolyline(lstPoints, "BORDO", false, out double dArea, out long lId, false);
                             Program.PromptMng.AddText(TypeName, dEst, dNord, 0.0, dHeight, dScaleT, "BORDO_TESTO", out long lTextId);
                         }
+                        // Islands are drawn as rings of their own on the boundary's layer.
+                        string csIslandLayer = TypeName.Contains("+") ? "FABBRICATO" : TypeName.Contains("STRADA") ? "STRADA" : "BORDO";
+                        foreach (List<AnPoint3d> lstRing in lstIslands)
+                            Program.PromptMng.AddPolyline(lstRing, csIslandLayer, false, out double dIslandArea, out long lIslandId, false);
                         continue;
                     }
 
@@ -113,8 +129,8 @@ namespace Norrimex
                     if (s == "LINEA\\" || s == "LINEA")
                     {
                         s = cin.ReadLine();
-                        // The flag is passed to AddLine unchanged; the point count is read but
-                        // only one segment of two points is ever drawn.
+                        // The flag is passed to AddLine unchanged; each pair of consecutive
+                        // vertices of the point count gives one segment.
                         int iFlag = (int)AnUtility.ConvertToDouble(s);
                         s = cin.ReadLine();
                         Int64 lPoints = (Int64)AnUtility.ConvertToDouble(s);
@@ -125,11 +141,16 @@ namespace Norrimex
                         X1 = AnUtility.ConvertToDouble(s);
                         s = cin.ReadLine();
                         Y1 = AnUtility.ConvertToDouble(s);
-                        s = cin.ReadLine();
-                        X2 = AnUtility.ConvertToDouble(s);
-                        s = cin.ReadLine();
-                        Y2 = AnUtility.ConvertToDouble(s);
-                        Program.PromptMng.AddLine(X1, Y1, 0.0, X2, Y2, 0.0, "LINEA", iFlag, "",out long id,false);
+                        for (Int64 i = 1; i < lPoints; i++)
+                        {
+                            s = cin.ReadLine();
+                            X2 = AnUtility.ConvertToDouble(s);
+                            s = cin.ReadLine();
+                            Y2 = AnUtility.ConvertToDouble(s);
+                            Program.PromptMng.AddLine(X1, Y1, 0.0, X2, Y2, 0.0, "LINEA", iFlag, "",out long id,false);
+                            X1 = X2;
+                            Y1 = Y2;
+                        }
                         continue;
                     }
                     //DIVIDENTI
