@@ -62,9 +62,9 @@ namespace Norrimex
             }
             else
             {
-                // Same widening as the other branch, so the text box always opens with eight
-                // digits even when the OK check later expects six.
-                if (str.Length == 6)//04/08/18 -> 040818 -> 04082018
+                // Same widening as the other branch, except for selection 1, whose OK check
+                // expects six digits, as the date picker writes them.
+                if (str.Length == 6 && scelta != 1)//04/08/18 -> 040818 -> 04082018
                 {
                     //04/08/2018 <- 04/08/18
                     str = str.Substring(0, 4) + "20" + str.Substring(4, 2);
@@ -73,7 +73,7 @@ namespace Norrimex
                 // widened string is never empty.
                 if (String.IsNullOrEmpty(str))
                 {
-                    str = DateTime.Now.ToString("ddMMyyyy");
+                    str = DateTime.Now.ToString(scelta == 1 ? "ddMMyy" : "ddMMyyyy");
                 }
             }
             m_txtData.Text = str;
