@@ -283,9 +283,8 @@ namespace Norrimex
             // The offsets from the dialog are added to the base vertex to get the point's absolute
             // cartesian position before it is converted to WGS84.
             AnConvertCoord.ConvertCartesianeToWGS84(dVertX + dlg.DX, dVertY + dlg.DY, dVertZ + dlg.DZ, out dLat, out dLong, out dHeight);
-            // The out values are assigned crosswise here: dLong goes into Latitudine and dLat into
-            // Longitudine. The same crossing appears in m_btnCoordWgs84_Click. Keep both
-            // consistent with what ConvertCartesianeToWGS84 returns.
+            // ConvertCartesianeToWGS84 gives the longitude first, so here dLat holds the longitude
+            // and dLong the latitude: Latitudine takes dLong and Longitudine dLat.
             stGps.Latitudine = AnConvertCoord.GetGradi(dLong);
             stGps.Longitudine = AnConvertCoord.GetGradi(dLat);
             stGps.Altitudine = dHeight;
@@ -549,8 +548,8 @@ namespace Norrimex
             // dialog opens with empty fields.
             if (dVertX != 0 && dVertY != 0)
             {
-                csLongitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Latitude));
-                csLatitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Longitude));
+                csLongitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Longitude));
+                csLatitude = AnConvertCoord.DegToDms(AnConvertCoord.GetGradi(Latitude));
                 csAltitude = "";
             }
             AnCoorWgs84Dlg dlg = new AnCoorWgs84Dlg(csLongitude, csLatitude, csAltitude);
