@@ -62,7 +62,9 @@ namespace Tests
                 Assert.Equal(OneStatus.OK, cOneRay.LoadFile(csMesh));
                 OneRayObject cNode = cOneRay.NodeCreate("MyMesh");
                 Assert.Equal(OneStatus.OK, cNode.CreateQuad(100, 100, -50, -50, 0));
-                Assert.NotNull(OneRayLight.CreateSun());
+                OneRayLight cSun = OneRayLight.CreateSun();
+                cSun.FallOff = 0.5;                      // a light made outside the wrapper reaches its state too
+                Assert.Equal(0.5, cSun.FallOff);
                 OneRayMaterial cMat = cOneRay.MatLoad(csMat);
                 cMat.Ior = 1.7;
                 cNode.Material = cMat;

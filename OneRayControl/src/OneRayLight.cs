@@ -230,7 +230,7 @@ namespace OneRayControl
         public OneRayLight(UIntPtr hHandle)
             : base()
         {
-            m_cOneRay = null;
+            m_cOneRay = new OneRayWrap();
             base.OneHandle = hHandle;
             base.OneType = OneRayType.Light;
         }
