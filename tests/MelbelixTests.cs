@@ -279,6 +279,14 @@ namespace Tests
             Assert.False(File.Exists(file));
             Assert.Equal(new[] { "Attenzione punti Fiduciali non trovati!" }, msgs);
 
+            // one PF seen from two stations counts twice, but alone it cannot place the book
+            string pf01 = Pt("Punto", "PF01/0100/A662", 10, 20, 0);
+            WriteBook(Pt("Stazione", "S1", 0, 0, 0, "<Punti>" + pf01 + Pt("Punto", "PF09/0100/A662", 60, 90, 0) + "</Punti>") +
+                      Pt("Stazione", "S2", 50, 0, 0, "<Punti>" + pf01 + "</Punti>"));
+            file = SaveKml(out msgs);
+            Assert.False(File.Exists(file));
+            Assert.Equal(new[] { "Attenzione errore esportazione libretto!" }, msgs);
+
             MelbelixWebFixture.Down();
             file = SaveKml(out msgs);
             Assert.False(File.Exists(file));
@@ -438,6 +446,10 @@ namespace Tests
             Assert.False(mng.GetEntIdArrayFromLayer("RILIEVO", "POINT", out ids));
             Assert.False(c0.IsErased);
             Assert.False(mng.Clear("NESSUNO"));
+
+            Assert.True(mng.Modify("RILIEVO", false, false, null, true));   // turned off
+            Assert.True(mng.GetLayers(out List<AnLayer> layers));
+            Assert.True(layers.Single(l => l.Name == "RILIEVO").IsHidden);
         }
 
         [Fact]

@@ -1196,7 +1196,7 @@ public class AnLayerMngr
 			{
 				cLayer.Name = LayerObj.Name;
 				cLayer.ColorIndex = LayerObj.Color.ColorIndex;
-				cLayer.IsHidden = LayerObj.IsHidden;
+				cLayer.IsHidden = LayerObj.IsOff;
 				cLayer.IsLocked = LayerObj.IsLocked;
 				cLayer.IsFrozen = LayerObj.IsFrozen;
 				return true;
@@ -1240,7 +1240,7 @@ public class AnLayerMngr
 						AnLayer oLayer;
 						oLayer = new AnLayer(acLyrTblRec.Name, acLyrTblRec.ObjectId);
 						oLayer.ColorIndex = acLyrTblRec.Color.ColorIndex;
-						oLayer.IsHidden = acLyrTblRec.IsHidden;
+						oLayer.IsHidden = acLyrTblRec.IsOff;
 						oLayer.IsLocked = acLyrTblRec.IsLocked;
 						oLayer.IsFrozen = acLyrTblRec.IsFrozen;
 						cLayersList.Add(oLayer);
@@ -1298,7 +1298,7 @@ public class AnLayerMngr
 							AnLayer oLayer;
 							oLayer = new AnLayer(acLyrTblRec.Name, acLyrTblRec.ObjectId);
 							oLayer.ColorIndex = acLyrTblRec.Color.ColorIndex;
-							oLayer.IsHidden = acLyrTblRec.IsHidden;
+							oLayer.IsHidden = acLyrTblRec.IsOff;
 							oLayer.IsLocked = acLyrTblRec.IsLocked;
 							oLayer.IsFrozen = acLyrTblRec.IsFrozen;
 							cLayerOut = oLayer;

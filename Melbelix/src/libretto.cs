@@ -674,8 +674,8 @@ namespace Melbelix
                 return false;
             }
 
-            // Defaults are the first two entries. They are kept when fewer than two entries have
-            // both coordinates nonzero, including entries that have zero coordinates.
+            // The references are the first two entries with both coordinates nonzero; with fewer
+            // than two such entries nothing is produced and csKml is left unchanged.
             AnPointGps cPointOne = new AnPointGps(m_cListPointCeliGPS[0]);
             AnPointGps cPointTwo = new AnPointGps(m_cListPointCeliGPS[1]);
 
@@ -698,6 +698,8 @@ namespace Melbelix
                     break;
                 }
             }
+            if (!bFoundSecond)
+                return false;
 
             // GPS difference between the two references, turned into the local frame at point one
             // so it can be compared with the survey's own X/Y.
