@@ -172,6 +172,10 @@ namespace Tests
                 ((TextBox)Get(uc, "m_txtPFName")).Text = "12";
                 Assert.Equal("PF12/0250/A662", uc.TAFSelectedList.Single().Name);
                 Assert.Equal(-4488.004, uc.TAFSelectedList[0].DNord, 3);
+                ((TextBox)Get(uc, "m_txtPFName")).Text = "";
+                ((ComboBox)Get(uc, "m_cmbComuni")).SelectedValue = "A893";   // sheet 25 of A662 does not filter A893
+                Assert.Equal(2, uc.TAFSelectedList.Count);
+                Assert.Equal(new[] { "Tutti", "5" }, ((List<string>)((ComboBox)Get(uc, "m_cmbFogli")).DataSource));
             }
         }
 

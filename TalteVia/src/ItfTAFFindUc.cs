@@ -457,7 +457,8 @@ namespace TalteVia
         private void m_cmbComuni_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Refreshes the grid first, because the sheet list is built from the selection this
-            // produces.
+            // produces; the previous municipality's sheet is cleared so it does not filter it.
+            m_cmbFogli.DataSource = null;
             FillGriglia();
             m_lblFogli.Text = "";
             ItfTAFManagement cMng = new ItfTAFManagement();
