@@ -456,6 +456,9 @@ namespace TalteVia
         /// </summary>
         private void m_cmbComuni_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Detached while the sheets are cleared and rebound so that neither runs a second grid
+            // refresh.
+            m_cmbFogli.SelectedIndexChanged -= new EventHandler(m_cmbFogli_SelectedIndexChanged);
             // Refreshes the grid first, because the sheet list is built from the selection this
             // produces; the previous municipality's sheet is cleared so it does not filter it.
             m_cmbFogli.DataSource = null;
@@ -465,9 +468,6 @@ namespace TalteVia
             // Sheets come from the points just filtered for the municipality. The boolean argument
             // is passed through to GetFogli unchanged.
             List<string> cFogli = cMng.GetFogli(m_cTAFSelectedList, true);
-            // Detached while rebinding so that loading the sheets does not run a second grid
-            // refresh.
-            m_cmbFogli.SelectedIndexChanged -= new EventHandler(m_cmbFogli_SelectedIndexChanged);
             InitGriglia();
             m_cmbFogli.DataSource = cFogli;
             m_cmbFogli.SelectedIndexChanged += new EventHandler(m_cmbFogli_SelectedIndexChanged);
